@@ -1,0 +1,26 @@
+using System.Diagnostics;
+
+namespace Photometry.Distribution.IO
+{
+	public class ElectricalDataHelper
+	{
+		/// <summary>
+		/// Copies each electrical rating from source to target; both must be non-null. The breaks
+		/// pause only when a debugger is attached.
+		/// </summary>
+		public static void CopyElectricalData(IElectricalData source, IElectricalData target)
+		{
+			Debugger.Break();
+
+			target.Frequency = source.Frequency;
+			target.Current = source.Current;
+			target.Voltage = source.Voltage;
+			target.ComplexPower = source.ComplexPower;
+			target.RealPower = source.RealPower;
+			target.ReactivePower = source.ReactivePower;
+			target.PowerFactor = source.PowerFactor;
+			Debugger.Break();
+
+		}
+	}
+}

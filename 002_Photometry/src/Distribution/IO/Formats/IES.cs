@@ -1,0 +1,664 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using PU = Photometry.Utilities;
+
+using PD = Photometry.Distribution;
+using PDI = Photometry.Distribution.IO;
+using System.Threading.Tasks;
+
+namespace Photometry.Distribution.IO.Formats
+{
+    /// <summary>Base class for working with IES and IESNA files.</summary>
+    public abstract class IES : IIntensityFile
+    {
+        /// <summary>
+        /// Shared by every instance, so a change made through SupportedExtensions affects all IES
+        /// readers.
+        /// </summary>
+        private static List<string> _supportedExtensions = new List<string>() { "ies" };
+        /// <summary>
+        /// Splits a numeric line on semicolon, space, CR, LF or tab; with StringSplitOptions.None,
+        /// runs of delimiters yield empty entries.
+        /// </summary>
+        public static string[] iesdelimiters = { ";", " ", "\r", "\n", "\t" };
+        /// <summary>
+        /// Lines are split only on CRLF, so a file with bare LF endings is not broken into lines
+        /// here.
+        /// </summary>
+        public static string[] ieslinedelimiters = { "\r\n" };
+        public const string tiltsequence = "TILT=";
+        public const string tiltnone = "TILT=NONE";
+        public const string tiltinclude = "TILT=INCLUDE";
+        /// <summary>
+        /// Length limits for keyword lines and for other lines, in characters.
+        /// </summary>
+        public const int maxkeywordlinelength = 82;
+        public const int maxotherlinelength = 132;
+
+        private string _name;
+
+        public abstract string IdentifierLine { get; }
+
+        public string Name { get => _name; set => _name = value; }
+
+        private string _filename;
+        
+        /// <summary>
+        /// Name of file
+        /// </summary>
+        public string Filename { get => _filename; private set => _filename = value; }
+
+        /// <summary>
+        /// .ies
+        /// </summary>
+        public List<string> SupportedExtensions
+        {
+            get
+            {
+                return _supportedExtensions;
+            }
+        }
+
+        private IntensityDistribution _intensityDistribution;
+        public IntensityDistribution IntensityDistribution
+        {
+            get => _intensityDistribution;
+            set => _intensityDistribution = value;
+        }
+
+        /// <summary>
+        /// Reads IES data from file.
+        /// </summary>
+        /// <param name="filename">Intensity file name</param>
+        /// <param name="stream">IO.Stream reference</param>
+        /// <returns>True if file read otherwise false</returns>
+        public async Task<bool> ReadFileAsync(string filename, Stream stream)
+        {
+            bool readsuccess = false;
+
+            try
+            {
+                // The stream is decoded as ANSI text before parsing, so the content is read in
+                // that single-byte encoding.
+                var stringIES = await PU.IIntensityFileHelper.GetStreamStringAsync(stream, PU.EncodingHelper.ANSIEncoding);
+                // Filename and Name are set after parsing, so this Name overwrites the Test value
+                // set inside ReadString.
+                readsuccess = ReadString(stringIES);
+                Filename = filename;
+                Name = Path.GetFileNameWithoutExtension(filename);
+            }
+            catch (Exception Ex)
+            {
+                // Any exception is swallowed and reported only as a false result.
+                string errMessage = Ex.Message;
+
+                readsuccess = false;
+            }
+
+            return readsuccess;
+        }
+
+        /// <summary>
+        /// Reads IES data from all content in string form.
+        /// </summary>
+        /// <param name="allines">IES data</param>
+        /// <returns>True if file read otherwise false</returns>
+        public bool ReadString(string allines)
+        {
+            bool readsuccess = false;
+            try
+            {
+                // The first line, up to the first CRLF, selects the format version; with no CRLF
+                // IndexOf returns -1, Substring throws and the result is false.
+                switch (allines.Substring(0, allines.IndexOf(ieslinedelimiters[0])))
+                {
+                    case "IESNA:LM-63-1995":
+                        // The downcast throws unless this instance really is the matching
+                        // subclass, and that exception makes the method return false.
+                        IES1995 IES95 = (IES1995)this;
+                        IES95.ReadString(allines);
+                        // Name takes the TEST keyword value.
+                        Name = IES95.Test;
+                        break;
+                    case "IESNA:LM-63-2002":
+                        IES2002 IES02 = (IES2002)this;
+                        IES02.ReadString(allines);
+                        Name = IES02.Test;
+                        break;
+                    // These identifiers are accepted without parsing anything, yet the method
+                    // still returns true.
+                    case "IESNA91":
+                        break;
+                    case "IESNA:LM-63-1991":
+                        break;
+                    default:
+                        break;
+                }
+
+                // Reaching here means no exception was thrown, not that any data was read.
+                readsuccess = true;
+            }
+            catch (Exception Ex)
+            {
+                string errMessage = Ex.Message;
+                readsuccess = false;
+            }
+
+            return readsuccess;
+        }
+
+
+        /// <summary>
+        /// Writes IES data to file stream.
+        /// </summary>
+        /// <param name="filename">Intensity file name</param>
+        /// <param name="stream">IO.Stream reference</param>
+        /// <returns>True if file writing was successful, otherwise false</returns>
+        public async Task<bool> WriteFileAsync(string filename, Stream stream)
+        {
+            bool writesuccess = false;
+
+            try
+            {
+                string stringIES = WriteString();
+
+                // An empty string is never written, so the result stays false while WriteString
+                // returns empty.
+                if (!string.IsNullOrEmpty(stringIES))
+                {
+                    writesuccess = await PU.IIntensityFileHelper.SetStreamStringAsync(stringIES, stream);
+                }
+            }
+            catch (Exception Ex)
+            {
+                string errMessage = Ex.Message;
+
+                writesuccess = false;
+            }
+
+            return writesuccess;
+        }
+
+        /// <summary>
+        /// Returns IES data which can be saved to file as a string.
+        /// </summary>
+        /// <returns>IES data string</returns>
+        public string WriteString()
+        {
+
+            string ieswrite = "";
+
+            return ieswrite;
+        }
+    }
+
+    /// <summary>IESHandler for working with IES format files.</summary>
+    public class IES1995 : IES
+    {
+        private LuminousOpening _luminousopening;
+        private string _test;
+        private string _testlab;
+        private string _testdate;
+        private string _nearfield;
+        private string _manufacturer;
+        private string _luminairecatalognumber;
+        private string _luminairecatalogdescription;
+        private string _lampcatalognumber;
+        private string _lampdescription;
+        private string _ballastdescription;
+        private string _ballastcatalognumber;
+        private int _maintenancecategory;
+        private string _distribution;
+        private string _flasharea;
+        private string _colorconstant;
+        private string _lampposition;
+        private DateTime _issuedate;
+        private string _other;
+        private string _search;
+        private string _more;
+
+        public LuminousOpening LuminousOpening
+        {
+            get
+            {
+                return _luminousopening;
+            }
+            set
+            {
+                // Only a change of value reaches the switch; assigning the same opening does
+                // nothing.
+                if (_luminousopening != value)
+                {
+                    _luminousopening = value;
+
+                    // Every branch, default included, breaks into an attached debugger and changes
+                    // no other state.
+                    switch (_luminousopening)
+                    {
+                        case LuminousOpening.Point: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.Rectangular: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.RectangularwithLuminousSides: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.Circular: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.Ellipse: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.VerticalCylinder: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.VerticalEllipsoidalCylinder: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.Sphere: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.EllipsoidalSpheroid: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.HorizontalCylinderalongPhotometricHorizontal: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.HorizontalEllipsoidalCylinderAlongPhotometricHorizontal: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.HorizontalCylinderPerpendiculartoPhotometricHorizontal: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.HorizontalEllipsoidalCylinderPerpendiculartoPhotometricHorizontal: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.VerticalCircleFacingPhotometricHorizontal: System.Diagnostics.Debugger.Break(); break;
+                        case LuminousOpening.VerticalEllipseFacingPhotometricHorizontal: System.Diagnostics.Debugger.Break(); break;
+                        default: System.Diagnostics.Debugger.Break(); break;
+                    }
+                }
+            }
+        }
+
+        public override string IdentifierLine
+        {
+            get
+            {
+                // Returns the 2002 identifier although the type is IES1995.
+                return "IESNA:LM-63-2002";
+            }
+        }
+
+        /// <summary>
+        /// Property implementations for all IES 1995 key words.
+        /// </summary>
+        [IESKeywordAttribute("TEST", IESKeywordContain.Required, "Test report number")]
+        public string Test { get => _test; set => _test = value; }
+        [IESKeywordAttribute("TESTLAB", IESKeywordContain.Required, "Photometric testing laboratory")]
+        public string Testlab { get => _testlab; set => _testlab = value; }
+        [IESKeywordAttribute("TESTDATE", IESKeywordContain.Optional, "Date that the photometric report was generated")]
+        public string TestDate { get => _testdate; set => _testdate = value; }
+        [IESKeywordAttribute("NEARFIELD", IESKeywordContain.Optional, "This indicates that the report was tested using near field photometry. D1 = Distance from photometric center to horizontal surface to which luminaire is mounted. D2 = Distance from photometric center to vertical surface along the 0 degree plane. D3 = Distance from photometric center to vertical surface along the 90 degree plane.")]
+        public string Nearfield { get => _nearfield; set => _nearfield = value; }
+        [IESKeywordAttribute("MANUFAC", IESKeywordContain.Required, "Manufacturer of luminaire")]
+        public string Manufacturer { get => _manufacturer; set => _manufacturer = value; }
+        [IESKeywordAttribute("LUMCAT", IESKeywordContain.Optional, "Luminaire catalog number")]
+        public string LuminaireCatalogNumber { get => _luminairecatalognumber; set => _luminairecatalognumber = value; }
+        [IESKeywordAttribute("LUMINAIRE", IESKeywordContain.Optional, "Luminaire catalog description")]
+        public string LuminaireCatalogDescription { get => _luminairecatalogdescription; set => _luminairecatalogdescription = value; }
+        [IESKeywordAttribute("LAMPCAT", IESKeywordContain.Optional, "Lamp catalog number")]
+        public string LampCatalogNumber { get => _lampcatalognumber; set => _lampcatalognumber = value; }
+        [IESKeywordAttribute("LAMP", IESKeywordContain.Optional, "Lamp description (for example: type, wattage, size, etc.)")]
+        public string LampDescription { get => _lampdescription; set => _lampdescription = value; }
+        [IESKeywordAttribute("BALLAST", IESKeywordContain.Optional, "Ballast description (for example: watts, volts, magnetic or electronic, etc.)")]
+        public string BallastDescription { get => _ballastdescription; set => _ballastdescription = value; }
+        [IESKeywordAttribute("BALLASTCAT", IESKeywordContain.Optional, "Ballast catalog number")]
+        public string BallastCatalogNumber { get => _ballastcatalognumber; set => _ballastcatalognumber = value; }
+        [IESKeywordAttribute("MAINTCAT", IESKeywordContain.Optional, "A digit (1-6) indicating the IES maintenance category (see reference 1)")]
+        public int MaintenanceCategory { get => _maintenancecategory; set => _maintenancecategory = value; }
+        [IESKeywordAttribute("DISTRIBUTION", IESKeywordContain.Optional, "General description of the photometric distribution (e.g, Type II, Medium, Direct, SC=1.5)")]
+        public string Distribution { get => _distribution; set => _distribution = value; }
+        [IESKeywordAttribute("FLASHAREA", IESKeywordContain.Optional, "Light emitting area of the luminaire projected under 76 degrees in square meters. Used in calculation of CIE Discomfort Glare Mark.")]
+        public string FlashArea { get => _flasharea; set => _flasharea = value; }
+        [IESKeywordAttribute("COLORCONSTANT", IESKeywordContain.Optional, "Used in calculation of CIE glare control")]
+        public string ColorConstant { get => _colorconstant; set => _colorconstant = value; }
+        [IESKeywordAttribute("LAMPPOSITION", IESKeywordContain.Optional, "Two angles, separated by a space or comma delimiter, that determine lamp position within the luminaire with respect to the photometric angles(see Annex E).")]
+        public string LampPosition { get => _lampposition; set => _lampposition = value; }
+        [IESKeywordAttribute("ISSUEDATE", IESKeywordContain.Required, "Date that the manufactuer issued the IESNA LM-63-2002 file")]
+        public DateTime IssueDate { get => _issuedate; set => _issuedate = value; }
+        [IESKeywordAttribute("OTHER", IESKeywordContain.Optional, "Other information about this file")]
+        public string Other { get => _other; set => _other = value; }
+        [IESKeywordAttribute("SEARCH", IESKeywordContain.Optional, "User created search string")]
+        public string Search { get => _search; set => _search = value; }
+        [IESKeywordAttribute("MORE", IESKeywordContain.Optional, "More information tied to previous keyword")]
+        public string More { get => _more; set => _more = value; }
+
+        /// <summary>
+        /// Gets 1995 IES property attributes and the associated property info.
+        /// </summary>
+        /// <returns>SortedDictionary of Attribute Name, PropertyInfo </returns>
+        public static SortedDictionary<IESKeyword, System.Reflection.PropertyInfo> GetPropertyAttributes()
+        {
+            SortedDictionary<IESKeyword, PropertyInfo> dict = new SortedDictionary<IESKeyword, PropertyInfo>();
+
+            // Collects every property tagged with IESKeywordAttribute; keyed by IESKeyword, so the
+            // dictionary order decides the order of lines WriteString produces.
+            foreach (System.Reflection.PropertyInfo propInfo in typeof(IES1995).GetRuntimeProperties().ToArray())
+            {
+                foreach (IESKeywordAttribute attr in propInfo.GetCustomAttributes(typeof(IESKeywordAttribute), false))
+                {
+                    IESKeyword keyattr = attr.Keyword;
+
+                    // On duplicate keywords the first property found wins and later ones are
+                    // skipped.
+                    if (!dict.ContainsKey(keyattr))
+                    {
+                        dict.Add(keyattr, propInfo);
+                    }
+                }
+            }
+
+            // Breaks into an attached debugger on every call; with no debugger attached it has no
+            // effect.
+            System.Diagnostics.Debugger.Break();
+
+            return dict;
+        }
+
+        /// <summary>
+        /// Reads IES data from all content in string form.
+        /// </summary>
+        /// <param name="alllines">IES data string</param>
+        /// <returns>True if file read otherwise false</returns>
+        public new bool ReadString(string alllines)
+        {
+            bool readsuccess = false;
+
+            try
+            {
+                // Looking for keyword data
+
+                int tiltIdx = alllines.IndexOf(tiltsequence);
+                int lastkeywordIdx = alllines.IndexOf(ieslinedelimiters[0], tiltIdx);
+                // First index past that CRLF, where the numeric lines start.
+                int firstNumericIdx = lastkeywordIdx + ieslinedelimiters[0].Count();
+
+                string allkeywordlines = alllines.Substring(0, firstNumericIdx);
+
+                // Keywords are looked up by property name strings; renaming a property means
+                // updating these strings.
+                Test = IESHandler.GetIESKeywordData(allkeywordlines, "Test");
+                Testlab = IESHandler.GetIESKeywordData(allkeywordlines, "Testlab");
+                TestDate = IESHandler.GetIESKeywordData(allkeywordlines, "TestDate");
+                Nearfield = IESHandler.GetIESKeywordData(allkeywordlines, "Nearfield");
+                Manufacturer = IESHandler.GetIESKeywordData(allkeywordlines, "Manufacturer");
+                LampCatalogNumber = IESHandler.GetIESKeywordData(allkeywordlines, "LampCatalogNumber");
+                LampDescription = IESHandler.GetIESKeywordData(allkeywordlines, "LampDescription");
+                LuminaireCatalogNumber = IESHandler.GetIESKeywordData(allkeywordlines, "LuminaireCatalogNumber");
+                LuminaireCatalogDescription = IESHandler.GetIESKeywordData(allkeywordlines, "LuminaireCatalogDescription");
+                BallastDescription = IESHandler.GetIESKeywordData(allkeywordlines, "BallastDescription");
+                BallastCatalogNumber = IESHandler.GetIESKeywordData(allkeywordlines, "BallastCatalogNumber");
+                // Typed lookups for MaintenanceCategory and IssueDate; a value that cannot be
+                // converted throws and the whole read returns false.
+                MaintenanceCategory = IESHandler.GetIESKeywordData<int>(allkeywordlines, "MaintenanceCategory");
+                Distribution = IESHandler.GetIESKeywordData(allkeywordlines, "Distribution");
+                FlashArea = IESHandler.GetIESKeywordData(allkeywordlines, "FlashArea");
+                ColorConstant = IESHandler.GetIESKeywordData(allkeywordlines, "ColorConstant");
+                LampPosition = IESHandler.GetIESKeywordData(allkeywordlines, "LampPosition");
+                IssueDate = IESHandler.GetIESKeywordData<DateTime>(allkeywordlines, "IssueDate");
+                Other = IESHandler.GetIESKeywordData(allkeywordlines, "Other");
+                Search = IESHandler.GetIESKeywordData(allkeywordlines, "Search");
+                More = IESHandler.GetIESKeywordData(allkeywordlines, "More");
+
+                // End Keyword Data
+                // Looking at initial lines describing distribution
+                //      TILT line
+                //      lamp line
+                //      photometric line
+                //      geometry line
+                //      electrical line
+
+                string[] arraylines = alllines.Substring(firstNumericIdx, alllines.Length - firstNumericIdx).Split(ieslinedelimiters, StringSplitOptions.RemoveEmptyEntries);
+
+
+                string tiltline = alllines.Substring(tiltIdx, lastkeywordIdx - tiltIdx);
+                // All three branches do nothing, so tilt data is not read and any TILT=INCLUDE
+                // lines remain in arraylines.
+                switch (tiltline)
+                {
+                    case "TILT=INCLUDE": break;
+                    case "TILT=NONE": break;
+                    default: break; // Indicates a file to another file in <tilt> filename, temp month etc.
+                }
+
+                // Lamp, photometry and geometry parameters are all built from the same first
+                // numeric line.
+                LampParameters lampparams = new LampParameters(arraylines[0]);
+                PhotometryParameters photparams = new PhotometryParameters(arraylines[0]);
+                Geometry geomparams = new Geometry(arraylines[0]);
+
+                // The expected layout is four header lines plus one candela line per horizontal
+                // angle; any other count triggers regrouping.
+                if (arraylines.Length != (4 + photparams.NumberOfHorizontalAngels))
+                {
+                    // The calls run in a fixed order: each works on the array the previous one
+                    // produced, and the later ones rely on the line indices 2, 3 and 4 being right
+                    // after the earlier merges.
+                    arraylines = IESHelper.CheckLineLength(arraylines); // adjust for line lengths less then 80
+                    arraylines = IESHelper.CheckLineLength(arraylines, photparams.NumberOfVerticalAngles, 2); // adjust for lines in more then two lines
+                    arraylines = IESHelper.CheckLineLength(arraylines, photparams.NumberOfHorizontalAngels, 3); // adjust for lines in more then two lines
+
+
+                    // From line 4 on, the final argument false keeps spaces so candela rows are
+                    // not split further.
+                    arraylines = IESHelper.CheckLineLength(arraylines, photparams.NumberOfVerticalAngles, 4, false); // don't remove spaces for array lines, in other words no splitting by spaces
+                }
+
+                // Line 1 holds the electrical data, line 2 the vertical angles and line 3 the
+                // horizontal angles.
+                ElectricalParameters electparams = new ElectricalParameters(arraylines[1]);
+                // Empty entries from repeated delimiters are kept, so ParseDoubles receives them.
+                var vangles = IESHelper.ParseDoubles(arraylines[2].Split(iesdelimiters, StringSplitOptions.None), 0); // due to C90 and C180 split
+                var hangles = IESHelper.ParseDoubles(arraylines[3].Split(iesdelimiters, StringSplitOptions.None), 0);
+
+                // verify type A, B, C
+                AngleList azimuthAngles = new AngleList(vangles);
+
+                // The range checks only break into the debugger and never stop the read; for type
+                // C the vertical angles must start at 0 or 90 and end at 90 or 180.
+                switch (photparams.PhotometricType)
+                {
+                    case PhotometryParameters.PhotometricTypes.A:
+                        if (azimuthAngles.Min != -90 && azimuthAngles.Min != 0) System.Diagnostics.Debugger.Break();
+                        if (azimuthAngles.Max != 90) System.Diagnostics.Debugger.Break();
+                        break;
+                    case PhotometryParameters.PhotometricTypes.B:
+                        if (azimuthAngles.Min != -90 && azimuthAngles.Min != 0) System.Diagnostics.Debugger.Break();
+                        if (azimuthAngles.Max != 90) System.Diagnostics.Debugger.Break();
+                        break;
+                    case PhotometryParameters.PhotometricTypes.C:
+                        if (azimuthAngles.Min != 0 && azimuthAngles.Min != 90) System.Diagnostics.Debugger.Break();
+                        if (azimuthAngles.Max != 90 && azimuthAngles.Max != 180) System.Diagnostics.Debugger.Break();
+                        break;
+                    default:
+                        System.Diagnostics.Debugger.Break();
+                        break;
+                }
+
+                Symmetries planeSymmetry = Symmetries.NoSymmetry;
+
+                if (photparams.PhotometricType == PhotometryParameters.PhotometricTypes.C)
+                {
+                    // For type C the last horizontal angle sets symmetry: 0 means rotational, 90
+                    // quadrant, 180 half-plane, 360 none. The cast truncates, so 359.9 falls to
+                    // default and keeps NoSymmetry.
+                    switch ((int)hangles.Last())
+                    {
+                        case 0:
+                            planeSymmetry = Symmetries.Rotational; // Rotational Symmetry
+                            break;
+                        case 90:
+                            planeSymmetry = Symmetries.C0_C180_AND_C90_C270; // C0-180, C90-270, C0-C180 and C90-270 Symmetry
+                            break;
+                        case 180:
+                            planeSymmetry = Symmetries.C0_C180; // C0-C180 Symmetry
+                            break;
+                        case 360:
+                            planeSymmetry = Symmetries.NoSymmetry; // No Symmetry
+                            break;
+                        default:
+                            System.Diagnostics.Debugger.Break();
+                            break;
+                    }
+                }
+                else
+                {
+                    // The angle range sets symmetry for types A and B: 0 to 90 gives C0_C180, -90
+                    // to 90 gives none.
+                    System.Diagnostics.Debugger.Break();
+                    if (azimuthAngles.Min == 0 && azimuthAngles.Max == 90)
+                    {
+                        planeSymmetry = Symmetries.C0_C180;
+                    }
+                    else if (azimuthAngles.Min == -90 && azimuthAngles.Max == 90)
+                    {
+                        planeSymmetry = Symmetries.NoSymmetry;
+                    }
+                    else
+                    {
+                        System.Diagnostics.Debugger.Break();
+                    }
+                }
+
+                CircularAngleList zenithAngles = new CircularAngleList(hangles, planeSymmetry, true);
+
+                // Candela values from line 4 onward are flattened and then reshaped by the azimuth
+                // count; for example, 37 vertical by 4 horizontal angles gives 148 values reshaped
+                // into rows of 37.
+                double[,] candelavalues = PU.Arrays.Expand(IESHelper.ParseDoubles(arraylines, 4), azimuthAngles.Count); // Candela values for each gamma horizontal angle
+
+                // Type B builds no distribution, yet the read still returns true and leaves any
+                // earlier distribution in place.
+                switch (photparams.PhotometricType)
+                {
+                    case PhotometryParameters.PhotometricTypes.A:
+                        IntensityDistribution = new IntensityDistribution(new PD.Systems.AAlphaSystem(), zenithAngles, azimuthAngles, candelavalues);
+                        break;
+                    case PhotometryParameters.PhotometricTypes.C:
+                        IntensityDistribution = new IntensityDistribution(new PD.Systems.LVSystem(), zenithAngles, azimuthAngles, candelavalues);
+                        break;
+                    default:
+                        break;
+                }
+
+                readsuccess = true;
+            }
+            catch (Exception Ex)
+            {
+                string errMessage = Ex.Message;
+                readsuccess = false;
+            }
+
+            return readsuccess;
+        }
+
+        /// <summary>
+        /// Returns IES data which can be saved to file as a string.
+        /// </summary>
+        /// <returns>IES data string</returns>
+        public new string WriteString()
+        {
+            string ieswrite = "";
+
+            try
+            {
+                List<string> proplines = new List<string>();
+
+                var kvpproperties = GetPropertyAttributes();
+
+                // Null values still add an empty line, so each keyword keeps one line in the
+                // output.
+                foreach (KeyValuePair<IESKeyword, PropertyInfo> kvp in kvpproperties)
+                {
+                    object wert = kvp.Value.GetValue(this);
+
+                    if (wert != null)
+                    {
+                        proplines.Add(GetIESString(kvp.Key, wert));
+                    }
+                    else
+                    {
+                        proplines.Add(""); // Typically string.Empty
+                    }
+                }
+
+                // Lines are joined with Environment.NewLine and no trailing newline, even though
+                // the reader splits only on CRLF.
+                for (int i = 0; i < proplines.Count; i++)
+                {
+                    if (i < proplines.Count - 1)
+                    {
+                        ieswrite += proplines[i] + Environment.NewLine;
+                    }
+                    else
+                    {
+                        ieswrite += proplines[i];
+                    }
+                }
+            }
+            catch (Exception Ex)
+            {
+                string errMessage = Ex.Message;
+                ieswrite = "";
+            }
+
+            return ieswrite;
+        }
+
+        /// <summary>
+        /// Gets IES formated string.
+        /// </summary>
+        /// <param name="ieskey">IES keyword</param>
+        /// <param name="wert">Keyword value</param>
+        /// <returns>IES formatted string</returns>
+        private string GetIESString(IESKeyword ieskey, object wert)
+        {
+            string wertstring = "";
+
+            try
+            {
+                // Breaks into an attached debugger on every value that is formatted.
+                System.Diagnostics.Debugger.Break();
+
+                // Dispatches on the full type name, so DateTime and int? fall to the default
+                // ToString branch.
+                string typeoffun = wert.GetType().ToString();
+
+                switch (typeoffun)
+                {
+                    case "System.Int32":
+                        wertstring = wert.ToString();
+                        break;
+                    case "System.Decimal":
+                        decimal parsedecimal = (decimal)wert;
+                        // Invariant culture keeps the decimal point as '.' whatever the machine
+                        // locale.
+                        wertstring = parsedecimal.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        break;
+                    case "System.Decimal[]":
+                        decimal[] decimalarray = (decimal[])wert;
+
+                        for (int i = 0; i < decimalarray.Length; i++)
+                        {
+                            // Array values are written one per line; the trailing newline is
+                            // trimmed below.
+                            wertstring = wertstring + decimalarray[i].ToString(System.Globalization.CultureInfo.InvariantCulture) + Environment.NewLine;
+                        }
+                        break;
+                    case "System.Double":
+                        double parsedouble = (double)wert;
+                        wertstring = parsedouble.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        break;
+                    case "System.String":
+                        wertstring = (string)wert;
+                        break;
+                    default:
+                        System.Diagnostics.Debugger.Break();
+                        wertstring = wert.ToString();
+                        break;
+                }
+
+                // TrimEnd removes all trailing CR and LF characters, also ones belonging to the
+                // value itself.
+                wertstring = wertstring.TrimEnd(Environment.NewLine.ToCharArray());
+            }
+            catch (Exception Ex)
+            {
+                // On an exception the value formatted so far is returned.
+                string errMesg = Ex.Message;
+            }
+
+
+            return wertstring;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.IO;
+using System.Xml.Linq;
+using Photometry.Utilities;
+
+namespace Photometry.Distribution.IO.Formats
+{
+    /// <summary>
+    /// Reads picture, CAD, 3D geometry and distribution blocks from an XML file, but keeps none of
+    /// the decoded data and always reports false.
+    /// </summary>
+    public class ROLF : IIntensityFile
+    {
+        #region Declarations
+
+        private static List<string> _supportedExtensions = new List<string>() { "rolf" };
+        String _name;
+        String _filename;
+
+        IntensityDistribution _intensityDistribution;
+        #endregion
+
+        #region Public
+        public List<string> SupportedExtensions
+        {
+            get { return _supportedExtensions; }
+        }
+        public String Name { get { return _name; } set { _name = value; } }
+        public String Filename { get { return _filename; } private set { _filename = value; } }
+
+        public IntensityDistribution IntensityDistribution { get { return _intensityDistribution; } set { _intensityDistribution = value; } }
+
+        public async Task<bool> ReadFileAsync(string filename, Stream stream)
+        {
+            Boolean rv = false;
+            try
+            {
+                // Loads by file name; the passed stream is not read.
+                XDocument doc = XDocument.Load(filename);
+
+                //picture
+                XElement ote = doc.Descendants("picture").Elements().Where(x => x.Name == "Bindata").First();
+                if (ote != null)
+                {
+                    byte[] picturebinarydata = System.Convert.FromBase64String(ote.Value);
+                    ote = null;
+                }
+
+                //cad
+                ote = doc.Descendants("cad").Elements().Where(x => x.Name == "Bindata").First();
+                if (ote != null)
+                {
+                    byte[] cadbinarydata = System.Convert.FromBase64String(ote.Value);
+                    ote = null;
+                }
+
+                //geo3d
+                ote = doc.Descendants("geo3d").Elements().Where(x => x.Name == "Bindata").First();
+                if (ote != null)
+                {
+                    byte[] geo3dbinarydata = System.Convert.FromBase64String(ote.Value);
+                    ote = null;
+                }
+
+                //ldc
+                var rolfdescendents = doc.Descendants("ldc");
+                List<string> lstrolfdata = new List<string>();
+                foreach (var v in rolfdescendents)
+                {
+                    XElement rolfe = v.Elements().Where(x => x.Name == "Data").First();
+                    String header = "![CDATA[";
+                    String footer = "]]";
+                    // TrimStart and TrimEnd strip any of the listed characters, not the exact
+                    // marker strings, so data that starts or ends with those characters loses them
+                    // too.
+                    string rolfdata = rolfe.Value.TrimStart(header.ToCharArray()).TrimEnd(footer.ToCharArray());
+                    lstrolfdata.Add(rolfdata);
+                }
+            }
+            catch (Exception ex)
+            {
+                String s = ex.Message;
+                rv = false;
+            }
+            return rv;
+        }
+        public bool ReadString(String allines)
+        {
+            return false;
+        }
+
+        public async Task<bool> WriteFileAsync(string filename, Stream stream)
+        {
+            bool rv = false;
+            try
+            {
+                String allines = WriteString();
+                if (!string.IsNullOrEmpty(allines))
+                {
+                    rv = await IIntensityFileHelper.SetStreamStringAsync(allines, stream);
+                }
+            }
+            catch(Exception ex)
+            {
+                string s = ex.Message;
+                rv = false;
+            }
+            return rv;
+        }
+
+        public string WriteString()
+        {
+            return "";
+        }
+        #endregion
+    }
+}

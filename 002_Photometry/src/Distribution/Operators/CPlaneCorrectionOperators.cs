@@ -1,0 +1,298 @@
+using System;
+using System.Linq;
+using Photometry.Distribution.Systems;
+using Photometry.Raytracing;
+using Photometry.Utilities;
+
+namespace Photometry.Distribution.Operators
+{
+    public class CPlaneCorrectionOperators
+    {
+        /// <summary>
+        /// Only the largest relative deviation of a pole row from its mean is tested. Above 0.001
+        /// and below 0.05 it counts as a small correctable spread. At or above 0.05 it is taken as
+        /// a real variation and left alone.
+        /// </summary>
+        private static double uppertolerance = 0.05;
+        private static double lowertolerance = 0.001;
+
+        /// <summary>
+        /// Returns null when a pole row fails the mean check or any exception occurs. Otherwise it
+        /// returns a copy marked as having no symmetry, with lamp flux and light output ratio
+        /// carried over.
+        /// </summary>
+        public static IntensityDistribution CorrectCPlanes(IntensityDistribution distribution, CPlaneCorrection correctionmethod = CPlaneCorrection.Mean)
+        {                            
+            IntensityDistribution result = null;
+            try
+            {
+                double[,] newintensities = distribution.DIntensities;
+                if (CheckMeanValue(newintensities, distribution.AzimuthAngles, distribution.PolarAngles, distribution.System))
+                    result = new IntensityDistribution(distribution.System, distribution.AzimuthAngles, distribution.PolarAngles, newintensities, distribution.LampFlux, distribution.LightOutputRatio, Symmetries.NoSymmetry);                
+            }
+            catch (Exception e)
+            {
+                string mess = e.Message;
+            }
+            return result;
+        }        
+
+        /// <summary>
+        /// Checks the rows at the system's minimum and maximum polar angle, and only those present
+        /// in the polar list. Returns true when neither exists, and also when an exception is
+        /// swallowed.
+        /// </summary>
+        public static bool CheckMeanValue(double[,] intensities, CircularAngleList azimuthangles, AngleList polarangles, ISystemOfPlanes system)
+        {
+            bool result = true;
+            try
+            {
+                int aanived = polarangles.GetIndex(system.PolarAngleMinimum);
+                int danived = polarangles.GetIndex(system.PolarAngleMaximum);
+                if (aanived >= 0)
+                    result &= CheckMeanValue(intensities, aanived, system);
+                
+                if (danived >= 0)
+                    result &= CheckMeanValue(intensities, danived, system);
+            }
+            catch (Exception e)
+            {
+                string mess = e.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Returns true only if a called correction reports a change. The per-row overload below
+        /// always returns false, so this does too.
+        /// </summary>
+        public static bool CheckMeanValueCorrect(ref double[,] intensities, CircularAngleList azimuthangles, AngleList polarangles, ISystemOfPlanes system)
+        {
+            bool result = false;
+            try
+            {
+                int aanived = polarangles.GetIndex(system.PolarAngleMinimum);
+                int danived = polarangles.GetIndex(system.PolarAngleMaximum);
+                if (aanived >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, aanived, system);
+
+                if (danived >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, danived, system);
+            }
+            catch (Exception e)
+            {
+                string mess = e.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Factor mean/value is rounded to 13 places, so that floating noise does not count as a
+        /// deviation. Example: mean 100 and value 98 give factor about 1.0204 and deviation 0.0204,
+        /// which lies inside the band, so the result is false. A zero mean or a zero value yields
+        /// factor 1, so such rows never fail.
+        /// </summary>
+        private static bool CheckMeanValue(double[,] intensities, int index, ISystemOfPlanes system)
+        {
+            bool result = true;
+            try
+            {
+                double[] row = intensities.GetRow(index);
+                double[] factors = new double[row.Length];
+                double[] deltas = new double[row.Length];
+                double mean = (double)row.Sum() / (double)row.Length;
+                for (int j = 0; j < row.Length; j++)
+                {
+                    if (mean == 0)
+                    {
+                        factors[j] = 1.0;
+                        deltas[j] = 0.0;
+                    }
+                    else if (row[j] == 0)
+                    {
+                        factors[j] = 1.0;
+                        deltas[j] = 0.0;
+                    }
+                    else
+                    {
+                        factors[j] = Math.Round(mean / (double)row[j], 13);
+                        deltas[j] = Math.Abs(factors[j] - 1.0);
+                    }
+                }
+                var max = deltas.Max();
+                if (max < uppertolerance && max > lowertolerance)
+                    result = false;
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Exception in CheckMeanValue", e);
+            }                
+            return result;
+        }
+
+        /// <summary>
+        /// Unlike the check, this has no zero guard. A zero intensity gives an infinite or NaN
+        /// factor. factors[f] is indexed by the first dimension, so the row length must be at least
+        /// that count.
+        /// </summary>
+        public static bool CheckMeanValueCorrect(ref double[,] intensities, int index, ISystemOfPlanes system)
+        {
+            bool result = false;
+            try
+            {
+                if (!CheckMeanValue(intensities, index, system))
+                {                    
+                    double[] row = intensities.GetRow(index);
+                    double[] factors = new double[row.Length];
+                    double[] deltas = new double[row.Length];
+                    double mean = (double)row.Sum() / (double)row.Length;
+                    for (int j = 0; j < row.Length; j++)
+                    {
+                        factors[j] = Math.Round(mean / (double)row[j], 13);
+                        deltas[j] = Math.Abs(factors[j] - 1.0);
+                    }
+                    for (int f = 0; f < intensities.GetLength(0); f++)
+                    {
+                        double factor = factors[f];
+                        for (int i = 0; i < intensities.GetLength(1); i++)
+                        {
+                            double newintensity = intensities[f, i] * factor;
+                            intensities[f, i] = newintensity;
+                        }
+                    }
+                }           
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Exception in CheckMeanValue", e);
+            }            
+            return result;
+        }
+
+        /// <summary>
+        /// The quaternion overloads look up the system's polar limits in the list passed as
+        /// azimuthangles.
+        /// </summary>
+        public static bool CheckMeanValue(Quaternion[,] intensities, CircularAngleList polarangles, AngleList azimuthangles, ISystemOfPlanes system)
+        {
+            bool result = true;
+            try
+            {
+                int aanived = azimuthangles.GetIndex(system.PolarAngleMinimum);
+                int danived = azimuthangles.GetIndex(system.PolarAngleMaximum);
+                if (aanived >= 0)
+                    result &= CheckMeanValue(intensities, aanived);
+
+                if (danived >= 0)
+                    result &= CheckMeanValue(intensities, danived);
+            }
+            catch (Exception e)
+            {
+                string mess = e.Message;
+            }
+            return result;
+        }
+
+        public static bool CheckMeanValueCorrect(ref Quaternion[,] intensities, CircularAngleList polarangles, AngleList azimuthangles, ISystemOfPlanes system)
+        {
+            bool result = false;
+            try
+            {
+                int aanived = azimuthangles.GetIndex(system.PolarAngleMinimum);
+                int danived = azimuthangles.GetIndex(system.PolarAngleMaximum);
+                if (aanived >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, aanived, system);
+
+                if (danived >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, danived, system);
+            }
+            catch (Exception e)
+            {
+                string mess = e.Message;
+            }
+            return result;
+        }      
+
+        /// <summary>
+        /// Unlike the double overload, this returns true when the spread lies inside the tolerance
+        /// band. It also scales the array in place, even though the array is not passed by ref.
+        /// </summary>
+        public static bool CheckMeanValue(Quaternion[,] intensities, int index)
+        {
+            bool result = false;
+            try
+            {
+                Quaternion[] row = intensities.GetRow(index);
+                double[] factors = new double[row.Length];
+                double[] deltas = new double[row.Length];
+                double mean = (double)row.Sum(q => q.Real) / (double)row.Length;
+                bool unequal = false;
+                for (int j = 0; j < row.Length; j++)
+                {
+                    factors[j] = Math.Round(mean / (double)row[j].Real, 13);
+                    deltas[j] = Math.Abs(factors[j] - 1.0);
+                }
+                var min = deltas.Max();
+                if (min < uppertolerance && min > lowertolerance)
+                    unequal = true;
+
+                if (unequal)
+                {
+                    result = true;
+
+                    for (int f = 0; f < row.Length; f++)
+                    {
+                        for (int i = 0; i < intensities.GetLength(1); i++)
+                        {
+                            intensities[f, i] *= factors[f];
+                        }
+                        var newvalue = intensities[f, index].Real / mean;                    
+                        var x = Math.Round(newvalue, 10);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Exception in CheckMeanValue", e);
+            }                
+            return result;
+        }
+
+        /// <summary>
+        /// Any inequality at all, with no tolerance, replaces the real part at the given polar
+        /// index of every row with the row mean. The imaginary parts are kept.
+        /// </summary>
+        public static bool CheckMeanValueCorrect(ref Quaternion[,] intensities, int index, ISystemOfPlanes system)
+        {
+            bool result = false;
+            try
+            {
+                Quaternion[] row = Arrays.GetRow(intensities, index);
+                double mean = (double)row.Sum(q => q.Real) / (double)row.Length;
+                bool unequal = false;
+                for (int j = 0; j < row.Length; j++)
+                {
+                    if (row[j].Real != mean)
+                    {
+                        unequal = true;
+                        break;
+                    }
+                }
+                if (unequal)
+                {
+                    result = true;
+                    for (int f = 0; f < row.Length; f++)
+                    {
+                        Quaternion q = intensities[f, index];
+                        intensities[f, index] = new Quaternion(mean, q.ImagX, q.ImagY, q.ImagZ);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Exception in CheckMeanValue", e);
+            }            
+            return result;
+        }
+    }
+}

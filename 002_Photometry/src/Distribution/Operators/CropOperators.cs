@@ -1,0 +1,9 @@
+namespace Photometry.Distribution.Operators
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class CropOperators
+    {
+    }
+}

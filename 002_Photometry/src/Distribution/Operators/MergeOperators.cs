@@ -1,0 +1,12 @@
+using Photometry.Distribution.Systems;
+using Photometry.Utilities;
+
+namespace Photometry.Distribution.Operators
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class MergeOperators
+    {
+    }
+}
