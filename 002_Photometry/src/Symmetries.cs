@@ -117,10 +117,10 @@ namespace Photometry
     public enum FlipTypes : int
     {
         /// <summary>
-        /// Flip values follow declaration order starting at 0, so C0_C180 is 0 and UpDown is 2.
+        /// Flip values follow declaration order starting at 0, so LeftRight is 0 and UpDown is 2.
         /// Inserting a member shifts the value of every member after it.
         /// </summary>
-        C0_C180,
+        LeftRight,
         C90_C270,
         UpDown
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Photometry.Distribution;
 
 namespace Photometry.Raytracing
 {

@@ -8,7 +8,6 @@ using MathNet.Numerics.LinearAlgebra.Double;
 using MathNet.Numerics;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.Distributions;
-using Photometry.Numerics;
 using MathNet.Numerics.LinearAlgebra.Factorization;
 
 namespace Photometry.Raytracing

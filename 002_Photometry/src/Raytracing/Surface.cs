@@ -150,9 +150,8 @@ namespace Photometry.Raytracing
             {
                 if (_liTG35RasterFine == null)
                 {
-                    // Same grid as LiTG35Raster but built with the extra argument 100, cached
-                    // separately.
-                    _liTG35RasterFine = RasterCalculation.CalcLiTGRaster(this, 100);
+                    // Same grid as LiTG35Raster but built with 100 rows, cached separately.
+                    _liTG35RasterFine = RasterCalculation.CalcLiTGRaster(this, new object[] { 100 });
                 }
                 return _liTG35RasterFine;
             }
@@ -466,9 +465,9 @@ namespace Photometry.Raytracing
         /// Matches the name against the enum names case-sensitively and casts the position to the
         /// enum, which assumes the members use the default values 0,1,2 and so on.
         /// </summary>
-        public static Glare.FaceDirections GetFaceDirection(string name)
+        public static FaceDirections GetFaceDirection(string name)
         {
-            var names = Enum.GetNames(typeof(Glare.FaceDirections));
+            var names = Enum.GetNames(typeof(FaceDirections));
             var index = -1;
             for (int i = 0; i < names.Length; i++)
             {
@@ -480,11 +479,11 @@ namespace Photometry.Raytracing
             }
             if (index >= 0)
             {
-                return (Glare.FaceDirections)index;
+                return (FaceDirections)index;
             }
             Debugger.Break();//string enthällt einen fehler
             // An unknown name falls back to Bottom.
-            return Glare.FaceDirections.Bottom;
+            return FaceDirections.Bottom;
 
 
 

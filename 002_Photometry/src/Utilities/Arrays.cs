@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
-using Photometry.Statistics;
-using Photometry.Mathematics;
-using Photometry.Data;
 
 namespace Photometry.Utilities
 {
@@ -524,7 +521,7 @@ namespace Photometry.Utilities
       }
       return result;
     }
-    public static double[, ] ArrayMultiply(double[,] array, double factor, int round)
+    public static double[, ] ArrayMultiply(this double[,] array, double factor, int round)
     {
       // A factor of 1 returns the input unchanged and unrounded, so the rounding step is skipped
       // entirely in that case.
@@ -543,7 +540,7 @@ namespace Photometry.Utilities
       return result;
     }
 
-    public static double[,] ArrayMultiply(double[,] array, double factor)
+    public static double[,] ArrayMultiply(this double[,] array, double factor)
     {
       if (factor == 1)
       {
@@ -1308,7 +1305,7 @@ namespace Photometry.Utilities
         }
       }
     }
-    public static T[] GetRow<T>(T[,] multiarray, int row)
+    public static T[] GetRow<T>(this T[,] multiarray, int row)
     {
       if (multiarray == null)
       {

@@ -15,9 +15,15 @@ namespace Photometry.Utilities
       get { return ansiEncoding; }
     }
     /// <summary>
-    /// This is created once when the class is first used. It throws if the platform lacks the code
-    /// page.
+    /// This is created once when the class is first used, after the code-page provider that .NET
+    /// needs for it is registered.
     /// </summary>
-    static Encoding ansiEncoding = Encoding.GetEncoding("iso-8859-15");
+    static Encoding ansiEncoding = GetANSIEncoding();
+
+    static Encoding GetANSIEncoding()
+    {
+      Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+      return Encoding.GetEncoding("iso-8859-15");
+    }
   }
 }

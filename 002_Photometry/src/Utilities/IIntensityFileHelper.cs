@@ -14,7 +14,7 @@ namespace Photometry.Utilities
     /// Maps file extensions to concrete IIntensityFile implementations found in the assembly that
     /// defines the interface.
     /// </summary>
-    public class IIntensityFileHelper
+    public static class IIntensityFileHelper
     {
 
         static Dictionary<string, Type> _registeredTypeDictionary;
@@ -122,7 +122,7 @@ namespace Photometry.Utilities
         /// This runs synchronously despite being async; it reads Length bytes in a single Read
         /// call, so the stream must be seekable and fully readable.
         /// </summary>
-        public static async Task<string> GetStreamStringAsync(Stream stream, Encoding encoding)
+        public static async Task<string> GetStreamStringAsync(this Stream stream, Encoding encoding)
         {
             string result = "";
             try
@@ -141,7 +141,7 @@ namespace Photometry.Utilities
         /// <summary>
         /// Writes UTF-8 without a byte order mark and without flushing or rewinding the stream.
         /// </summary>
-        public static async Task<bool> SetStreamStringAsync(string allines, Stream stream) 
+        public static async Task<bool> SetStreamStringAsync(this string allines, Stream stream) 
         {
             bool result = false;
             try

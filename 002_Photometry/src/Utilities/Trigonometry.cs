@@ -13,12 +13,12 @@ namespace Photometry.Utilities
         public const double quartercircle = 90.0;
         #endregion
 
-        public static double Radian(double degree)
+        public static double Radian(this double degree)
         {
             return degree / halfcircle * Math.PI;
         }
 
-        public static double Degree(double radian)
+        public static double Degree(this double radian)
         {
             return radian / Math.PI * halfcircle;
         }

@@ -471,7 +471,7 @@ namespace Photometry.Distribution.IO
                     var symm = IntensityDistribution.Symmetry;
 
                     if (symmetry != Symmetries.NoSymmetry)
-                        IntensityDistribution = IntensityDistribution.Symmetrize(symmetry);
+                        IntensityDistribution = SymmetryOperators.Symmetrize(IntensityDistribution, symmetry);
                 }
 
                 // The header-level power, power factor and flux are copied into the lamp data only

@@ -1,7 +1,6 @@
 namespace Photometry.Distribution.IO
 {
     using System.Resources;
-    using Utilities.Languages;
 
     using IESKeywords = Formats.IESKeywords;
     using IESKeywordContain = Formats.IESKeywordContain;

@@ -73,7 +73,7 @@ namespace Photometry.Spatial.IO.Formats
         /// Always returns start + name + delimiter, with an empty value when the property is
         /// missing, null, or reading or formatting throws.
         /// </summary>
-        public static string GetPropertyString(object owner, string propertyname, string delimiter, string start="")
+        public static string GetPropertyString(object owner, string propertyname, string delimiter = "=", string start="")
         {
             var rs = "";
             object value = null;
