@@ -3,7 +3,7 @@ namespace Photometry
 {
     /// <summary>
     /// Interpolates intensity from a small grid of measured angles; the first array index runs
-    /// along polar angles, the second along azimuth angles.
+    /// along azimuth angles, the second along polar angles.
     /// </summary>
     public class SpatialInterpolation
     {
@@ -40,7 +40,7 @@ namespace Photometry
                 Ks_azimuth = CalcKs(targetazimuthangle, azimuthangles);
                 short I = 0;
                 for (I = 0; I < Ks_intensities.Length; I++)
-                    Ks_intensities[I] = Ks_polar[0] * intensities[0, I] + Ks_polar[1] * intensities[1, I] + Ks_polar[2] * intensities[2, I];
+                    Ks_intensities[I] = Ks_polar[0] * intensities[I, 0] + Ks_polar[1] * intensities[I, 1] + Ks_polar[2] * intensities[I, 2];
                 value = 0;
                 for (I = 0; I < Ks_intensities.Length; I++)
                     value += Ks_azimuth[I] * Ks_intensities[I];
@@ -149,17 +149,17 @@ namespace Photometry
                 FUNCRESULT += Ku_polar * intensities[1, 2];
                 FUNCRESULT += Kl_polar * intensities[2, 1];
                 FUNCRESULT += Kr_polar * intensities[2, 2];
-                FUNCRESULT += Ks_azimuth * intensities[1, 0];
-                FUNCRESULT += Kl_azimuth * intensities[0, 1];
+                FUNCRESULT += Ks_azimuth * intensities[0, 1];
+                FUNCRESULT += Kl_azimuth * intensities[1, 0];
                 FUNCRESULT += Kr_azimuth * intensities[2, 0];
                 FUNCRESULT += Ku_azimuth * intensities[0, 2];
-                FUNCRESULT += Klr_polar * intensities[1, 3];
-                FUNCRESULT += Ksu_azimuth * intensities[3, 1];
+                FUNCRESULT += Klr_polar * intensities[3, 1];
+                FUNCRESULT += Ksu_azimuth * intensities[1, 3];
                 FUNCRESULT += Ksr_Ksu_KluKlr * intensities[0, 0];
-                FUNCRESULT += Kur_polar * intensities[2, 3];
-                FUNCRESULT += Klr_polar_Kru_polar * intensities[3, 2];
-                FUNCRESULT += Ksl_Kur_azimuth_polar * intensities[0, 3];
-                FUNCRESULT += Ksl_Klr_Ksr_Kru_azimuth_polar * intensities[3, 0];
+                FUNCRESULT += Kur_polar * intensities[3, 2];
+                FUNCRESULT += Klr_polar_Kru_polar * intensities[2, 3];
+                FUNCRESULT += Ksl_Kur_azimuth_polar * intensities[3, 0];
+                FUNCRESULT += Ksl_Klr_Ksr_Kru_azimuth_polar * intensities[0, 3];
                 FUNCRESULT += Ksr_Kur_Ksu_Kru_azimuth_polar * intensities[3, 3];
             }
             catch (Exception ex)
@@ -178,9 +178,9 @@ namespace Photometry
             {
                 throw new ArgumentOutOfRangeException();
             }
-            // A target at angles[0] gives intensities[1], and a target at angles[1] gives
-            // intensities[0].
-            return FUNCRESULT * intensities[0] + (1d - FUNCRESULT) * intensities[1];
+            // A target at angles[0] gives intensities[0], and a target at angles[1] gives
+            // intensities[1].
+            return (1d - FUNCRESULT) * intensities[0] + FUNCRESULT * intensities[1];
         }
         /// <summary>
         /// Returns the start index of the segment that holds t, clamped to 0 through Length - 2.

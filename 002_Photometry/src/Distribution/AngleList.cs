@@ -94,8 +94,8 @@ namespace Photometry.Distribution
         }
 
         /// <summary>
-        /// Maps each angle into [0, 180); an UpDown flip first takes 180 minus the angle, so 30
-        /// becomes 150 and 180 becomes 0.
+        /// Maps each angle into [0, 180]; an UpDown flip first takes 180 minus the angle, so 30
+        /// becomes 150, 0 becomes 180 and 180 becomes 0.
         /// </summary>
         internal AngleList Flip(FlipTypes flipaxis, bool sort = true)
         {
@@ -107,7 +107,7 @@ namespace Photometry.Distribution
                 {
                     angle = 180 - Angles[i];
                 }
-                while (angle >= 180)
+                while (angle > 180)
                 {
                     angle -= 180;
                 }
@@ -411,41 +411,13 @@ namespace Photometry.Distribution
             }
             else
             {
+                // count consecutive angles around the left point (-1, 0, +1, +2 ...), moved
+                // inwards at the ends of the list instead of wrapping round.
                 List<Tuple<double, int>> result = new List<Tuple<double, int>>();
-                result.Add(new Tuple<double, int>(AngleRanges[index].Center, index));
-                bool right = true;
-                bool first = true;
-                int wanderstep = 1;
-                for (int i = 1; i < count; i++)
+                int start = Math.Max(Math.Min(index - (count - 1) / 2, Count - count), 0);
+                for (int i2 = start; i2 < Math.Min(start + count, Count); i2++)
                 {
-                    // On each turn 'first' switches side; the step grows after each left pick, so
-                    // the order is +1, -1, +2, -2 and so on.
-                    int i2 = index - wanderstep;
-                    if (first)
-                    {
-                        i2 = index + wanderstep;
-                    }
-                    // Loop with an empty body that wraps negative indices by the list length.
-                    for (; i2 < 0; i2 += this.Angles.Count)
-                    { }
-                    if (i2 >= this.Angles.Count)
-                    {
-                        i2 = i2 % this.Angles.Count;
-                    }
-                    if (first)
-                    {
-                        result.Add(new Tuple<double, int>(AngleRanges[i2].Center, i2));
-                    }
-                    else
-                    {
-                        result.Insert(0, new Tuple<double, int>(AngleRanges[i2].Center, i2));
-                    }
-
-                    first = !first;
-                    if (first == right)
-                    {
-                        wanderstep++;
-                    }
+                    result.Add(new Tuple<double, int>(AngleRanges[i2].Center, i2));
                 }
                 return result.ToArray();
             }

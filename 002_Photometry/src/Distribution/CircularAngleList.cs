@@ -490,40 +490,14 @@ namespace Photometry.Distribution
             }
             else
             {
+                // count consecutive angles around the left point (-1, 0, +1, +2 ...); an index
+                // wrapped round the full circle moves its angle by ±360.
                 List<Tuple<double, int>> result = new List<Tuple<double, int>>();
-                result.Add(new Tuple<double, int>(AngleRanges[index].Center, index));
-                bool right = true;
-                bool first = true;
-                int wanderstep = 1;
-                for (int i = 1; i < count; i++)
+                for (int k = index - (count - 1) / 2; k < index - (count - 1) / 2 + count; k++)
                 {
-                    int i2 = index - wanderstep;
-                    if (first)
-                    {
-                        i2 = index + wanderstep;
-                    }
-                    // Wraps by the stored angle count while AngleRanges is built from FullAngles,
-                    // so the two lengths differ when a symmetry was expanded.
-                    for (; i2 < 0; i2 += this.Angles.Count)
-                    { }
-                    if (i2 >= this.Angles.Count)
-                    {
-                        i2 = i2 % this.Angles.Count;
-                    }
-                    if (first)
-                    {
-                        result.Add(new Tuple<double, int>(AngleRanges[i2].Center, i2));
-                    }
-                    else
-                    {
-                        result.Insert(0, new Tuple<double, int>(AngleRanges[i2].Center, i2));
-                    }
-
-                    first = !first;
-                    if (first == right)
-                    {
-                        wanderstep++;
-                    }
+                    int turns = (int)Math.Floor((double)k / FullCount);
+                    int i2 = k - turns * FullCount;
+                    result.Add(new Tuple<double, int>(AngleRanges[i2].Center + turns * Trigonometry.fullcircle, i2));
                 }
                 return result.ToArray();
             }

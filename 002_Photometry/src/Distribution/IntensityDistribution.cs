@@ -459,14 +459,13 @@ namespace Photometry.Distribution
             {
                 if (_partialFluxes == null)
                 {
-                    // Running sum of ZonalFluxes: entry i is the flux from the first polar zone up
-                    // to and including zone i. For zonal values 10, 20 and 30 this gives 10, 30,
-                    // 60.
+                    // Running sum of ZonalFluxes: entry i is the flux from the first polar angle up
+                    // to polar angle i, the zones before it. For zonal values 10, 20 and 30 this
+                    // gives 0, 10, 30.
                     double[] retarr = new double[ZonalFluxes.Length];
-                    retarr[0] = ZonalFluxes[0];
                     for (int i1 = 1; i1 < retarr.Length; i1++)
                     {
-                        retarr[i1] = ZonalFluxes[i1] + retarr[i1 - 1];
+                        retarr[i1] = ZonalFluxes[i1 - 1] + retarr[i1 - 1];
                     }
                     _partialFluxes = retarr;
                 }
@@ -711,14 +710,13 @@ namespace Photometry.Distribution
         #endregion
 
         /// <summary>
-        /// Beam angle of the intensity data
+        /// Beam angle of the intensity data: the full width at half maximum in the C0/C180 plane
         /// </summary>
         #region BeamAngle
 
-        private double _beamAngle;
         public double BeamAngle
         {
-            get { return _beamAngle; }
+            get { return FWHMAngles[0] - FWHMAngles[2]; }
         }
 
         #endregion
@@ -779,10 +777,9 @@ namespace Photometry.Distribution
 						try
 						{
 							neighbourspolar = neighbourpolar[j].Item1;
-							// Neighbours flagged with a negative angle or a negative index
-							// contribute 0 intensity, so samples beyond the grid pull the
-							// interpolated value toward zero.
-							if (neighbourazimuth[i].Item1 < 0 || neighbourpolar[j].Item2 < 0)
+							// Neighbours flagged with a negative index contribute 0 intensity, so
+							// samples beyond the grid pull the interpolated value toward zero.
+							if (neighbourazimuth[i].Item2 < 0 || neighbourpolar[j].Item2 < 0)
 								neighbourquaternions[i, j] = 0.0;
 							else
 								neighbourquaternions[i, j] = QIntensities[neighbourazimuth[i].Item2, neighbourpolar[j].Item2].Real;
@@ -850,7 +847,7 @@ namespace Photometry.Distribution
 				double initialflux = this.TotalFlux;
 				double convertedflux = converteddistribution.TotalFlux;
 				// Access to luminous fluxes of source and target
-				double factor = convertedflux / initialflux;
+				double factor = initialflux / convertedflux;
 				// transform with factor
 				double[,] correctedintensities = convertedIntensities.ScaleArray(factor);
 				// and clone
@@ -1003,7 +1000,7 @@ namespace Photometry.Distribution
 				double initialflux = this.TotalFlux;
 				double convertedflux = converteddistribution.TotalFlux;
 				// Access to luminous fluxes of source and target
-				double factor = convertedflux / initialflux;
+				double factor = initialflux / convertedflux;
 				// transform with factor
 				double[,] correctedintensities = convertedIntensities.ScaleArray(factor);
 				// and clone
@@ -1219,7 +1216,7 @@ namespace Photometry.Distribution
 			sb.Append(celldivider);
 			for (int iazimuth = 0; iazimuth < AzimuthAngles.FullCount; iazimuth++)
 			{
-				sb.Append(AzimuthAngles[iazimuth]);
+				sb.Append(AzimuthAngles.FullAngles[iazimuth]);
 				if (iazimuth < AzimuthAngles.FullCount - 1)
 				{
 					sb.Append(celldivider);
@@ -1770,7 +1767,6 @@ namespace Photometry.Distribution
 				if (upperindex == PolarAngles.Count)
 				{
 					upperindex = lowerindex;
-					lowerindex--;
 				}
 				if (upperindex > PolarAngles.Count)
 				{
@@ -1783,8 +1779,8 @@ namespace Photometry.Distribution
 			{
 				return this.DIntensities[selectedazimuthangles[0].Item2, selectedpolarangles[0].Item2];
 			}
-			Tuple<double, int>[] neighbourazimuth = AzimuthAngles.GetNeighbourAngles(azimuthangle, 2);
-			Tuple<double, int>[] neighbourpolar = PolarAngles.GetNeighbourAngles(polarangle, 2);
+			Tuple<double, int>[] neighbourazimuth = AzimuthAngles.GetNeighbourAngles(azimuthangle, InterpolationDegree);
+			Tuple<double, int>[] neighbourpolar = PolarAngles.GetNeighbourAngles(polarangle, InterpolationDegree);
 			// A query outside the measured range returns 0 instead of extrapolating.
 			if (neighbourazimuth == null || neighbourpolar == null)
 			{
@@ -2119,8 +2115,8 @@ namespace Photometry.Distribution
                         }
                     }
 
-                    // Every header branch produces the same CGammaSystem, so the header does not
-                    // change the system chosen.
+                    // The header cell names the system that GetExcelAnglesString wrote; C/γ is the
+                    // default.
                     ISystemOfPlanes system = new CGammaSystem();
                     if (excelsource[0,0].Contains("C/G"))
                     {
@@ -2129,6 +2125,18 @@ namespace Photometry.Distribution
                     else if (excelsource[0,0].Contains("C/γ"))
                     {
                         system = new CGammaSystem();
+                    }
+                    else if (excelsource[0,0].Contains("L/V"))
+                    {
+                        system = new LVSystem();
+                    }
+                    else if (excelsource[0,0].Contains("A/α"))
+                    {
+                        system = new AAlphaSystem();
+                    }
+                    else if (excelsource[0,0].Contains("B/β"))
+                    {
+                        system = new BBetaSystem();
                     }
                     else if (excelsource[0,0].Contains(""))
                     {

@@ -17,9 +17,9 @@ namespace Photometry.Distribution.Operators
         private static double lowertolerance = 0.001;
 
         /// <summary>
-        /// Returns null when a pole row fails the mean check or any exception occurs. Otherwise it
-        /// returns a copy marked as having no symmetry, with lamp flux and light output ratio
-        /// carried over.
+        /// Returns a copy marked as having no symmetry, with lamp flux and light output ratio
+        /// carried over, whose pole rows the constructor corrected when the mean check fails;
+        /// null when any exception occurs.
         /// </summary>
         public static IntensityDistribution CorrectCPlanes(IntensityDistribution distribution, CPlaneCorrection correctionmethod = CPlaneCorrection.Mean)
         {                            
@@ -27,8 +27,7 @@ namespace Photometry.Distribution.Operators
             try
             {
                 double[,] newintensities = distribution.DIntensities;
-                if (CheckMeanValue(newintensities, distribution.AzimuthAngles, distribution.PolarAngles, distribution.System))
-                    result = new IntensityDistribution(distribution.System, distribution.AzimuthAngles, distribution.PolarAngles, newintensities, distribution.LampFlux, distribution.LightOutputRatio, Symmetries.NoSymmetry);                
+                result = new IntensityDistribution(distribution.System, distribution.AzimuthAngles, distribution.PolarAngles, newintensities, distribution.LampFlux, distribution.LightOutputRatio, Symmetries.NoSymmetry);                
             }
             catch (Exception e)
             {
@@ -63,8 +62,7 @@ namespace Photometry.Distribution.Operators
         }
 
         /// <summary>
-        /// Returns true only if a called correction reports a change. The per-row overload below
-        /// always returns false, so this does too.
+        /// Returns true only if a called correction reports a change.
         /// </summary>
         public static bool CheckMeanValueCorrect(ref double[,] intensities, CircularAngleList azimuthangles, AngleList polarangles, ISystemOfPlanes system)
         {
@@ -142,6 +140,7 @@ namespace Photometry.Distribution.Operators
             {
                 if (!CheckMeanValue(intensities, index, system))
                 {                    
+                    result = true;
                     double[] row = intensities.GetRow(index);
                     double[] factors = new double[row.Length];
                     double[] deltas = new double[row.Length];

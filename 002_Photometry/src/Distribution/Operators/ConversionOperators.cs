@@ -20,12 +20,12 @@ namespace Photometry.Distribution.Operators
             double targetazimuthangle_delta, 
             bool luminousfluxcorrection = true)
         {            
-            // The source polar angles go into the circular list and the azimuth angles into the
-            // plain list, in that order, before both reach the distribution constructor.
-            CircularAngleList ps = new CircularAngleList(sourcepolarangles, true);
-            AngleList ass = new AngleList(sourceazimuthangles);
+            // The source azimuth angles go into the circular list and the polar angles into the
+            // plain list before both reach the distribution constructor.
+            CircularAngleList ps = new CircularAngleList(sourceazimuthangles, true);
+            AngleList ass = new AngleList(sourcepolarangles);
             IntensityDistribution sd = new IntensityDistribution(sourcesystem, ps, ass, intensities);
-            IntensityDistribution result = sd.ConvertTo(targetsystem, targetpolarangle_delta, targetazimuthangle_delta, luminousfluxcorrection);            
+            IntensityDistribution result = sd.ConvertTo(targetsystem, targetazimuthangle_delta, targetpolarangle_delta, luminousfluxcorrection);            
             return result.DIntensities;
         }       
 
@@ -64,8 +64,8 @@ namespace Photometry.Distribution.Operators
             // going through RawConvert.
             if (sourcesystem.CanDoRawConvert(targetsystem))
             {
-                CircularAngleList ps = new CircularAngleList(sourcepolarangles, true);
-                AngleList ass = new AngleList(sourceazimuthangles);
+                CircularAngleList ps = new CircularAngleList(sourceazimuthangles, true);
+                AngleList ass = new AngleList(sourcepolarangles);
                 IntensityDistribution sd = new IntensityDistribution(sourcesystem, ps, ass, intensities);
                 id = sd.RawConvertTo(targetsystem);                
             }

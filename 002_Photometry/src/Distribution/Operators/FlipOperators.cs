@@ -48,11 +48,11 @@ namespace Photometry.Distribution.Operators
                 for (int i = 0; i < unsymmetricdistribution.PolarAngles.Count; i++)
                 {
                     double unsymmetripolarangle = unsymmetricdistribution.PolarAngles.Angles[i];
-                    // The polar flip is gamma to 180-gamma, wrapped into [0,180). An angle of 0
-                    // becomes 180 and then wraps to 0, so the two poles do not swap.
+                    // The polar flip is gamma to 180-gamma, wrapped into [0,180], so the two
+                    // poles swap.
                     if (flipaxis == FlipTypes.UpDown)
                         unsymmetripolarangle = 180 - unsymmetricdistribution.PolarAngles.Angles[i];
-                    while (unsymmetripolarangle >= 180)
+                    while (unsymmetripolarangle > 180)
                         unsymmetripolarangle -= 180;
                     while (unsymmetripolarangle < 0)
                         unsymmetripolarangle += 180;                    

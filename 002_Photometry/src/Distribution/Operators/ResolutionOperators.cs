@@ -15,8 +15,8 @@ namespace Photometry.Distribution.Operators
         {
             var tempremainder = source.AzimuthAngles.Count % azimuthsteps;
             List<double> newazimuthangles = new List<double>();
-            for (int i = 0; i < source.AzimuthAngles.Count; i += (int)azimuthsteps)
-                newazimuthangles.Add(source.AzimuthAngles[i]);
+            for (int i = 0; i < source.AzimuthAngles.FullCount; i += (int)azimuthsteps)
+                newazimuthangles.Add(source.AzimuthAngles.FullAngles[i]);
             CircularAngleList newazimuthanglelist = new CircularAngleList(newazimuthangles.ToArray(), true);
             List<double> newpolarangles = new List<double>();
             for (int i = 0; i < source.PolarAngles.Count; i += (int)polarsteps)
@@ -47,7 +47,7 @@ namespace Photometry.Distribution.Operators
         /// <summary>
         /// Generates angles from Min upward in the given resolution, rounding to 2 decimals so that
         /// repeated addition does not drift. The azimuth range stops before the system maximum and
-        /// the polar range stops before the polar maximum. Each new angle must exist in the source,
+        /// the polar range stops at the polar maximum. Each new angle must exist in the source,
         /// because GetIndex is used with no interpolation.
         /// </summary>
         public static IntensityDistribution ReduceResolution(IntensityDistribution source, double azimuthresolution, double polarresolution, bool correctflux = false)
@@ -64,7 +64,7 @@ namespace Photometry.Distribution.Operators
             List<double> newpolarangles = new List<double>();
             for (double i = source.PolarAngles.Min; i <= source.PolarAngles.Max; i = Math.Round(i + polarresolution, 2))
             {
-                if (i >= selectedsystem.PolarAngleMaximum)
+                if (i > selectedsystem.PolarAngleMaximum)
                     break;
 
                 var temp1 = source.PolarAngles.Angles.Contains(i);

@@ -8,7 +8,7 @@ namespace Photometry.Distribution.Operators
     {
         /// <summary>
         /// A symmetric input is first expanded to no symmetry, so the new symmetry is averaged from
-        /// full plane data. TotalFlux is passed where the flux argument goes. Returns null on any
+        /// full plane data. The lamp flux and the light output ratio are carried over. Returns null on any
         /// exception.
         /// </summary>
         public static IntensityDistribution Symmetrize(IntensityDistribution unsymmetricdistribution, Symmetries symmetry)
@@ -21,13 +21,13 @@ namespace Photometry.Distribution.Operators
                     CircularAngleList uanl = new CircularAngleList(unsymmetricdistribution.AzimuthAngles.FullAngles.ToArray(), Symmetries.NoSymmetry, true);
                     AngleList pl = new AngleList(unsymmetricdistribution.PolarAngles.ToArray());                    
                     double[,] uintensities = Symmetrize(unsymmetricdistribution.DIntensities, uanl, Symmetries.NoSymmetry, CPlaneCorrection.Mean);
-                    unsymmetricdistribution = new IntensityDistribution(unsymmetricdistribution.System, uanl, pl, uintensities, unsymmetricdistribution.TotalFlux, unsymmetricdistribution.LightOutputRatio, Symmetries.NoSymmetry);
+                    unsymmetricdistribution = new IntensityDistribution(unsymmetricdistribution.System, uanl, pl, uintensities, unsymmetricdistribution.LampFlux, unsymmetricdistribution.LightOutputRatio, Symmetries.NoSymmetry);
                 }
                 
                 CircularAngleList anl = new CircularAngleList(unsymmetricdistribution.AzimuthAngles.FullAngles.ToArray(), symmetry, true);
                 AngleList pll = new AngleList(unsymmetricdistribution.PolarAngles.ToArray());
                 double[,] intensities = Symmetrize(unsymmetricdistribution.DIntensities, anl, symmetry, CPlaneCorrection.Mean);
-                result = new IntensityDistribution(unsymmetricdistribution.System, anl, pll, intensities, unsymmetricdistribution.TotalFlux, unsymmetricdistribution.LightOutputRatio, symmetry);    
+                result = new IntensityDistribution(unsymmetricdistribution.System, anl, pll, intensities, unsymmetricdistribution.LampFlux, unsymmetricdistribution.LightOutputRatio, symmetry);    
             }
             catch(Exception e)
             {

@@ -225,7 +225,7 @@ namespace Photometry.Distribution.Systems
                     for (int iCounter = 0; iCounter < meanintensities.Length; iCounter++)
                     {
                         // The local sum is accumulated but not returned.
-                        polarfluxes[iCounter] = meanintensities[iCounter] * polarsolidangles[iCounter];
+                        polarfluxes[iCounter] = meanintensities[iCounter] * polarsolidangles[iCounter] * 2.0 * Math.PI;
                         sum += polarfluxes[iCounter];
                     }
                 }
@@ -257,7 +257,7 @@ namespace Photometry.Distribution.Systems
         /// </summary>
         public double[] ComputePartialAzimuthFluxes(LuminousFluxComputations fluxcomputation, CircularAngleList azimuthangles, AngleList polarangles, double[,] intensities)
         {
-            double[] azimuthfluxes = new double[azimuthangles.Count];
+            double[] azimuthfluxes = new double[azimuthangles.FullCount];
             try
             {
                 double[,] fluxes = ComputeFluxes(fluxcomputation, azimuthangles, polarangles, intensities);
@@ -389,13 +389,12 @@ namespace Photometry.Distribution.Systems
 
                     for (int p = 0; p < polarangles.Count; p++)
                     {
-                        // Stored cells hold intensity × polar weight only; the azimuth width is
-                        // applied just to the local totalflux, which is discarded.
-                        result[i, p] = intensities[i, p] * polaranglediffs[p];
+                        // Stored cells hold intensity × polar weight × azimuth width.
+                        result[i, p] = intensities[i, p] * polaranglediffs[p] * azimuthanglediffs[i];
                         sumPolar += result[i, p];
                     }
 
-                    double phi = sumPolar * azimuthanglediffs[i];
+                    double phi = sumPolar;
                     totalflux += phi;
                 }
             }
@@ -472,13 +471,12 @@ namespace Photometry.Distribution.Systems
 
                     for (int polarCounter = 0; polarCounter < polarangledifferences.Length; polarCounter++)
                     {
-                        // Only the first Count-1 polar columns are filled, and the azimuth width
-                        // is not applied to the stored cells.
-                        result[azimuthCounter, polarCounter] = averageintensities[azimuthCounter, polarCounter] * polarangledifferences[polarCounter];
+                        // Only the first Count-1 polar columns are filled.
+                        result[azimuthCounter, polarCounter] = averageintensities[azimuthCounter, polarCounter] * polarangledifferences[polarCounter] * azimuthangledifferences[azimuthCounter];
                         sumPolar += result[azimuthCounter, polarCounter];
                     }
 
-                    double phi = sumPolar * azimuthangledifferences[azimuthCounter];
+                    double phi = sumPolar;
                     totalflux += phi;
                 }
             }
@@ -490,9 +488,8 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// Polar band weight written as 2·sin(Δ/2)·sin(mean). This identity equals cos(from) -
-        /// cos(to), which suits a polar angle measured from the pole rather than the equator used
-        /// by α.
+        /// Polar band weight written as 2·sin(Δ/2)·cos(mean). This identity equals sin(to) -
+        /// sin(from), for α measured from the equator.
         /// </summary>
         private double ComputeSolidPolarAngle(AngleList polarangles, int p, double polarangleMinimum, double polarangleMaximum)
         {
@@ -533,7 +530,7 @@ namespace Photometry.Distribution.Systems
             double phiMean = phi1 + phi2;
             phiMean /= 2.0;
 
-            return 2.0 * Math.Sin(deltaphi / 2.0) * Math.Sin(phiMean);
+            return 2.0 * Math.Sin(deltaphi / 2.0) * Math.Cos(phiMean);
         }
 
         /// <summary>

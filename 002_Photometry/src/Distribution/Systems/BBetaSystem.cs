@@ -269,7 +269,7 @@ namespace Photometry.Distribution.Systems
                     //compute the polar fluxes
                     for (int p = 0; p < partialpolarintensities.Length; p++)
                     {
-                        fluxes[p] = partialpolarintensities[p] * xpolardeltas[p];
+                        fluxes[p] = partialpolarintensities[p] * xpolardeltas[p] * 2.0 * Math.PI;
                         totalflux += fluxes[p];
                     }
                 }
@@ -297,12 +297,11 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// The result has one entry per listed azimuth. Any matrix rows beyond Count that
-        /// ComputeFluxes returns would index past this array and end up in the wrapped exception.
+        /// The result has one entry per azimuth of the full circle.
         /// </summary>
         public double[] ComputePartialAzimuthFluxes(LuminousFluxComputations fluxcomputation, CircularAngleList azimuthangles, AngleList polarangles, double[,] intensities)
         {
-            double[] fluxes = new double[azimuthangles.Count];
+            double[] fluxes = new double[azimuthangles.FullCount];
             try
             {
                 double[,] fluxmatrix = this.ComputeFluxes(fluxcomputation, azimuthangles, polarangles, intensities);
@@ -422,12 +421,11 @@ namespace Photometry.Distribution.Systems
                     double fluxint = 0;
                     for (int p = 0; p < polarangles.Count; p++)
                     {
-                        // Only the polar weight is stored per cell. The azimuth width is
-                        // multiplied into a running total that is not returned.
-                        fluxes[a, p] = intensities[a, p] * xpolarangles[p];
+                        // Each cell holds intensity × polar weight × azimuth width.
+                        fluxes[a, p] = intensities[a, p] * xpolarangles[p] * xazimuthangles[a];
                         fluxint += fluxes[a, p];
                     }
-                    double thisflux = fluxint * xazimuthangles[a];
+                    double thisflux = fluxint;
                     flux += thisflux;
                 }
             }
@@ -500,10 +498,10 @@ namespace Photometry.Distribution.Systems
                     double fluxint = 0;
                     for (int p = 0; p < xpolarangles.Length; p++)
                     {
-                        fluxes[a, p] = meanintensities[a, p] * xpolarangles[p];
+                        fluxes[a, p] = meanintensities[a, p] * xpolarangles[p] * xazimuthangles[a];
                         fluxint += fluxes[a, p];
                     }
-                    double thisflux = fluxint * xazimuthangles[a];
+                    double thisflux = fluxint;
                     flux += thisflux;
                 }
             }
@@ -515,9 +513,9 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// The zone limits are the same as in ComputeFluxes_DINEN13032. 2·sin(Δ/2)·sin(mid) equals
-        /// cos(min) − cos(max), which measures the zone from the polar axis. For example, [0, 90]
-        /// gives 2·sin45·sin45 = 1 = cos0 − cos90.
+        /// The zone limits are the same as in ComputeFluxes_DINEN13032. 2·sin(Δ/2)·cos(mid) equals
+        /// sin(max) − sin(min), which measures the zone from the equator. For example, [0, 90]
+        /// gives 2·sin45·cos45 = 1 = sin90 − sin0.
         /// </summary>
         private double ComputeSolidPolarAngle(AngleList polarangles, int p, double polarangleMinimum, double polarangleMaximum)
         {
@@ -553,7 +551,7 @@ namespace Photometry.Distribution.Systems
             double deltaangle = totheta - fromtheta;
             double hangle = fromtheta + totheta;
             hangle /= 2;
-            return 2 * Math.Sin(deltaangle / 2) * Math.Sin(hangle);
+            return 2 * Math.Sin(deltaangle / 2) * Math.Cos(hangle);
         }
 
         /// <summary>

@@ -229,7 +229,7 @@ namespace Photometry.Distribution.Systems
 
                     for (int iCounter = 0; iCounter < meanintensities.Length; iCounter++)
                     {
-                        polarfluxes[iCounter] = meanintensities[iCounter] * polarsolidangles[iCounter];
+                        polarfluxes[iCounter] = meanintensities[iCounter] * polarsolidangles[iCounter] * 2.0 * Math.PI;
                         sum += polarfluxes[iCounter];
                     }
                 }
@@ -259,7 +259,7 @@ namespace Photometry.Distribution.Systems
         public double[] ComputePartialAzimuthFluxes(LuminousFluxComputations fluxcomputation, CircularAngleList azimuthangles,
             AngleList polarangles, double[,] intensities)
         {
-            double[] azimuthfluxes = new double[azimuthangles.Count];
+            double[] azimuthfluxes = new double[azimuthangles.FullCount];
 
             try
             {
@@ -336,13 +336,13 @@ namespace Photometry.Distribution.Systems
                     double diff = 0.0;
                     if (i < azimuthAngles.FullCount - 1)
                     {
-                        diff = azimuthAngles[i + 1].Radian() - azimuthAngles[i].Radian();
+                        diff = azimuthAngles.FullAngles[i + 1].Radian() - azimuthAngles.FullAngles[i].Radian();
                     }
                     else
                     {
                         // The last plane's width runs up to Max. It becomes 0 if Max equals the
                         // last full angle.
-                        diff = azimuthAngles.Max.Radian() - azimuthAngles[i].Radian();
+                        diff = azimuthAngles.Max.Radian() - azimuthAngles.FullAngles[i].Radian();
                     }
                     azimuthDifferences[i] = diff;
                 }
@@ -607,7 +607,7 @@ namespace Photometry.Distribution.Systems
 
         public bool CanDoRawConvert(ISystemOfPlanes targetsystem)
         {
-            return false;
+            return targetsystem is LVSystem;
         }
 
         /// <summary>

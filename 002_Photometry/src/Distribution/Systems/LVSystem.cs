@@ -290,7 +290,7 @@ namespace Photometry.Distribution.Systems
                     //compute the polar fluxes
                     for (int p = 0; p < partialpolarintensities.Length; p++)
                     {
-                        fluxes[p] = partialpolarintensities[p] * xpolardeltas[p];
+                        fluxes[p] = partialpolarintensities[p] * xpolardeltas[p] * 2.0 * Math.PI;
                         totalflux += fluxes[p];
                     }
                 }
@@ -318,12 +318,11 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// The result has one entry per listed azimuth. A matrix with more rows than Count would
-        /// index past this array and raise the wrapped exception.
+        /// The result has one entry per azimuth of the full circle.
         /// </summary>
         public double[] ComputePartialAzimuthFluxes(LuminousFluxComputations fluxcomputation, CircularAngleList azimuthangles, AngleList polarangles, double[,] intensities)
         {
-            double[] fluxes = new double[azimuthangles.Count];
+            double[] fluxes = new double[azimuthangles.FullCount];
             try
             {
                 double[,] fluxmatrix = this.ComputeFluxes(fluxcomputation, azimuthangles, polarangles, intensities);
@@ -442,12 +441,11 @@ namespace Photometry.Distribution.Systems
                     double fluxint = 0;
                     for (int p = 0; p < polarangles.Count; p++)
                     {
-                        // The cell holds intensity times the polar weight. The azimuth width only
-                        // enters a running total that is not returned.
-                        fluxes[a, p] = intensities[a, p] * xpolarangles[p];
+                        // The cell holds intensity × polar weight × azimuth width.
+                        fluxes[a, p] = intensities[a, p] * xpolarangles[p] * xazimuthangles[a];
                         fluxint += fluxes[a, p];
                     }
-                    double thisflux = fluxint * xazimuthangles[a];
+                    double thisflux = fluxint;
                     flux += thisflux;
                 }
             }
@@ -522,10 +520,10 @@ namespace Photometry.Distribution.Systems
                     double fluxint = 0;
                     for (int p = 0; p < xpolarangles.Length; p++)
                     {
-                        fluxes[a, p] = meanintensities[a, p] * xpolarangles[p];
+                        fluxes[a, p] = meanintensities[a, p] * xpolarangles[p] * xazimuthangles[a];
                         fluxint += fluxes[a, p];
                     }
-                    double thisflux = fluxint * xazimuthangles[a];
+                    double thisflux = fluxint;
                     flux += thisflux;
                 }
             }
@@ -637,7 +635,7 @@ namespace Photometry.Distribution.Systems
 
         public bool CanDoRawConvert(ISystemOfPlanes targetsystem)
         {
-            return false;
+            return targetsystem is CGammaSystem;
         }
 
         /// <summary>

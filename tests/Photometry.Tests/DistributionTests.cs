@@ -1,0 +1,196 @@
+using System;
+using System.Linq;
+using Photometry.Distribution;
+using Photometry.Distribution.Operators;
+using Photometry.Distribution.Systems;
+using Xunit;
+
+namespace Photometry.Tests
+{
+    public class DistributionTests
+    {
+        private const double Isotropic = 4 * Math.PI * 100;
+
+        public static TheoryData<ISystemOfPlanes> Systems()
+        {
+            return new TheoryData<ISystemOfPlanes> { new CGammaSystem(), new AAlphaSystem(), new BBetaSystem(), new LVSystem() };
+        }
+
+        #region Flux
+
+        [Theory]
+        [MemberData(nameof(Systems))]
+        public void IsotropicFluxIsFourPiIntensity(ISystemOfPlanes system)
+        {
+            Assert.Equal(Isotropic, Distributions.Make(system, (a, p) => 100).TotalFlux, 6);
+            system.FluxComputation = LuminousFluxComputations.DINEN13032;
+            IntensityDistribution en = Distributions.Make(system, (a, p) => 100);
+            Assert.Equal(Isotropic, en.TotalFlux, 6);
+            Assert.Equal(Isotropic, en.PartialFluxes.Last() + en.ZonalFluxes.Last(), 6);
+        }
+
+        [Fact]
+        public void PartialFluxesReachUpToTheirAngle()
+        {
+            Assert.Equal(0.5, Distributions.Make(new CGammaSystem(), (a, p) => 100).DownwardFluxFraction, 9);
+            IntensityDistribution cosine = Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p, 100));
+            Assert.Equal(0.0, cosine.PartialFluxes[0]);
+            Assert.Equal(137.5, cosine.FCL1, 0.2);
+            Assert.Equal(235.6, cosine.FCL2, 0.2);
+            Assert.Equal(294.4, cosine.FCL3, 0.2);
+            Assert.Equal(314.2, cosine.FCL4, 0.2);
+        }
+
+        [Fact]
+        public void SymmetricDataUsesFullCircleAngles()
+        {
+            CGammaSystem system = new CGammaSystem { FluxComputation = LuminousFluxComputations.DINEN13032 };
+            CircularAngleList half = new CircularAngleList(Enumerable.Range(0, 13).Select(i => 90.0 + 15 * i).ToArray(), Symmetries.C90_C270);
+            IntensityDistribution d = Distributions.Make(system, half, new AngleList(0, 180, 5), (a, p) => 100);
+            Assert.Equal(Isotropic, d.TotalFlux, 6);
+            double[] azimuthfluxes = system.ComputePartialAzimuthFluxes(LuminousFluxComputations.DINEN13032, d.AzimuthAngles, d.PolarAngles, d.DIntensities);
+            Assert.Equal(Isotropic, azimuthfluxes.Sum(), 6);
+            IntensityDistribution back = IntensityDistribution.FromExcelAnglesString(d.GetExcelAnglesString());
+            Assert.Equal(d.AzimuthAngles.FullCount, back.AzimuthAngles.FullCount);
+            Assert.Equal(Isotropic, back.TotalFlux, 3);
+        }
+
+        [Fact]
+        public void ExcelImportKeepsThePlaneSystem()
+        {
+            foreach (ISystemOfPlanes system in new ISystemOfPlanes[] { new LVSystem(), new AAlphaSystem(), new BBetaSystem() })
+            {
+                IntensityDistribution back = IntensityDistribution.FromExcelAnglesString(Distributions.Make(system, (a, p) => 100).GetExcelAnglesString());
+                Assert.IsType(system.GetType(), back.System);
+                Assert.Equal(Isotropic, back.TotalFlux, 3);
+            }
+        }
+
+        #endregion
+
+        #region Interpolation
+
+        [Fact]
+        public void InterpolateHitsTheLastPolarAngle()
+        {
+            Assert.Equal(280, Distributions.Make(new CGammaSystem(), (a, p) => 100 + p).Interpolate(30, 180));
+        }
+
+        [Theory]
+        [InlineData(InterpolationTypes.Lagrange)]
+        [InlineData(InterpolationTypes.CubicSpline)]
+        public void HigherOrderInterpolationStaysOnTheGrid(InterpolationTypes type)
+        {
+            Func<double, double, double> f = (a, p) => 100 + 2 * p + 50 * Math.Cos(a * Math.PI / 180);
+            IntensityDistribution d = Distributions.Make(new CGammaSystem(), f);
+            d.Interpolation = type;
+            foreach (double[] ap in new[] { new[] { 37.5, 25.0 }, new[] { 359.0, 20.0 }, new[] { 20.0, 2.0 }, new[] { 20.0, 178.0 } })
+            {
+                Assert.Equal(f(ap[0], ap[1]), d.Interpolate(ap[0], ap[1]), 1);
+            }
+        }
+
+        [Fact]
+        public void SpatialInterpolationReadsTheGridAsAzimuthPolar()
+        {
+            double[] az3 = { 0, 15, 30 }, pol3 = { 0, 5, 10 }, az4 = { 0, 10, 20, 30 }, pol4 = { 0, 5, 10, 15 };
+            Assert.Equal(96, SpatialInterpolation.BicubicLagrange(az3, pol3, Grid(az3, pol3, (a, p) => 100 + a - 2 * p), 10, 7), 9);
+            Assert.Equal(1176 + 216, SpatialInterpolation.BicubicSpline(az4, pol4, Grid(az4, pol4, (a, p) => a * a * p + p * p * p), 14, 6), 9);
+            Assert.Equal(120, SpatialInterpolation.LinearInterpolation(new double[] { 0, 10 }, new double[] { 100, 200 }, 2), 9);
+        }
+
+        private static double[,] Grid(double[] az, double[] pol, Func<double, double, double> f)
+        {
+            double[,] grid = new double[az.Length, pol.Length];
+            for (int i = 0; i < az.Length; i++)
+                for (int j = 0; j < pol.Length; j++)
+                    grid[i, j] = f(az[i], pol[j]);
+            return grid;
+        }
+
+        #endregion
+
+        #region Conversion
+
+        [Fact]
+        public void ConvertToKeepsTheFlux()
+        {
+            IntensityDistribution source = Distributions.Make(new CGammaSystem(), (a, p) => p < 90 ? 100 * Math.Pow(Math.Cos(p * Math.PI / 180), 4) : 0);
+            Assert.Equal(source.TotalFlux, source.ConvertTo(new LVSystem(), 15, 5).TotalFlux, 6);
+            IntensityDistribution aalpha = source.ConvertTo(new AAlphaSystem(), 15, 5, false);
+            Assert.Equal(source.TotalFlux, aalpha.ConvertTo(new CGammaSystem(), 15, 5, false).TotalFlux, source.TotalFlux * 0.03);
+        }
+
+        [Fact]
+        public void ConversionOperatorsFollowTheirParameterNames()
+        {
+            IntensityDistribution source = Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p));
+            double[] azimuth = source.AzimuthAngles.AngleArray(), polar = source.PolarAngles.AngleArray();
+            double[,] converted = ConversionOperators.Convert(source.DIntensities, new CGammaSystem(), polar, azimuth, new LVSystem(), 5, 15);
+            Assert.Equal(source.ConvertTo(new LVSystem(), 15, 5).DIntensities, converted);
+            Assert.True(converted.Cast<double>().Max() > 300);
+            Assert.NotNull(ConversionOperators.RawConvert(source.DIntensities, new CGammaSystem(), polar, azimuth, new LVSystem()));
+            Assert.Null(ConversionOperators.RawConvert(source.DIntensities, new CGammaSystem(), polar, azimuth, new AAlphaSystem()));
+        }
+
+        #endregion
+
+        #region Operators
+
+        [Fact]
+        public void SymmetrizeKeepsLampFlux()
+        {
+            IntensityDistribution source = Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p));
+            IntensityDistribution half = new IntensityDistribution(source.System, source.AzimuthAngles, source.PolarAngles, source.DIntensities, 2 * source.TotalFlux, 0.5);
+            IntensityDistribution symmetric = SymmetryOperators.Symmetrize(half, Symmetries.C0_C180);
+            Assert.Equal(2 * source.TotalFlux, symmetric.LampFlux, 6);
+            Assert.Equal(0.5, symmetric.LightOutputRatio, 2);
+        }
+
+        [Fact]
+        public void FlipUpDownSwapsThePoles()
+        {
+            IntensityDistribution flipped = FlipOperators.Flip(Distributions.Make(new CGammaSystem(), (a, p) => 100 + p), FlipTypes.UpDown);
+            Assert.Equal(280, flipped.DIntensities[0, 0]);
+            Assert.Equal(100, flipped.DIntensities[0, 36]);
+            Assert.Equal(230, flipped.DIntensities[3, 10]);
+        }
+
+        [Fact]
+        public void ReduceResolutionKeepsTheLastPolarAngle()
+        {
+            IntensityDistribution reduced = ResolutionOperators.ReduceResolution(Distributions.Make(new CGammaSystem(), (a, p) => 100), 30.0, 20.0);
+            Assert.Equal(180, reduced.PolarAngles.Max);
+            Assert.Equal(Isotropic, reduced.TotalFlux, 6);
+            CircularAngleList half = new CircularAngleList(Enumerable.Range(0, 13).Select(i => 90.0 + 15 * i).ToArray(), Symmetries.C90_C270);
+            IntensityDistribution symmetric = Distributions.Make(new CGammaSystem(), half, new AngleList(0, 180, 5), (a, p) => a == 90 ? 200 : 100);
+            IntensityDistribution stepped = ResolutionOperators.ReduceResolution(symmetric, 2, 2);
+            Assert.Equal(0, stepped.AzimuthAngles.FullAngles[0]);
+            Assert.Equal(200, stepped.Interpolate(90, 40));
+        }
+
+        [Fact]
+        public void CorrectCPlanesSetsThePoleRowToItsMean()
+        {
+            IntensityDistribution source = Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p, 100));
+            double[,] values = (double[,])source.DIntensities.Clone();
+            for (int a = 0; a < values.GetLength(0); a++)
+                values[a, 0] = 98.8 + 2.4 * a / (values.GetLength(0) - 1) ;
+            IntensityDistribution uneven = new IntensityDistribution(source.System, source.AzimuthAngles, source.PolarAngles, values);
+            Assert.True(uneven.MeanDataModified);
+            IntensityDistribution corrected = CPlaneCorrectionOperators.CorrectCPlanes(uneven);
+            Assert.NotNull(corrected);
+            for (int a = 0; a < values.GetLength(0); a++)
+                Assert.Equal(100, corrected.DIntensities[a, 0], 9);
+        }
+
+        [Fact]
+        public void BeamAngleIsTheFullWidthAtHalfMaximum()
+        {
+            IntensityDistribution spot = Distributions.Make(new CGammaSystem(), (a, p) => p < 90 ? 1000 * Math.Pow(Math.Cos(p * Math.PI / 180), 10) : 0);
+            Assert.Equal(42.2, spot.BeamAngle, 0);
+        }
+
+        #endregion
+    }
+}
