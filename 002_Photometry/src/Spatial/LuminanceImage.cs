@@ -95,8 +95,8 @@ namespace Photometry.Spatial
             return c * rows + r;
         }
 
-        public int Width { get { return Values.GetLength(0); } }
-        public int Height { get { return Values.GetLength(1); } }
+        public int Width { get { return Values.GetLength(1); } }
+        public int Height { get { return Values.GetLength(0); } }
 
         public double Min
         {

@@ -16,9 +16,10 @@ namespace Photometry.Utilities
         public const string defaultintpattern = @"\d+$";
         public const string defaultintEpattern = @"[+\-]?(?:0|[1-9]\d*)(?:[\.\,]\d*)?(?:[eE][+\-]?\d+)?";
         /// <summary>
-        /// Decimal values must sit at the end of the text because of the "$" anchor.
+        /// Decimal values must sit at the end of the text because of the "$" anchor; an exponent
+        /// such as "e+003" belongs to the value.
         /// </summary>
-        public const string defaultdecimalpattern = @"-?\d+[\.\,]?\d*$";
+        public const string defaultdecimalpattern = @"-?\d+[\.\,]?\d*(?:[eE][+\-]?\d+)?$";
         public const string defaultdoublepattern = @"[-+]?[0-9]*[\.\,]?[0-9]+([eE][-+]?[0-9]+)?";
         /// <summary>
         /// The "." in this pattern matches any separator character, e.g. "12/05/2020" or
@@ -138,6 +139,10 @@ namespace Photometry.Utilities
                         {
                             int testvalue = (int)Convert.ChangeType(match.Value, typeof(int), culture);
                             result = (testvalue == 1);
+                        }
+                        else if (type == typeof(decimal))
+                        {
+                            result = decimal.Parse(match.Value, NumberStyles.Float, culture);
                         }
                         else
                         {

@@ -170,9 +170,9 @@ namespace Photometry.Utilities
         {
             get
             {
-                // Truncates, e.g. 0..1 by 0.1 gives 11, though 1/0.1 may give 9.999... and lose a
-                // step; zero Resolution gives an overflowed cast.
-                return ((int)(Delta / Resolution)) + 1;
+                // Truncates after a small allowance, so 0..0.3 by 0.1 (2.9999...) gives 4; zero
+                // Resolution gives an overflowed cast.
+                return ((int)(Delta / Resolution + 1e-9)) + 1;
             }
 
             set

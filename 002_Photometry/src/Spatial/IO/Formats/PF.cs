@@ -29,11 +29,11 @@ namespace Photometry.Spatial.IO.Formats
         public int FirstLine { get; set; }
         public int LastLine { get; set; }
         /// <summary>
-        /// Bounds are inclusive, so FirstLine 0 and LastLine 479 give a height of 480. Width works
-        /// the same way.
+        /// LastLine holds the header's line count, so FirstLine 0 and LastLine 480 give a height of
+        /// 480. Width works the same way.
         /// </summary>
-        public int Height { get { return LastLine - FirstLine + 1; } }
-        public int Width { get { return LastColumn - FirstColumn + 1; } }
+        public int Height { get { return LastLine - FirstLine; } }
+        public int Width { get { return LastColumn - FirstColumn; } }
         public int FirstColumn { get; set; }
         public int LastColumn { get; set; }
         public int Lines { get; set; }
@@ -159,14 +159,13 @@ namespace Photometry.Spatial.IO.Formats
         /// </summary>
         public async Task<bool> ReadFileAsync(string filename, Stream stream)
         {
+            bool success = false;
             try
             {
                 byte[] bytearray = new byte[stream.Length];
                 await stream.ReadAsync(bytearray, 0, (int)stream.Length);
                 this.Filename = filename;
-                // The cut keeps the leading backslash. A name with no backslash gives
-                // Substring(-1), which throws and is absorbed by the catch below.
-                this.ShortFilename = filename.Substring(filename.LastIndexOf('\\'));
+                this.ShortFilename = FileHelper.GetFilename(filename);
                 bool finish = false;
                 var headerPart = new List<byte>();
                 int headerEndIndex = 0;
@@ -190,13 +189,14 @@ namespace Photometry.Spatial.IO.Formats
                 Array.Copy(bytearray, headerEndIndex, memorydump, 0, memorydump.Length);
                 double[,,] Values = MemoryDumpToFloatarray(this, memorydump);
                 this.LuminanceImage = new LuminanceImage(Values,this.Min,this.Max);
+                success = true;
             }
             catch (Exception ex)
             {
                 string msg = ex.Message;
             }
 
-            return false;
+            return success;
         }
 
         /// <summary>
@@ -336,7 +336,9 @@ namespace Photometry.Spatial.IO.Formats
             if (image.Dimensions > 0 &&
                 (long)Math.Max(image.LastLine, 1) * Math.Max(image.LastColumn, 1) > bytearrray.Length / 4 / image.Dimensions)
                 throw new FormatException("Image dimensions in header exceed the available pixel data.");
-            luminanceimage = new double[image.LastLine + 1, image.LastColumn + 1, image.Dimensions];
+            luminanceimage = new double[image.LastLine, image.LastColumn, image.Dimensions];
+            image.Min = double.MaxValue;
+            image.Max = double.MinValue;
             try
             {
                 for (int c = 0; c < image.LastColumn; c++)
@@ -358,9 +360,7 @@ namespace Photometry.Spatial.IO.Formats
                                         int index = (((image.LastColumn * r + c) * image.Dimensions) + channel) * 4;
                                         double value = ConversionHelper.ConvertIEEE754LittleEndian(new byte[] { bytearrray[index], bytearrray[index + 1], bytearrray[index + 2], bytearrray[index + 3] });
                                         luminanceimage[r, c, channel] = value;
-                                        // The extremes start from the current Min and Max
-                                        // properties, so values left from an earlier read or a
-                                        // default of 0 take part in the comparison.
+                                        // The extremes start from the first pixel value.
                                         if (value > image.Max) { image.Max = value; }
                                         if (value < image.Min) { image.Min = value; }
                                     }
@@ -399,17 +399,17 @@ namespace Photometry.Spatial.IO.Formats
             try
             {
                 Debugger.Break();
-                byte[] binarea = null;
+                // Passing true limits the output to LastLine × LastColumn.
+                byte[] bytes = ArrayToByteArray(this.LuminanceImage.Values, true);
+                // The buffer leaves room for a header of up to 64 KiB in front of the pixels.
+                byte[] binarea = new byte[ushort.MaxValue + bytes.Length];
                 long bytepos = 0;
                 WriteHeader(ref binarea, ref bytepos);
                 // One byte is left between the header and the pixels. In a newly allocated array
                 // it stays zero, which matches the terminator the readers search for.
                 bytepos++;
-                // Passing true limits the output to LastLine × LastColumn. An initial value of 0
-                // puts one extra zero byte in front of the pixel values.
-                byte[] bytes = ArrayToByteArray(this.LuminanceImage.Values, true, 0);
                 bytes.CopyTo(binarea, (int)bytepos);
-                await stream.WriteAsync(binarea, 0, binarea.Length);
+                await stream.WriteAsync(binarea, 0, (int)bytepos + bytes.Length);
                 success = true;
             }
             catch (Exception ex)
@@ -710,9 +710,9 @@ namespace Photometry.Spatial.IO.Formats
         /// </summary>
         private byte[] ArrayToByteArray(double[,,] values, bool justactive = false, byte initial = 0xFF)
         {
-            // The size is the product of the three dimensions times 2. Example: 480 × 640 × 1
-            // gives 614,400 bytes.
-            int length = values.GetLength(0) * values.GetLength(1) * values.GetLength(2) * 2;
+            // The size is the product of the three dimensions times 4. Example: 480 × 640 × 1
+            // gives 1,228,800 bytes.
+            int length = values.GetLength(0) * values.GetLength(1) * values.GetLength(2) * 4;
             long bytepos = 0;
             byte[] byteArea = new byte[length];
             // Any initial value other than 0xFF takes the first byte, and the pixel data then
@@ -785,8 +785,7 @@ namespace Photometry.Spatial.IO.Formats
         }
 
         /// <summary>
-        /// Min and Max are filled during decoding and passed on to LuminanceImage. A new instance
-        /// starts both at 0.
+        /// Min and Max are filled during decoding and passed on to LuminanceImage.
         /// </summary>
         public double Min { get; set; }
         public double Max { get; set; }
