@@ -139,14 +139,15 @@ namespace Photometry.Utilities
         }
 
         /// <summary>
-        /// Writes UTF-8 without a byte order mark and without flushing or rewinding the stream.
+        /// Writes in the given encoding, UTF-8 without a byte order mark by default, and without
+        /// flushing or rewinding the stream.
         /// </summary>
-        public static async Task<bool> SetStreamStringAsync(this string allines, Stream stream) 
+        public static async Task<bool> SetStreamStringAsync(this string allines, Stream stream, Encoding encoding = null) 
         {
             bool result = false;
             try
             {
-                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(allines);
+                byte[] bytes = (encoding ?? System.Text.Encoding.UTF8).GetBytes(allines);
                 stream.Write(bytes, 0, bytes.Length);
                 result = true;
             } catch(Exception ex)

@@ -172,13 +172,13 @@ namespace Photometry.Utilities
 
             if (Regex.IsMatch(input, pattern))
             {
-                Match match = Regex.Match(input, pattern);
+                string value = MatchValue<T>(input, pattern, culture);
 
-                if (!string.IsNullOrWhiteSpace(match.Value))
+                if (!string.IsNullOrWhiteSpace(value))
                 {
                     try
                     {
-                        result = (T)Convert.ChangeType(match.Value, typeof(T), culture);
+                        result = (T)Convert.ChangeType(value, typeof(T), culture);
                     }
                     catch (Exception ex)
                     {
@@ -214,11 +214,9 @@ namespace Photometry.Utilities
 
                 if ((!string.IsNullOrEmpty(input)) && Regex.IsMatch(input, pattern)) //intentionally check for pattern match -->eg. if specifying unit etc - could have used input = Parsehlper splitandfind
                 {
-                    Match match = Regex.Match(input, pattern);
-
                     try
                     {
-                        value = (T)Convert.ChangeType(match.Value, typeof(T), culture);
+                        value = (T)Convert.ChangeType(MatchValue<T>(input, pattern, culture), typeof(T), culture);
                         result[i] = value;
                     }
                     catch (Exception ex)
@@ -235,6 +233,25 @@ namespace Photometry.Utilities
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The first non-empty match, with a minus sign in front of it taken along; for numbers a
+        /// comma decimal ("12,5") is read with the culture's decimal separator.
+        /// </summary>
+        private static string MatchValue<T>(string input, string pattern, CultureInfo culture)
+        {
+            Match match = Regex.Matches(input, pattern).Cast<Match>().FirstOrDefault(m => !string.IsNullOrWhiteSpace(m.Value)) ?? Match.Empty;
+            string value = match.Value;
+            if (match.Index > 0 && input[match.Index - 1] == '-' && !value.StartsWith("-"))
+            {
+                value = "-" + value;
+            }
+            if (typeof(T) == typeof(double) || typeof(T) == typeof(decimal))
+            {
+                value = value.Replace(",", culture.NumberFormat.NumberDecimalSeparator);
+            }
+            return value;
         }
 
         /// <summary>
@@ -279,7 +296,8 @@ namespace Photometry.Utilities
 
         /// <summary>
         /// Date and time are found separately; a time is only applied when a date was found, and
-        /// matchresult is set only then.
+        /// matchresult holds the date text, followed by the time text when one was found. A date
+        /// with dots or dashes is read day first.
         /// </summary>
         public static DateTime? FindDateTime(string inputline, out string matchresult)
         {
@@ -296,8 +314,8 @@ namespace Photometry.Utilities
             if (Regex.IsMatch(inputline, datepatternongoing))
             {
                 Match match = Regex.Match(inputline, datepatternongoing);
-                // TryParse uses the current culture, so day/month order depends on the machine.
-                if (!DateTime.TryParse(match.Value,out date))
+                string[] dayfirst = { "d.M.yyyy", "d-M-yyyy" };
+                if (!DateTime.TryParseExact(match.Value, dayfirst, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) && !DateTime.TryParse(match.Value,out date))
                 {
                     Debugger.Break();
                 }
@@ -349,6 +367,7 @@ namespace Photometry.Utilities
             if (date != DateTime.MinValue)
             {
                 result = new DateTime?(date);
+                matchresult = datestring;
                 if (time != DateTime.MinValue)
                 {
                     DateTime date2 = date.AddHours((double)time.Hour);

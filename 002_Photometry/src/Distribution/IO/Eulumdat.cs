@@ -358,7 +358,7 @@ namespace Photometry.Distribution.IO {
                 string stg = WriteString();
                 // An empty result is not written, and the method returns false.
                 if (!string.IsNullOrEmpty(stg)) {
-                    ret = await IIntensityFileHelper.SetStreamStringAsync(stg, stream).ConfigureAwait(false);
+                    ret = await IIntensityFileHelper.SetStreamStringAsync(stg, stream, EncodingHelper.ANSIEncoding).ConfigureAwait(false);
                 }
             } catch (Exception e) { string k = e.Message; ret = false; }
             return ret;
@@ -880,8 +880,9 @@ namespace Photometry.Distribution.IO {
             get {
                 if (this.IntensityDistribution != null) {
                     // The full intensity grid is cut back to the planes the symmetry requires and
-                    // then flattened for writing. The values are those held by the distribution.
-                    return Utilities.Arrays.Flatten(Clip(this.IntensityDistribution.DIntensities, (Symmetries)Symmetry));
+                    // then flattened for writing, in cd/1000 lm of the lamp flux as the reader
+                    // expects.
+                    return Utilities.Arrays.Flatten(Clip(this.IntensityDistribution.DIntensities.ScaleArray(1000d / TotalLuminousFlux), (Symmetries)Symmetry));
                 }
                 return _intensities;
             }
@@ -912,7 +913,8 @@ namespace Photometry.Distribution.IO {
                     clipped = GetColumns(unsymmetric_intensities, 0, unsymmetric_intensities.GetLength(0) / 2 + 1);
                     break;
                 case Symmetries.C90_C270:
-                    System.Diagnostics.Debugger.Break();
+                    // Planes C90 to C270, written from C270 on as the reader mirrors them back.
+                    clipped = GetColumns(unsymmetric_intensities, unsymmetric_intensities.GetLength(0) / 4, unsymmetric_intensities.GetLength(0) / 2 + 1).Mirror(0);
                     break;
                 case Symmetries.C0_C180_AND_C90_C270:
                     clipped = GetColumns(unsymmetric_intensities, 0, unsymmetric_intensities.GetLength(0) / 4 + 1);
@@ -1065,8 +1067,7 @@ namespace Photometry.Distribution.IO {
                     for (int i = 0; i < count; i++) {
                         int pos = pos26a + i * 6;
                         lamps[i] = new LampData();
-                        // The line pos + 0 is not read here, so LampCount keeps the LampData
-                        // default.
+                        lamps[i].LampCount = Utilities.ParseHelper.FindParse<int>(lines[pos], @"\d+", fileculture);
                         lamps[i].LampType = lines[pos + 1];
                         lamps[i].TotalLuminousFlux = Utilities.ParseHelper.FindParse<double>(lines[pos + 2], @"\d*[,.]*\d*", fileculture);
                         lamps[i].LightColor = Utilities.ParseHelper.FindParse<double>(lines[pos + 3], @"\d*[,.]*\d*", fileculture);

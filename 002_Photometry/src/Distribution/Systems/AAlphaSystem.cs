@@ -287,6 +287,9 @@ namespace Photometry.Distribution.Systems
             // The result is sized FullCount × polar count; the methods called below replace this
             // array.
             double[,] result = new double[azimuthangles.FullCount, polarangles.Count];
+            // The intensities hold the full circle of planes, so the widths are taken over it.
+            if (azimuthangles.Symmetry != Symmetries.NoSymmetry)
+                azimuthangles = new CircularAngleList(azimuthangles.FullAngles.ToArray(), Symmetries.NoSymmetry, false);
             switch (fluxcomputation)
             {
                 case LuminousFluxComputations.DIN5032:

@@ -350,6 +350,9 @@ namespace Photometry.Distribution.Systems
             // back to DIN5032.
             double[,] fluxes = new double[azimuthangles.FullCount, polarangles.Count];
 
+            // The intensities hold the full circle of planes, so the widths are taken over it.
+            if (azimuthangles.Symmetry != Symmetries.NoSymmetry)
+                azimuthangles = new CircularAngleList(azimuthangles.FullAngles.ToArray(), Symmetries.NoSymmetry, false);
             switch (fluxcomputation)
             {
                 case LuminousFluxComputations.DIN5032:

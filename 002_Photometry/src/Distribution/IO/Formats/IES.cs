@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Globalization;
 using PU = Photometry.Utilities;
 
 using PD = Photometry.Distribution;
@@ -113,23 +114,24 @@ namespace Photometry.Distribution.IO.Formats
             {
                 // The first line, up to the first CRLF, selects the format version; with no CRLF
                 // IndexOf returns -1, Substring throws and the result is false.
+                // Both versions share the layout, so the registered class reads either with its
+                // own parser and reports that parser's result.
                 switch (allines.Substring(0, allines.IndexOf(ieslinedelimiters[0])))
                 {
                     case "IESNA:LM-63-1995":
-                        // The downcast throws unless this instance really is the matching
-                        // subclass, and that exception makes the method return false.
+                    case "IESNA:LM-63-2002":
+                        if (this is IES2002 IES02)
+                        {
+                            readsuccess = IES02.ReadString(allines);
+                            Name = IES02.Test;
+                            break;
+                        }
                         IES1995 IES95 = (IES1995)this;
-                        IES95.ReadString(allines);
+                        readsuccess = IES95.ReadString(allines);
                         // Name takes the TEST keyword value.
                         Name = IES95.Test;
                         break;
-                    case "IESNA:LM-63-2002":
-                        IES2002 IES02 = (IES2002)this;
-                        IES02.ReadString(allines);
-                        Name = IES02.Test;
-                        break;
-                    // These identifiers are accepted without parsing anything, yet the method
-                    // still returns true.
+                    // These identifiers are not read.
                     case "IESNA91":
                         break;
                     case "IESNA:LM-63-1991":
@@ -137,9 +139,6 @@ namespace Photometry.Distribution.IO.Formats
                     default:
                         break;
                 }
-
-                // Reaching here means no exception was thrown, not that any data was read.
-                readsuccess = true;
             }
             catch (Exception Ex)
             {
@@ -169,7 +168,7 @@ namespace Photometry.Distribution.IO.Formats
                 // returns empty.
                 if (!string.IsNullOrEmpty(stringIES))
                 {
-                    writesuccess = await PU.IIntensityFileHelper.SetStreamStringAsync(stringIES, stream);
+                    writesuccess = await PU.IIntensityFileHelper.SetStreamStringAsync(stringIES, stream, PU.EncodingHelper.ANSIEncoding);
                 }
             }
             catch (Exception Ex)
@@ -186,12 +185,81 @@ namespace Photometry.Distribution.IO.Formats
         /// Returns IES data which can be saved to file as a string.
         /// </summary>
         /// <returns>IES data string</returns>
-        public string WriteString()
+        public abstract string WriteString();
+
+        /// <summary>
+        /// Joins the identifier line, the keyword lines, TILT=NONE and the lines the readers take
+        /// after it: lamp line, electrical line, vertical angles, horizontal angles and one candela
+        /// row per stored horizontal angle of the distribution, all with CRLF.
+        /// </summary>
+        protected string WriteString(List<string> keywordlines)
         {
+            List<string> lines = new List<string>() { IdentifierLine };
+            lines.AddRange(keywordlines.Select(line => line.Substring(0, Math.Min(line.Length, maxkeywordlinelength))));
+            lines.Add(tiltnone);
+            PD.IntensityDistribution distribution = IntensityDistribution;
+            PhotometryParameters.PhotometricTypes type = distribution.System is PD.Systems.AAlphaSystem ? PhotometryParameters.PhotometricTypes.A
+                : distribution.System is PD.Systems.BBetaSystem ? PhotometryParameters.PhotometricTypes.B : PhotometryParameters.PhotometricTypes.C;
+            lines.Add(FormattableString.Invariant($"1 {distribution.LampFlux} 1 {distribution.PolarAngles.Count} {distribution.AzimuthAngles.Count} {(int)type} 2 0 0 0"));
+            lines.Add("1 1 0");
+            lines.AddRange(WrapLine(distribution.PolarAngles.Angles));
+            lines.AddRange(WrapLine(distribution.AzimuthAngles.Angles));
+            foreach (double angle in distribution.AzimuthAngles.Angles)
+            {
+                int row = distribution.AzimuthAngles.FullAngles.IndexOf(angle);
+                lines.AddRange(WrapLine(Enumerable.Range(0, distribution.PolarAngles.Count).Select(p => distribution.DIntensities[row, p])));
+            }
+            return string.Join(ieslinedelimiters[0], lines) + ieslinedelimiters[0];
+        }
 
-            string ieswrite = "";
+        /// <summary>
+        /// Values separated by blanks, in lines of at most maxotherlinelength characters.
+        /// </summary>
+        private static List<string> WrapLine(IEnumerable<double> values)
+        {
+            List<string> lines = new List<string>() { "" };
+            foreach (string value in values.Select(v => v.ToString(CultureInfo.InvariantCulture)))
+            {
+                if (lines.Last().Length + value.Length + 1 > maxotherlinelength)
+                {
+                    lines.Add("");
+                }
+                lines[lines.Count - 1] += (lines.Last().Length > 0 ? " " : "") + value;
+            }
+            return lines;
+        }
 
-            return ieswrite;
+        /// <summary>
+        /// Drops a horizontal angle of first + 360 and its candela row: it repeats the first.
+        /// </summary>
+        protected static double[] DropRepeatedPlane(double[] hangles)
+        {
+            if (hangles.Length > 1 && hangles.Last() == hangles.First() + 360)
+            {
+                return hangles.Take(hangles.Length - 1).ToArray();
+            }
+            return hangles;
+        }
+
+        /// <summary>
+        /// Candela values of the horizontal angles kept, times the candela multiplier.
+        /// </summary>
+        protected static double[,] CandelaValues(string[] lines, int horizontalcount, int verticalcount, LampParameters lampparams)
+        {
+            double[] values = IESHelper.ParseDoubles(lines, 4).Take(horizontalcount * verticalcount).ToArray();
+            return PU.Arrays.ArrayMultiply(PU.Arrays.Expand(values, verticalcount), (double)lampparams.CandelaMultiplier);
+        }
+
+        /// <summary>
+        /// The lamp flux is the number of lamps times the lumens per lamp; -1 lumens (absolute
+        /// photometry) keeps the measured flux.
+        /// </summary>
+        protected static void SetLampFlux(PD.IntensityDistribution distribution, LampParameters lampparams)
+        {
+            if (distribution != null && lampparams.Lumens > 0)
+            {
+                distribution.LampFlux = lampparams.NumberOfLamps * (double)lampparams.Lumens;
+            }
         }
     }
 
@@ -263,8 +331,7 @@ namespace Photometry.Distribution.IO.Formats
         {
             get
             {
-                // Returns the 2002 identifier although the type is IES1995.
-                return "IESNA:LM-63-2002";
+                return "IESNA:LM-63-1995";
             }
         }
 
@@ -318,10 +385,10 @@ namespace Photometry.Distribution.IO.Formats
         /// <returns>SortedDictionary of Attribute Name, PropertyInfo </returns>
         public static SortedDictionary<IESKeyword, System.Reflection.PropertyInfo> GetPropertyAttributes()
         {
-            SortedDictionary<IESKeyword, PropertyInfo> dict = new SortedDictionary<IESKeyword, PropertyInfo>();
+            SortedDictionary<IESKeyword, PropertyInfo> dict = new SortedDictionary<IESKeyword, PropertyInfo>(Comparer<IESKeyword>.Create((a, b) => string.CompareOrdinal(a.Keyword, b.Keyword)));
 
-            // Collects every property tagged with IESKeywordAttribute; keyed by IESKeyword, so the
-            // dictionary order decides the order of lines WriteString produces.
+            // Collects every property tagged with IESKeywordAttribute; keyed by IESKeyword in
+            // keyword order, which decides the order of lines WriteString produces.
             foreach (System.Reflection.PropertyInfo propInfo in typeof(IES1995).GetRuntimeProperties().ToArray())
             {
                 foreach (IESKeywordAttribute attr in propInfo.GetCustomAttributes(typeof(IESKeywordAttribute), false))
@@ -438,7 +505,7 @@ namespace Photometry.Distribution.IO.Formats
                 ElectricalParameters electparams = new ElectricalParameters(arraylines[1]);
                 // Empty entries from repeated delimiters are kept, so ParseDoubles receives them.
                 var vangles = IESHelper.ParseDoubles(arraylines[2].Split(iesdelimiters, StringSplitOptions.None), 0); // due to C90 and C180 split
-                var hangles = IESHelper.ParseDoubles(arraylines[3].Split(iesdelimiters, StringSplitOptions.None), 0);
+                var hangles = DropRepeatedPlane(IESHelper.ParseDoubles(arraylines[3].Split(iesdelimiters, StringSplitOptions.None), 0));
 
                 // verify type A, B, C
                 AngleList azimuthAngles = new AngleList(vangles);
@@ -514,14 +581,15 @@ namespace Photometry.Distribution.IO.Formats
                 // Candela values from line 4 onward are flattened and then reshaped by the azimuth
                 // count; for example, 37 vertical by 4 horizontal angles gives 148 values reshaped
                 // into rows of 37.
-                double[,] candelavalues = PU.Arrays.Expand(IESHelper.ParseDoubles(arraylines, 4), azimuthAngles.Count); // Candela values for each gamma horizontal angle
+                double[,] candelavalues = CandelaValues(arraylines, hangles.Length, azimuthAngles.Count, lampparams); // Candela values for each gamma horizontal angle
 
-                // Type B builds no distribution, yet the read still returns true and leaves any
-                // earlier distribution in place.
                 switch (photparams.PhotometricType)
                 {
                     case PhotometryParameters.PhotometricTypes.A:
                         IntensityDistribution = new IntensityDistribution(new PD.Systems.AAlphaSystem(), zenithAngles, azimuthAngles, candelavalues);
+                        break;
+                    case PhotometryParameters.PhotometricTypes.B:
+                        IntensityDistribution = new IntensityDistribution(new PD.Systems.BBetaSystem(), zenithAngles, azimuthAngles, candelavalues);
                         break;
                     case PhotometryParameters.PhotometricTypes.C:
                         IntensityDistribution = new IntensityDistribution(new PD.Systems.LVSystem(), zenithAngles, azimuthAngles, candelavalues);
@@ -529,6 +597,7 @@ namespace Photometry.Distribution.IO.Formats
                     default:
                         break;
                 }
+                SetLampFlux(IntensityDistribution, lampparams);
 
                 readsuccess = true;
             }
@@ -545,7 +614,7 @@ namespace Photometry.Distribution.IO.Formats
         /// Returns IES data which can be saved to file as a string.
         /// </summary>
         /// <returns>IES data string</returns>
-        public new string WriteString()
+        public override string WriteString()
         {
             string ieswrite = "";
 
@@ -555,8 +624,7 @@ namespace Photometry.Distribution.IO.Formats
 
                 var kvpproperties = GetPropertyAttributes();
 
-                // Null values still add an empty line, so each keyword keeps one line in the
-                // output.
+                // Keywords without a value are left out.
                 foreach (KeyValuePair<IESKeyword, PropertyInfo> kvp in kvpproperties)
                 {
                     object wert = kvp.Value.GetValue(this);
@@ -565,25 +633,9 @@ namespace Photometry.Distribution.IO.Formats
                     {
                         proplines.Add(GetIESString(kvp.Key, wert));
                     }
-                    else
-                    {
-                        proplines.Add(""); // Typically string.Empty
-                    }
                 }
 
-                // Lines are joined with Environment.NewLine and no trailing newline, even though
-                // the reader splits only on CRLF.
-                for (int i = 0; i < proplines.Count; i++)
-                {
-                    if (i < proplines.Count - 1)
-                    {
-                        ieswrite += proplines[i] + Environment.NewLine;
-                    }
-                    else
-                    {
-                        ieswrite += proplines[i];
-                    }
-                }
+                ieswrite = WriteString(proplines);
             }
             catch (Exception Ex)
             {
@@ -609,8 +661,7 @@ namespace Photometry.Distribution.IO.Formats
                 // Breaks into an attached debugger on every value that is formatted.
                 System.Diagnostics.Debugger.Break();
 
-                // Dispatches on the full type name, so DateTime and int? fall to the default
-                // ToString branch.
+                // Dispatches on the full type name, so int? falls to the default ToString branch.
                 string typeoffun = wert.GetType().ToString();
 
                 switch (typeoffun)
@@ -641,6 +692,9 @@ namespace Photometry.Distribution.IO.Formats
                     case "System.String":
                         wertstring = (string)wert;
                         break;
+                    case "System.DateTime":
+                        wertstring = ((DateTime)wert).ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                        break;
                     default:
                         System.Diagnostics.Debugger.Break();
                         wertstring = wert.ToString();
@@ -649,7 +703,7 @@ namespace Photometry.Distribution.IO.Formats
 
                 // TrimEnd removes all trailing CR and LF characters, also ones belonging to the
                 // value itself.
-                wertstring = wertstring.TrimEnd(Environment.NewLine.ToCharArray());
+                wertstring = "[" + ieskey.Keyword + "] " + wertstring.TrimEnd(Environment.NewLine.ToCharArray());
             }
             catch (Exception Ex)
             {

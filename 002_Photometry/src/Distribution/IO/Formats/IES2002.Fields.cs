@@ -260,8 +260,8 @@ namespace Photometry.Distribution.IO.Formats
         /// </summary>
         public static SortedDictionary<IESKeyword, PropertyInfo> GetPropertyAttributes()
         {
-            var allproperties = new SortedDictionary<IESKeyword, PropertyInfo>();
-            PropertyInfo[] arrpropertyinfo = (typeof(IESKeyword)).GetRuntimeProperties().ToArray();
+            var allproperties = new SortedDictionary<IESKeyword, PropertyInfo>(Comparer<IESKeyword>.Create((a, b) => string.CompareOrdinal(a.Keyword, b.Keyword)));
+            PropertyInfo[] arrpropertyinfo = (typeof(IES2002)).GetRuntimeProperties().ToArray();
             foreach (var itproperty in arrpropertyinfo)
             {
                 var cas = itproperty.GetCustomAttributes(typeof(IESKeywordAttribute), false);
@@ -282,7 +282,7 @@ namespace Photometry.Distribution.IO.Formats
         /// Parses a whole file held in one string. Returns false if any step throws; properties
         /// assigned before the failure keep their new values.
         /// </summary>
-        public bool ReadString(string alllines)
+        public new bool ReadString(string alllines)
         {
             bool wartrue = false;
             try
@@ -301,7 +301,7 @@ namespace Photometry.Distribution.IO.Formats
                 Test = IESHandler.GetIESKeywordData(headerstring, "Test");
                 Testlab = IESHandler.GetIESKeywordData(headerstring, "Testlab");
                 TestDate = IESHandler.GetIESKeywordData(headerstring, "TestDate");
-                Nearfield = IESHandler.GetIESKeywordData(headerstring, "TestDate");
+                Nearfield = IESHandler.GetIESKeywordData(headerstring, "Nearfield");
                 Manufacturer = IESHandler.GetIESKeywordData(headerstring, "Manufacturer");
                 LampCatalogNumber = IESHandler.GetIESKeywordData(headerstring, "LampCatalogNumber");
                 LampDescription = IESHandler.GetIESKeywordData(headerstring, "LampDescription");
@@ -370,7 +370,7 @@ namespace Photometry.Distribution.IO.Formats
                 // ParseDoubles splits every token again, so empty tokens from
                 // StringSplitOptions.None add no values.
                 var ver = new AngleList(IESHelper.ParseDoubles(restlines[2].Split(iesdelimiters, StringSplitOptions.None), 0));
-                var hor = IESHelper.ParseDoubles(restlines[3].Split(iesdelimiters, StringSplitOptions.None), 0);
+                var hor = DropRepeatedPlane(IESHelper.ParseDoubles(restlines[3].Split(iesdelimiters, StringSplitOptions.None), 0));
 
                 switch (photomparameters.PhotometricType)
                 {
@@ -429,21 +429,22 @@ namespace Photometry.Distribution.IO.Formats
                 // All candela values from line 4 on are read as one flat list, then reshaped into
                 // rows of ver.Count. For example, 3 planes by 37 vertical angles gives 111 values
                 // and 3 rows.
-                double[,] intensities = Arrays.Expand(IESHelper.ParseDoubles(restlines, 4), ver.Count); //convert potential decimals to double
+                double[,] intensities = CandelaValues(restlines, hor.Length, ver.Count, lampparameters); //convert potential decimals to double
 
                 switch (photomparameters.PhotometricType)
                 {
 
                     case PhotometryParameters.PhotometricTypes.C:
-                        // Only type C builds a distribution. For types A and B,
-                        // IntensityDistribution is left unchanged.
                         IntensityDistribution = new IntensityDistribution(new LVSystem(), horangellist, ver, intensities);
                         break;
                     case PhotometryParameters.PhotometricTypes.B:
+                        IntensityDistribution = new IntensityDistribution(new BBetaSystem(), horangellist, ver, intensities);
                         break;
                     case PhotometryParameters.PhotometricTypes.A:
+                        IntensityDistribution = new IntensityDistribution(new AAlphaSystem(), horangellist, ver, intensities);
                         break;
                 }
+                SetLampFlux(IntensityDistribution, lampparameters);
 
 
 
@@ -458,10 +459,10 @@ namespace Photometry.Distribution.IO.Formats
             return wartrue;
         }
         /// <summary>
-        /// Writes one line per keyword in dictionary order, with an empty line for each null value
-        /// and no line break after the last. Returns an empty string if anything throws.
+        /// Writes one "[KEY] value" line per keyword with a value, in dictionary order, then the
+        /// data lines. Returns an empty string if anything throws.
         /// </summary>
-        public string WriteString()
+        public override string WriteString()
         {
             string wartstring = "";
             try
@@ -474,23 +475,9 @@ namespace Photometry.Distribution.IO.Formats
                     {
                         strings.Add(GetIESString(itprop.Key, wert));
                     }
-                    else
-                    {
-                        strings.Add("");
-                    }
                 }
 
-                for (int i = 0; i < strings.Count; i++)
-                {
-                    if (i < strings.Count - 1)
-                    {
-                        wartstring += strings[i] + Environment.NewLine;
-                    }
-                    else
-                    {
-                        wartstring += strings[i];
-                    }
-                }
+                wartstring = WriteString(strings);
 
             }
             catch (Exception exc)
@@ -537,6 +524,9 @@ namespace Photometry.Distribution.IO.Formats
                     case "System.String":
                         stringvalue = ((string)wert);
                         break;
+                    case "System.DateTime":
+                        stringvalue = ((DateTime)wert).ToString("M/d/yyyy", CultureInfo.InvariantCulture);
+                        break;
 
                     default:
                         Debugger.Break();
@@ -545,7 +535,7 @@ namespace Photometry.Distribution.IO.Formats
                 }
                 // Removes trailing line-break characters, including the one left by the
                 // decimal-array case.
-                stringvalue = stringvalue.TrimEnd(Environment.NewLine.ToCharArray());
+                stringvalue = "[" + ieskey.Keyword + "] " + stringvalue.TrimEnd(Environment.NewLine.ToCharArray());
             }
             catch (Exception exc)
             {

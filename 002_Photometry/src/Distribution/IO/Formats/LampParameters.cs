@@ -27,7 +27,7 @@ namespace Photometry.Distribution.IO.Formats
         {
             string[] strings = Split(line);
 
-            IESHandler.GetIESFieldData<int>(strings, 0);
+            NumberOfLamps = IESHandler.GetIESFieldData<int>(strings, 0);
             Lumens = IESHandler.GetIESFieldData<decimal>(strings, 1);
 
             CandelaMultiplier = IESHandler.GetIESFieldData<decimal>(strings, 2);

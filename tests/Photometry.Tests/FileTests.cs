@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Photometry.Distribution;
+using Photometry.Distribution.IO;
+using Photometry.Distribution.IO.Formats;
+using Photometry.Distribution.Systems;
+using Photometry.Utilities;
+using Xunit;
+
+namespace Photometry.Tests
+{
+    public class FileTests
+    {
+        #region EULUMDAT
+
+        /// <summary>
+        /// EULUMDAT text with 24 C-planes, γ 0…180 by 15°, two lamps of 2400 lm in all and
+        /// I = (254.6 + 50·cos 2C (but rotational) + 30·sin C (only without symmetry))·cos γ cd/klm,
+        /// stored as Isym asks.
+        /// </summary>
+        private static string Ldt(int isym)
+        {
+            int[] stored = isym == 0 ? Enumerable.Range(0, 24).ToArray() : isym == 1 ? new[] { 0 } : isym == 2 ? Enumerable.Range(0, 13).ToArray()
+                : isym == 3 ? Enumerable.Range(18, 13).Select(i => i % 24).ToArray() : Enumerable.Range(0, 7).ToArray();
+            List<string> lines = new List<string> { "Müller Leuchten", "1", isym.ToString(), "24", "15", "13", "15", "R-001", "Downlight", "D-1", "test.ldt", "12.03.2019 Hans Muster",
+                "600", "600", "80", "580", "580", "0", "0", "0", "0", "100", "80", "1", "0", "1", "2", "LED", "2400", "4000", "80", "25" };
+            lines.AddRange(Enumerable.Repeat("0.5", 10));
+            lines.AddRange(Enumerable.Range(0, 24).Select(i => (15 * i).ToString()));
+            lines.AddRange(Enumerable.Range(0, 13).Select(i => (15 * i).ToString()));
+            foreach (int plane in stored)
+            {
+                double c = 15 * plane * Math.PI / 180;
+                double k = 254.6 + (isym == 1 ? 0 : 50 * Math.Cos(2 * c)) + (isym == 0 ? 30 * Math.Sin(c) : 0);
+                lines.AddRange(Enumerable.Range(0, 13).Select(g => g > 6 ? "0" : (k * Math.Cos(15 * g * Math.PI / 180)).ToString("0.0##", System.Globalization.CultureInfo.InvariantCulture)));
+            }
+            return string.Join("\r\n", lines) + "\r\n";
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        public void EulumdatWrittenAndReadBackKeepsItsData(int isym)
+        {
+            Eulumdat first = (Eulumdat)IIntensityFileHelper.FromString("test.ldt", Ldt(isym));
+            MemoryStream written = new MemoryStream();
+            Assert.True(first.WriteFileAsync("copy.ldt", written).Result);
+            Eulumdat second = (Eulumdat)IIntensityFileHelper.FromFile("copy.ldt", new MemoryStream(written.ToArray()));
+            Assert.Equal(isym, second.Symmetry);
+            Assert.Equal(0.80, second.IntensityDistribution.LightOutputRatio, 2);
+            Assert.Equal(2, second.Lampdata[0].LampCount);
+            Assert.Equal("Müller Leuchten", second.Company);
+            Assert.Equal(first.Operator, second.Operator);
+            Assert.Equal(new DateTime(2019, 3, 12), second.Date);
+            Assert.Equal(first.IntensityDistribution.DIntensities.Length, second.IntensityDistribution.DIntensities.Length);
+            double[] a = first.IntensityDistribution.DIntensities.Cast<double>().ToArray(), b = second.IntensityDistribution.DIntensities.Cast<double>().ToArray();
+            for (int i = 0; i < a.Length; i++)
+                Assert.Equal(a[i], b[i], 0.05);
+            Assert.Equal(2.4 * (254.6 + new[] { -20, 0, -50, -50, -50 }[isym]), second.IntensityDistribution.Interpolate(90, 0), 0.1);
+        }
+
+        [Fact]
+        public void ParseHelperReadsCommaDecimalsSignsAndBlanks()
+        {
+            Assert.Equal(12.5, ParseHelper.FindParse<double>("12,5", @"\d*[,.]*\d*"));
+            Assert.Equal(254.6, ParseHelper.FindParse<double>(" 254.6", @"\d*[,.]*\d*"));
+            Assert.Equal(-5, ParseHelper.FindParse<int>("-5", @"\d*[,.]*\d*"));
+            Assert.Equal(new[] { 1.5, -2.0 }, ParseHelper.FindParse<double>(new List<string> { " 1,5", "-2" }, 0, 2, @"\d*[,.]*\d*"));
+        }
+
+        #endregion
+
+        #region IES
+
+        [Theory]
+        [InlineData("lm63-1995.ies")]
+        [InlineData("lm63-2002.ies")]
+        public void IesReadsBothVersionsByExtension(string name)
+        {
+            using (FileStream stream = File.OpenRead(TestData.Path(name)))
+            {
+                IIntensityFile file = IIntensityFileHelper.FromFile(name, stream);
+                IntensityDistribution d = file.IntensityDistribution;
+                Assert.IsType<LVSystem>(d.System);
+                Assert.Equal(8, d.AzimuthAngles.FullCount);
+                Assert.Equal(7, d.PolarAngles.Count);
+                Assert.Equal(new[] { 662.1, 509.3, 356.5, 509.3 }, new[] { d[0, 0], d[1, 0], d[2, 0], d[3, 0] });
+                Assert.Equal(2000, d.LampFlux);
+                Assert.Equal(1600, d.TotalFlux, 1600 * 0.01);
+                Assert.Equal(0.8, d.LightOutputRatio, 2);
+            }
+            Assert.Contains("*.ies", IIntensityFileHelper.GetFilter());
+        }
+
+        [Fact]
+        public void IesAppliesMultiplierAndDropsTheRepeated360Plane()
+        {
+            string text = TestData.Text("lm63-1995.ies");
+            IntensityDistribution doubled = IIntensityFileHelper.FromString("x.ies", text.Replace("1 2000 1 7 3", "1 2000 2 7 3")).IntensityDistribution;
+            Assert.Equal(2 * 662.1, doubled[0, 0], 9);
+            IntensityDistribution full = IIntensityFileHelper.FromString("x.ies", text.Replace("\r\n0 45 90\r\n", "\r\n0 180 360\r\n")).IntensityDistribution;
+            Assert.Equal(new[] { 0.0, 180.0 }, full.AzimuthAngles.Angles);
+            IntensityDistribution typeB = IIntensityFileHelper.FromString("x.ies", text.Replace("1 2000 1 7 3 1 2", "1 2000 1 7 3 2 2")).IntensityDistribution;
+            Assert.IsType<BBetaSystem>(typeB.System);
+            Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("TILT=NONE", "")));
+        }
+
+        [Fact]
+        public void Ies2002WrittenAndReadBackKeepsKeywordsAnglesAndCandela()
+        {
+            IES2002 first = new IES2002();
+            Assert.True(first.ReadString(TestData.Text("lm63-2002.ies")));
+            Assert.Equal("1 2 3", first.Nearfield);
+            MemoryStream written = new MemoryStream();
+            Assert.True(((IIntensityFile)first).WriteFileAsync("copy.ies", written).Result);
+            string text = Encoding.Latin1.GetString(written.ToArray());
+            Assert.StartsWith("IESNA:LM-63-2002\r\n", text);
+            IES2002 second = new IES2002();
+            Assert.True(second.ReadString(text));
+            Assert.Equal(new[] { "T-2002", "Lab", "Photometry", "Downlight", "1 2 3" }, new[] { second.Test, second.Testlab, second.Manufacturer, second.LuminaireCatalogDescription, second.Nearfield });
+            Assert.Equal(new DateTime(2019, 3, 12), second.IssueDate);
+            Assert.Equal(first.IntensityDistribution.PolarAngles.Angles, second.IntensityDistribution.PolarAngles.Angles);
+            Assert.Equal(first.IntensityDistribution.AzimuthAngles.FullAngles, second.IntensityDistribution.AzimuthAngles.FullAngles);
+            Assert.Equal(first.IntensityDistribution.DIntensities, second.IntensityDistribution.DIntensities);
+            Assert.Equal(2000, second.IntensityDistribution.LampFlux);
+        }
+
+        #endregion
+    }
+}
