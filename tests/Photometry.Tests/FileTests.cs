@@ -131,5 +131,73 @@ namespace Photometry.Tests
         }
 
         #endregion
+
+        #region ATF, LLF and ROLF
+
+        private static T Open<T>(string name)
+        {
+            using (FileStream stream = File.OpenRead(TestData.Path(name)))
+            {
+                return (T)IIntensityFileHelper.FromFile(name, stream);
+            }
+        }
+
+        [Theory]
+        [InlineData("full.atf")]
+        [InlineData("half.atf")]
+        public void AtfReadsDistributionLampAndTestData(string name)
+        {
+            ATF atf = Open<ATF>(name);
+            IntensityDistribution d = atf.IntensityDistribution;
+            Assert.Equal(318.31, d.DIntensities[0, 0], 2);
+            Assert.Equal(254.65, d.DIntensities[1, 0], 2);
+            Assert.Equal(254.65, d.Interpolate(270, 0), 2);
+            Assert.Equal(900.0, d.TotalFlux, 0.5);
+            Assert.Equal(35, atf.RealPower);
+            Assert.Equal(0.95, atf.PowerFactor);
+            Assert.Equal(36.84, atf.Lampdata[0].ComplexPower, 2);
+            Assert.Equal("Downlight", atf.LuminaireName);
+            Assert.Equal(600m, atf.LengthDiameter);
+        }
+
+        [Fact]
+        public void AtfWrittenAndReadBackKeepsItsFigures()
+        {
+            ATF first = Open<ATF>("half.atf");
+            MemoryStream written = new MemoryStream();
+            Assert.True(first.WriteFileAsync("copy.atf", written).Result);
+            ATF second = (ATF)IIntensityFileHelper.FromFile("copy.atf", new MemoryStream(written.ToArray()));
+            Assert.Equal(first.IntensityDistribution.DIntensities, second.IntensityDistribution.DIntensities);
+            Assert.Equal(first.IntensityDistribution.LampFlux, second.IntensityDistribution.LampFlux);
+            Assert.Equal(first.IntensityDistribution.Symmetry, second.IntensityDistribution.Symmetry);
+            Assert.Equal(new object[] { 35.0, 0.95, 36.84, 230.0, 0.16, 50.0, "LED", "Downlight", "R-17", "Hans Muster", new DateTime(2019, 3, 12), 25m, 10m, 600m },
+                new object[] { second.RealPower, second.PowerFactor, Math.Round(second.ComplexPower, 2), second.Voltage, second.Current, second.Frequency, second.Lampdata[0].LampType,
+                    second.LuminaireName, second.MeasurementProtocolNumber, second.Operator, second.Date, second.TestDistance, second.Height_LumC90, second.Width });
+        }
+
+        [Fact]
+        public void LlfReadsAndWritesBothLamps()
+        {
+            LLF first = Open<LLF>("lamp.llf");
+            Assert.False(first.CorrectFlux);
+            Assert.True(first.CorrectFlux2);
+            MemoryStream written = new MemoryStream();
+            Assert.True(first.WriteFileAsync("copy.llf", written).Result);
+            LLF second = (LLF)IIntensityFileHelper.FromFile("copy.llf", new MemoryStream(written.ToArray()));
+            Assert.Equal(new object[] { "LED module", "LED", 35.0, 0.35, 100.0, 4000.0, false, 50000.0, 100.0, 25m, true, 30000.0, 200.0 },
+                new object[] { second.LampName, second.LampData.LampType, second.RealPower, second.LampData.Current, second.LampData.Voltage, second.LampData.TotalLuminousFlux,
+                    second.CorrectFlux, second.LifeTime, second.BurninPeriod, second.Temperature, second.CorrectFlux2, second.LifeTime2, second.BurninPeriod2 });
+        }
+
+        [Fact]
+        public void RolfOpensItsEulumdatBlock()
+        {
+            IIntensityFile rolf = Open<IIntensityFile>("sample.rolf");
+            Assert.IsType<ROLF>(rolf);
+            Assert.Equal(IIntensityFileHelper.FromString("lambert.ldt", TestData.Text("lambert.ldt")).IntensityDistribution.TotalFlux, rolf.IntensityDistribution.TotalFlux, 9);
+            Assert.Equal("sample", rolf.Name);
+        }
+
+        #endregion
     }
 }

@@ -4,8 +4,10 @@ using Photometry.Distribution.Systems;
 using Photometry.Utilities;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace Photometry.Distribution.IO
@@ -396,10 +398,9 @@ namespace Photometry.Distribution.IO
                                 break;
                         }
 
-                        // The H list is rebuilt with NoSymmetry whenever a Sym key is present,
-                        // even an unknown one. The declared symmetry is applied later, only
-                        // through Symmetrize.
-                        ptaH = new CircularAngleList(ptaH.Angles.ToArray(), Symmetries.NoSymmetry, true);
+                        // The H list is rebuilt with the declared symmetry, so that the planes
+                        // stored in the file are expanded to the full circle.
+                        ptaH = new CircularAngleList(ptaH.Angles.ToArray(), symmetry, true);
                     }
 
                     if (samplesection.SingleKVPs.ContainsKey("LORatio"))
@@ -598,13 +599,82 @@ namespace Photometry.Distribution.IO
         }
 
         /// <summary>
-        /// Writes the intensity distribution to a atf-file. Writing is not supported, so the result is always empty.
+        /// Writes the intensity distribution to a atf-file: the sections and keys ReadString takes,
+        /// in its order, with the planes the distribution stores for its symmetry.
         /// </summary>
         public string WriteString()
         {
             string atfstring = "";
 
+            try
+            {
+                StringBuilder sb = new StringBuilder();
+                CircularAngleList h = IntensityDistribution.AzimuthAngles;
+                sb.AppendLine("[Begin Angles]");
+                sb.AppendLine("H=");
+                h.Angles.ForEach(a => sb.AppendLine(Text(a)));
+                sb.AppendLine("V=");
+                IntensityDistribution.PolarAngles.Angles.ForEach(a => sb.AppendLine(Text(a)));
+                sb.AppendLine("[End Angles]");
+                sb.AppendLine("{Begin ValuesInCd}");
+                for (int v = 0; v < IntensityDistribution.PolarAngles.Count; v++)
+                    h.Angles.ForEach(a => sb.AppendLine(Text(IntensityDistribution.DIntensities[h.FullAngles.IndexOf(a), v])));
+                sb.AppendLine("{End ValuesInCd}");
+
+                sb.AppendLine("[Begin Sample]");
+                int[] sym = { 0, 4, 1, 2, 3 };
+                ATFSection.AppendKey(sb, "Sym", sym[(int)IntensityDistribution.Symmetry]);
+                ATFSection.AppendKey(sb, "LORatio", IntensityDistribution.LightOutputRatio);
+                ATFSection.AppendKey(sb, "TestName", LuminaireName);
+                ATFSection.AppendKey(sb, "TestReport", MeasurementProtocolNumber);
+                ATFSection.AppendKey(sb, "TestMeasNo", MeasurementNumber);
+                ATFSection.AppendKey(sb, "TestDate", Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+                ATFSection.AppendKey(sb, "TestNumber", LuminaireNumber);
+                ATFSection.AppendKey(sb, "TestOperator", Operator);
+                ATFSection.AppendKey(sb, "TestDistance", TestDistance);
+                ATFSection.AppendKey(sb, "TestHeadnr", TestHeadNumber);
+                ATFSection.AppendKey(sb, "DimensionLength", LengthDiameter);
+                ATFSection.AppendKey(sb, "DimensionWidth", Width);
+                ATFSection.AppendKey(sb, "DimensionHeight", Height);
+                ATFSection.AppendKey(sb, "DimensionLumLength", LengthDiameter_Lum);
+                ATFSection.AppendKey(sb, "DimensionLumWidth", Width_Lum);
+                ATFSection.AppendKey(sb, "DimensionLumHeight", Height_LumC0);
+                sb.AppendLine("[End Sample]");
+
+                LampData[] lamps = Lampdata ?? new LampData[0];
+                sb.AppendLine("[Begin Lamp]");
+                ATFSection.AppendKey(sb, "LampPower", RealPower);
+                ATFSection.AppendKey(sb, "LampFrequency", Frequency);
+                ATFSection.AppendKey(sb, "LampPowerFactor", PowerFactor);
+                ATFSection.AppendKey(sb, "LampWatt1", ComplexPower);
+                ATFSection.AppendKey(sb, "LampNLamps", lamps.Length);
+                ATFSection.AppendKey(sb, "LampType", lamps.Select(l => l.LampType).FirstOrDefault());
+                for (int i = 0; i < lamps.Length; i++)
+                {
+                    string index = (i + 1).ToString();
+                    ATFSection.AppendKey(sb, "LampFlux" + index, lamps[i].TotalLuminousFlux);
+                    ATFSection.AppendKey(sb, "LampCurrent" + index, i == 0 ? Current : lamps[i].Current);
+                    ATFSection.AppendKey(sb, "LampVoltage" + index, i == 0 ? Voltage : lamps[i].Voltage);
+                    ATFSection.AppendKey(sb, "LampTemperature" + index, LampTemperature);
+                    ATFSection.AppendKey(sb, "LampPower" + index, lamps[i].RealPower);
+                    ATFSection.AppendKey(sb, "LampFrequency" + index, lamps[i].Frequency);
+                    ATFSection.AppendKey(sb, "LampDc" + index, lamps[i].Frequency == 0 ? "DC" : "AC");
+                }
+                sb.AppendLine("[End Lamp]");
+                atfstring = sb.ToString();
+            }
+            catch (Exception e)
+            {
+                string s = e.Message;
+                atfstring = "";
+            }
+
             return atfstring;
+        }
+
+        static string Text(double value)
+        {
+            return value.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -619,10 +689,9 @@ namespace Photometry.Distribution.IO
             {
                 string filestring = WriteString();
 
-                // WriteString always returns an empty string, so this guard keeps the stream
-                // untouched and the method returns false.
+                // An empty string keeps the stream untouched and the method returns false.
                 if (!string.IsNullOrEmpty(filestring))
-                    success = await IIntensityFileHelper.SetStreamStringAsync(filestring, stream);
+                    success = await IIntensityFileHelper.SetStreamStringAsync(filestring, stream, EncodingHelper.ANSIEncoding);
             }
             catch (Exception e)
             {

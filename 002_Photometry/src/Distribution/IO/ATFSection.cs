@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Photometry.Distribution.IO
@@ -166,6 +167,19 @@ namespace Photometry.Distribution.IO
 				return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Writes "key=value" in the invariant culture. An empty value would open a value list
+		/// when read, so it is left out.
+		/// </summary>
+		public static void AppendKey(StringBuilder sb, string key, object value)
+		{
+			string text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+			if (!string.IsNullOrEmpty(text))
+			{
+				sb.AppendLine(key + "=" + text);
+			}
 		}
 
 		public static bool IsATFSectionEnd(string line, char sectionstart = '[')
@@ -563,7 +577,7 @@ namespace Photometry.Distribution.IO
 		{
 			string name = SectionRegex.Match(line).Value.Trim();
 			name = name.Substring(1, name.Length - 2).Trim();
-			name = name.Replace(BeginString, "");
+			name = name.Replace(BeginString, "").Trim();
 
 			string[] split = name.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
 			if (split.Length > 1)

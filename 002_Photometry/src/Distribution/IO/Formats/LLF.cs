@@ -10,8 +10,8 @@ using Photometry.Utilities;
 namespace Photometry.Distribution.IO.Formats
 {
     /// <summary>
-    /// Reads lamp electrical and burn-in values from the Lamp section; it carries no intensity data
-    /// of its own and writing produces nothing.
+    /// Reads and writes lamp electrical and burn-in values in the Lamp section; it carries no
+    /// intensity data of its own.
     /// </summary>
     public class LLF : IIntensityFile 
     {
@@ -219,6 +219,7 @@ namespace Photometry.Distribution.IO.Formats
 
                     //2
                     n = 2;
+                    this.CorrectFlux2 = FindKey(llfLAMPSection.SingleKVPs, "LampCorrectFlux" + n) != "OFF";
                     this.LifeTime2 = FindKey<Double>(llfLAMPSection.SingleKVPs, "LampLifeTime" + n);
                     this.BurninPeriod2 = FindKey<Double>(llfLAMPSection.SingleKVPs, "LampBurninPeriod" + n);
                     this.Temperature2 = FindKey<Decimal>(llfLAMPSection.SingleKVPs, "LampTemperature" + n);
@@ -297,11 +298,55 @@ namespace Photometry.Distribution.IO.Formats
         }
 
         /// <summary>
-        /// Always empty, so WriteFileAsync never writes and returns false.
+        /// Writes the Lamp section with the keys ReadString takes, in its order.
         /// </summary>
         public string WriteString()
         {
             String rv = "";
+            try
+            {
+                LampData lamp = LampData ?? new LampData();
+                StringBuilder sb = new StringBuilder();
+                sb.AppendLine("[Begin Lamp]");
+                ATFSection.AppendKey(sb, "LampName", LampName);
+                ATFSection.AppendKey(sb, "LampRefID", LampRefID);
+                ATFSection.AppendKey(sb, "LampType", lamp.LampType);
+                ATFSection.AppendKey(sb, "LampGoup", LampGoup);
+                ATFSection.AppendKey(sb, "LampSocket", LampSocket);
+                ATFSection.AppendKey(sb, "LampPower", RealPower);
+                ATFSection.AppendKey(sb, "LampNLamps", 1);
+                ATFSection.AppendKey(sb, "LampNumber1", LampNumber);
+                ATFSection.AppendKey(sb, "LampLampName1", Lamp1Name);
+                ATFSection.AppendKey(sb, "LampSetValue1", LampSetValue1);
+                ATFSection.AppendKey(sb, "LampCurrent1", lamp.Current);
+                ATFSection.AppendKey(sb, "LampVoltage1", lamp.Voltage);
+                ATFSection.AppendKey(sb, "LampWatt1", lamp.ComplexPower);
+                ATFSection.AppendKey(sb, "LampSetCurrent1", SetCurrent);
+                ATFSection.AppendKey(sb, "LampSetVoltage1", SetVoltage);
+                ATFSection.AppendKey(sb, "LampFlux1", lamp.TotalLuminousFlux);
+                ATFSection.AppendKey(sb, "LampCorrectFlux1", CorrectFlux ? "ON" : "OFF");
+                ATFSection.AppendKey(sb, "LampLifeTime1", LifeTime);
+                ATFSection.AppendKey(sb, "LampBurninPeriod1", BurninPeriod);
+                ATFSection.AppendKey(sb, "LampTemperature1", Temperature);
+                ATFSection.AppendKey(sb, "LampBurninTolerance1", BurninTolerance);
+                ATFSection.AppendKey(sb, "LampBurninTolTime1", BurninTolTime);
+                ATFSection.AppendKey(sb, "LampPowerFactor", lamp.PowerFactor);
+                ATFSection.AppendKey(sb, "LampPower1", lamp.RealPower);
+                ATFSection.AppendKey(sb, "LampFrequency1", lamp.Frequency);
+                ATFSection.AppendKey(sb, "LampCorrectFlux2", CorrectFlux2 ? "ON" : "OFF");
+                ATFSection.AppendKey(sb, "LampLifeTime2", LifeTime2);
+                ATFSection.AppendKey(sb, "LampBurninPeriod2", BurninPeriod2);
+                ATFSection.AppendKey(sb, "LampTemperature2", Temperature2);
+                ATFSection.AppendKey(sb, "LampBurninTolerance2", BurninTolerance2);
+                ATFSection.AppendKey(sb, "LampBurninTolTime2", BurninTolTime2);
+                sb.AppendLine("[End Lamp]");
+                rv = sb.ToString();
+            }
+            catch (Exception ex)
+            {
+                string s = ex.Message;
+                rv = "";
+            }
             return rv;
         }
 

@@ -9,8 +9,8 @@ using Photometry.Utilities;
 namespace Photometry.Distribution.IO.Formats
 {
     /// <summary>
-    /// Reads picture, CAD, 3D geometry and distribution blocks from an XML file, but keeps none of
-    /// the decoded data and always reports false.
+    /// Reads picture, CAD, 3D geometry and distribution blocks from an XML file; the first
+    /// distribution block is EULUMDAT text and gives IntensityDistribution and Name.
     /// </summary>
     public class ROLF : IIntensityFile
     {
@@ -38,8 +38,7 @@ namespace Photometry.Distribution.IO.Formats
             Boolean rv = false;
             try
             {
-                // Loads by file name; the passed stream is not read.
-                XDocument doc = XDocument.Load(filename);
+                XDocument doc = XDocument.Load(stream);
 
                 //picture
                 XElement ote = doc.Descendants("picture").Elements().Where(x => x.Name == "Bindata").First();
@@ -78,6 +77,15 @@ namespace Photometry.Distribution.IO.Formats
                     // too.
                     string rolfdata = rolfe.Value.TrimStart(header.ToCharArray()).TrimEnd(footer.ToCharArray());
                     lstrolfdata.Add(rolfdata);
+                }
+
+                Eulumdat eulumdat = new Eulumdat();
+                rv = eulumdat.ReadString(lstrolfdata.First());
+                if (rv)
+                {
+                    IntensityDistribution = eulumdat.IntensityDistribution;
+                    Name = eulumdat.Name;
+                    Filename = filename;
                 }
             }
             catch (Exception ex)
