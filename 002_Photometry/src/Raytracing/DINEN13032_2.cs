@@ -645,7 +645,7 @@ namespace Photometry.Raytracing
             var RC = reflections[0];
             var RW = reflections[1];
             var RF = reflections[2];
-            double TF_FF, TF_WF, TF_SF, TF_CF;
+            double TF_FF, TF_WF, TF_SF = 0.0, TF_CF;
             if (!suspended)
             {
                 // This row exists for every k in Ks, so after the key checks above the filter has
@@ -681,7 +681,7 @@ namespace Photometry.Raytracing
                 System.Diagnostics.Debugger.Break();
             }
 
-            // UF keeps the 0.0 it was initialised with, since no statement above assigns to it.
+            UF = fdLf * TF_FF + fRn * TF_WF + fuLf * TF_CF + fiLf * TF_SF;
             return UF;
         }
     }

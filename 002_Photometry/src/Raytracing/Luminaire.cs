@@ -271,17 +271,15 @@ namespace Photometry.Raytracing
                 else
                 {
                     // Splits the distribution into equal parts and places the parts along the
-                    // C90-G90 axis in steps of 1/divisor of that axis, centred on the middle
-                    // index: divisor 3 gives factors -1/3, 0 and 1/3.
+                    // C90-G90 axis, stepLength apart and centred on the luminaire: divisor 3
+                    // gives offsets -1, 0 and 1 stepLength, divisor 4 -1.5 to 1.5.
                     IntensityDistribution newDistribution = this.Distribution / divisor;
                     double stepLength = this.Length / divisor;
-                    Vector length = this.C90G90;
-                    // For an even divisor the offsets are not symmetric: divisor 4 gives middle 1
-                    // and factors -0.25 to 0.5.
-                    int middle = (int)((divisor - 1) / 2);
+                    Vector length = this.C90G90.Normalized;
+                    double middle = (divisor - 1) / 2.0;
                     for (int i = 0; i < divisor; i++)
                     {
-                        double factor = (double)((i - middle)) / (double)divisor;
+                        double factor = (i - middle) * stepLength;
                         Luminaire luminaire = new Luminaire(this.Position + factor * length, this.Width, this.Length / divisor, this.Height, newDistribution);
                         luminaires.Add(luminaire);
                     }

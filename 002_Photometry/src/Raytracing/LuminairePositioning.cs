@@ -37,13 +37,13 @@ namespace Photometry.Raytracing
                 double u = deltax / 2;
                 double v = deltay / 2;
                 // With offsets, x0 and y0 become the wall distances and the remaining span is
-                // shared over m-1 gaps; if m or n is 1 this divides by zero.
+                // shared over m-1 gaps; a single row or column keeps no gap.
                 if (x0 != 0 || y0 != 0)
                 {
                     u = x0;
                     v = y0;
-                    deltax = (room.Width - 2 * u) / (m - 1);
-                    deltay = (room.Length - 2 * v) / (n - 1);
+                    deltax = m > 1 ? (room.Width - 2 * u) / (m - 1) : 0;
+                    deltay = n > 1 ? (room.Length - 2 * v) / (n - 1) : 0;
                 }
                 for (int i = 0; i < m; i++)
                 {
@@ -104,14 +104,13 @@ namespace Photometry.Raytracing
 
 
         /// <summary>
-        /// Always returns an empty list; the room-index data lookup result is not used.
+        /// Places the m × n luminaires of the LiTG row nearest to the room index, with the wall
+        /// distances x1_h·h and y1_h·h.
         /// </summary>
         public static List<Luminaire> LiTGArrangement(Room room, IntensityDistribution distribution)
         {
-            List<Luminaire> luminaires = new List<Luminaire>();
-            LiTGArrangementData.GetData(room.k);
-            
-            return luminaires;
+            LiTGArrangementData data = LiTGArrangementData.GetData(room.k);
+            return LiTGArrangement(room, distribution, data.m, data.n, data.x1_h * room.h, data.y1_h * room.h);
         }
         /// <summary>
         /// xcount and ycount are whole cells of size RSH; cell centres are then scaled by H, so x_h

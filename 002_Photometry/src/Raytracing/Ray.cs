@@ -191,7 +191,7 @@ namespace Photometry.Raytracing
         {
 
             Point u = IntersectsWith(room);
-            if (u != Point.Infinity)
+            if (!(u is null) && u != Point.Infinity)
                 return new Ray(Origin, u);
             else
                 return new Ray(Origin, Vector.Null);
@@ -200,7 +200,7 @@ namespace Photometry.Raytracing
         {
 
             if (IntersectsWith(room, out intersectionpoint, out intersectionsurface))
-                return new Ray(Origin, Origin - intersectionpoint);
+                return new Ray(Origin, intersectionpoint - Origin);
             else
                 return new Ray(Origin, Vector.Null);
         }

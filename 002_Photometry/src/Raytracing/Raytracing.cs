@@ -234,7 +234,7 @@ namespace Photometry.Raytracing
             nb = Math.Round(y / nb, 0);
 
             // The first index runs along the longer side X and the second along the shorter side
-            // Y, whichever axes those are in 3D.
+            // Y.
             Point[,] result = new Point[(int)na, (int)nb];
 
             for (int i = 0; i < na; i++)
@@ -249,10 +249,10 @@ namespace Photometry.Raytracing
                     jy += j * (Y / nb);
 
                     
-                    // Coordinates are measured from zero on the two remaining axes, and the
-                    // dropped axis is set to 0. They are not shifted by the surface's own
-                    // position.
-                    result[i, j] = TwoDtoThreeD(jx, jy, ignoreindex);
+                    // Coordinates are measured from the surface's minimum corner; the longer side
+                    // stays on the axis it lies on.
+                    Point onface = a >= b ? TwoDtoThreeD(jx, jy, ignoreindex) : TwoDtoThreeD(jy, jx, ignoreindex);
+                    result[i, j] = onface + face.MinVector;
                 }
          
             return result;

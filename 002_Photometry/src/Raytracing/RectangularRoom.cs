@@ -45,9 +45,8 @@ namespace Photometry.Raytracing
         public override bool ContainsPoint(Point point)
         {
             bool contains = false;
-            // Relies on the component-wise comparison operators of Point; a point on the boundary
-            // counts as inside.
-            if (point >=  this.MinPoint && point <= MaxPoint)
+            // Compares each coordinate; a point on the boundary counts as inside.
+            if (point.X >= MinPoint.X && point.Y >= MinPoint.Y && point.Z >= MinPoint.Z && point.X <= MaxPoint.X && point.Y <= MaxPoint.Y && point.Z <= MaxPoint.Z)
                 contains= true;
             return contains;
         }

@@ -77,19 +77,19 @@ namespace Photometry.Raytracing
             List<Surface> faces = new List<Surface>();
 
             // Side Walls
-            faces.Add(new Surface(points[0], points[1], points[8], points[9], "" + (FaceDirections)faces.Count));
+            faces.Add(new Surface(points[0], points[8], points[9], points[1], "" + (FaceDirections)faces.Count));
             // The walls reach only from the floor to the frieze edge (points 8-11), not to the
-            // ceiling.
-            faces.Add(new Surface(points[1], points[2], points[9], points[10], "" + (FaceDirections)faces.Count));
-            faces.Add(new Surface(points[2], points[3], points[10], points[11], "" + (FaceDirections) faces.Count));
-            faces.Add(new Surface(points[3], points[0], points[11], points[8], "" + (FaceDirections)faces.Count));
+            // ceiling; like the other faces their normals point into the room.
+            faces.Add(new Surface(points[1], points[9], points[10], points[2], "" + (FaceDirections)faces.Count));
+            faces.Add(new Surface(points[2], points[10], points[11], points[3], "" + (FaceDirections) faces.Count));
+            faces.Add(new Surface(points[3], points[11], points[8], points[0], "" + (FaceDirections)faces.Count));
             faces.Add(new Surface(points[0], points[1], points[3], points[2], "" + (FaceDirections)faces.Count));
             faces.Add(new Surface(points[4], points[7], points[5], points[6], "" + (FaceDirections)faces.Count));
             // Each frieze spans from the frieze edge up to the matching ceiling corners.
             faces.Add(new Surface(points[8], points[4], points[9], points[5], "Front Frieze"));
             faces.Add(new Surface(points[9], points[5], points[10], points[6], "Right Frieze"));
             faces.Add(new Surface(points[10], points[6], points[11], points[7], "Back Frieze"));
-            faces.Add(new Surface(points[11], points[8], points[7], points[4], "Left Frieze"));
+            faces.Add(new Surface(points[11], points[7], points[8], points[4], "Left Frieze"));
             return faces;
         }
         public override Boolean ContainsPoint(Point point)

@@ -155,7 +155,7 @@ namespace Photometry.Raytracing
                     for (int i = 0; i < _directfluxes.Length; i++ )
                     {
                         Double illuminance = this.MeanIlluminances[i];
-                        double totalarea = this.Room[(FaceDirections)i].Area;
+                        double totalarea = this.Room.Faces[i].Area;
                         this._directfluxes[i] = illuminance * totalarea;
                     }
                 }
@@ -221,8 +221,7 @@ namespace Photometry.Raytracing
                         _rasterpoints = new Point[Room.Faces.Count][,];
                         for (int i = 0; i < Room.Faces.Count; i++)
                         {
-                            FaceDirections direction = (FaceDirections)i;
-                            Surface face = this.Room[direction];
+                            Surface face = this.Room.Faces[i];
                             Point[,] points = RasterCalculator(face, RasterParameters);
                             this._rasterpoints[i] = points;
                         }
@@ -252,6 +251,7 @@ namespace Photometry.Raytracing
                 if (value != this._interpolation)
                 {
                     this._interpolation = value;
+                    this.Luminaires.ForEach(l => l.Distribution.Interpolation = value);
                     this.ResetComputations();
                 }
             }
@@ -478,19 +478,18 @@ namespace Photometry.Raytracing
 
 
         /// <summary>
-        /// Covers the six FaceDirections faces. Results are indexed by face, then by luminaire,
-        /// then by grid position.
+        /// Covers every face of the room, the six FaceDirections faces first. Results are indexed
+        /// by face, then by luminaire, then by grid position.
         /// </summary>
         public double[] CalcIlluminances()
         {   
-            double[] mean_illu_all = new double[6];
+            double[] mean_illu_all = new double[Room.Faces.Count];
 
-            double[][][,] illuminances = new double[6][][,];
-            double[][,] allluminaireilluminances = new double[6][,];
+            double[][][,] illuminances = new double[Room.Faces.Count][][,];
+            double[][,] allluminaireilluminances = new double[Room.Faces.Count][,];
             for (int c = 0; c < illuminances.Length; c++)
             {
-                FaceDirections dir = (FaceDirections)c;
-                Surface face = this.Room[dir];
+                Surface face = this.Room.Faces[c];
                 Point[,] rasters = RasterPoints[c];
                 illuminances[c] = this.CalcIlluminance(face,  out mean_illu_all[c], out allluminaireilluminances[c], rasters);
             }
@@ -612,8 +611,8 @@ namespace Photometry.Raytracing
 
         /// <summary>
         /// A null direction vector yields zero. Otherwise only points where the angle between the
-        /// face normal and the direction to the luminaire exceeds 90° get a value, intensity ×
-        /// cos(angle) / distance².
+        /// face normal, which points into the room, and the direction to the luminaire is below
+        /// 90° get a value, intensity × cos(angle) / distance².
         /// </summary>
         private double SimpleCalcIlluminance(Surface face, Point calcpoint, Luminaire lum)
         {
@@ -625,7 +624,7 @@ namespace Photometry.Raytracing
                 double intensity = lum.GetIntensityToPoint(outvect);
                 Vector normalvector = new Vector(calcpoint, lum.Position);
                 Double cosalpha = Math.Cos(Trigonometry.Rad(Vector.IntersectionAngleDeg(face.Normal, normalvector)));
-                if (cosalpha < 0.0)
+                if (cosalpha > 0.0)
                 {
                     result = intensity * cosalpha / (outvect.Length * outvect.Length);
                 }
@@ -649,8 +648,8 @@ namespace Photometry.Raytracing
 
 
         /// <summary>
-        /// Each setter rebuilds the full array in ceiling, wall, floor order, reading the other two
-        /// current values through their getters.
+        /// Each setter rebuilds the room's Reflectances in ceiling, wall, floor order, reading the
+        /// other two current values through their getters.
         /// </summary>
         public double RC
         {
@@ -659,7 +658,7 @@ namespace Photometry.Raytracing
             {
                 if (this.Room != null)
                 {
-                    this.Room.AssignReflectances(new double[] { value, this.RW, this.RF });
+                    this.Room.Reflectances = new double[] { value, this.RW, this.RF };
                 }
             }
         }
@@ -670,7 +669,7 @@ namespace Photometry.Raytracing
             {
                 if (this.Room != null)
                 {
-                    this.Room.AssignReflectances(new double[] { this.RC, value, this.RF });
+                    this.Room.Reflectances = new double[] { this.RC, value, this.RF };
                 }
             }
         }
@@ -681,7 +680,7 @@ namespace Photometry.Raytracing
             {
                 if (this.Room != null)
                 {
-                    this.Room.AssignReflectances(new double[] { this.RC, this.RW, value });
+                    this.Room.Reflectances = new double[] { this.RC, this.RW, value };
                 }
             }
         }
@@ -715,7 +714,7 @@ namespace Photometry.Raytracing
         public Scene(Room room, List<Luminaire> luminaires, double rc, double rf, double rw)
             : this(room, luminaires)
         {
-            this.Room.AssignReflectances(new double[] { rc, rw, rf });
+            this.Room.Reflectances = new double[] { rc, rw, rf };
         }
         #endregion
     }
