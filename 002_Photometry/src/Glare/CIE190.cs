@@ -1282,7 +1282,7 @@ namespace Photometry.Glare
                         RR = 0.2,
                         F_TFW = 0.083,
                         F_TWW = 0.155,
-                        F_TCW = 0.245
+                        F_TCW = 0.215
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
@@ -1759,217 +1759,215 @@ namespace Photometry.Glare
 
 
 
-                    // This group repeats RC 0.5, RW 0.5, RR 0.2 with identical values. A search on
-                    // reflectances therefore finds two matches for each room. FirstOrDefault
-                    // returns an entry from the earlier group, and SingleOrDefault throws.
+                    // This group uses RC 0.5, RW 0.3, RR 0.2.
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 2,
                         YDimension = 2,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.198,
-                        F_TWW = 0.380,
-                        F_TCW = 0.445
+                        F_TFW = 0.172,
+                        F_TWW = 0.198,
+                        F_TCW = 0.386
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 2,
                         YDimension = 3,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.178,
-                        F_TWW = 0.338,
-                        F_TCW = 0.393
+                        F_TFW = 0.157,
+                        F_TWW = 0.179,
+                        F_TCW = 0.346
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 2,
                         YDimension = 4,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.166,
-                        F_TWW = 0.314,
-                        F_TCW = 0.365
+                        F_TFW = 0.148,
+                        F_TWW = 0.167,
+                        F_TCW = 0.324
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 2,
                         YDimension = 6,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.154,
-                        F_TWW = 0.287,
-                        F_TCW = 0.335
-                    });
-                    _transferFactorValues.Add(new TransferFactorValue()
-                    {
-                        XDimension = 2,
-                        YDimension = 8,
-                        RC = 0.5,
-                        RW = 0.5,
-                        RR = 0.2,
-                        F_TFW = 0.147,
-                        F_TWW = 0.273,
-                        F_TCW = 0.32
-                    });
-                    _transferFactorValues.Add(new TransferFactorValue()
-                    {
-                        XDimension = 2,
-                        YDimension = 12,
-                        RC = 0.5,
-                        RW = 0.5,
-                        RR = 0.2,
-                        F_TFW = 0.141,
-                        F_TWW = 0.257,
-                        F_TCW = 0.304
-                    });
-                    _transferFactorValues.Add(new TransferFactorValue()
-                    {
-                        XDimension = 4,
-                        YDimension = 2,
-                        RC = 0.5,
-                        RW = 0.5,
-                        RR = 0.2,
-                        F_TFW = 0.166,
-                        F_TWW = 0.314,
-                        F_TCW = 0.364
-                    });
-                    _transferFactorValues.Add(new TransferFactorValue()
-                    {
-                        XDimension = 4,
-                        YDimension = 3,
-                        RC = 0.5,
-                        RW = 0.5,
-                        RR = 0.2,
-                        F_TFW = 0.140,
-                        F_TWW = 0.263,
+                        F_TFW = 0.138,
+                        F_TWW = 0.155,
                         F_TCW = 0.301
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
+                        XDimension = 2,
+                        YDimension = 8,
+                        RC = 0.5,
+                        RW = 0.3,
+                        RR = 0.2,
+                        F_TFW = 0.133,
+                        F_TWW = 0.147,
+                        F_TCW = 0.288
+                    });
+                    _transferFactorValues.Add(new TransferFactorValue()
+                    {
+                        XDimension = 2,
+                        YDimension = 12,
+                        RC = 0.5,
+                        RW = 0.3,
+                        RR = 0.2,
+                        F_TFW = 0.128,
+                        F_TWW = 0.140,
+                        F_TCW = 0.276
+                    });
+                    _transferFactorValues.Add(new TransferFactorValue()
+                    {
+                        XDimension = 4,
+                        YDimension = 2,
+                        RC = 0.5,
+                        RW = 0.3,
+                        RR = 0.2,
+                        F_TFW = 0.148,
+                        F_TWW = 0.167,
+                        F_TCW = 0.324
+                    });
+                    _transferFactorValues.Add(new TransferFactorValue()
+                    {
+                        XDimension = 4,
+                        YDimension = 3,
+                        RC = 0.5,
+                        RW = 0.3,
+                        RR = 0.2,
+                        F_TFW = 0.126,
+                        F_TWW = 0.143,
+                        F_TCW = 0.273
+                    });
+                    _transferFactorValues.Add(new TransferFactorValue()
+                    {
                         XDimension = 4,
                         YDimension = 4,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.125,
-                        F_TWW = 0.235,
-                        F_TCW = 0.267
+                        F_TFW = 0.114,
+                        F_TWW = 0.129,
+                        F_TCW = 0.244
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 4,
                         YDimension = 6,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.108,
-                        F_TWW = 0.204,
-                        F_TCW = 0.230
+                        F_TFW = 0.100,
+                        F_TWW = 0.113,
+                        F_TCW = 0.212
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 4,
                         YDimension = 8,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.100,
-                        F_TWW = 0.187,
-                        F_TCW = 0.211
+                        F_TFW = 0.093,
+                        F_TWW = 0.104,
+                        F_TCW = 0.196
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 4,
                         YDimension = 12,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.091,
-                        F_TWW = 0.167,
-                        F_TCW = 0.191
+                        F_TFW = 0.085,
+                        F_TWW = 0.094,
+                        F_TCW = 0.179
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 8,
                         YDimension = 4,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.100,
-                        F_TWW = 0.187,
-                        F_TCW = 0.211
+                        F_TFW = 0.093,
+                        F_TWW = 0.104,
+                        F_TCW = 0.196
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 8,
                         YDimension = 6,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.081,
-                        F_TWW = 0.154,
-                        F_TCW = 0.169
+                        F_TFW = 0.076,
+                        F_TWW = 0.087,
+                        F_TCW = 0.159
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 8,
                         YDimension = 8,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.071,
-                        F_TWW = 0.137,
-                        F_TCW = 0.147
+                        F_TFW = 0.067,
+                        F_TWW = 0.078,
+                        F_TCW = 0.140
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 8,
                         YDimension = 12,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.061,
-                        F_TWW = 0.117,
-                        F_TCW = 0.125
+                        F_TFW = 0.058,
+                        F_TWW = 0.067,
+                        F_TCW = 0.120
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 12,
                         YDimension = 4,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.091,
-                        F_TWW = 0.167,
-                        F_TCW = 0.191
+                        F_TFW = 0.085,
+                        F_TWW = 0.094,
+                        F_TCW = 0.179
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 12,
                         YDimension = 6,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.071,
-                        F_TWW = 0.134,
-                        F_TCW = 0.148
+                        F_TFW = 0.068,
+                        F_TWW = 0.077,
+                        F_TCW = 0.140
                     });
                     _transferFactorValues.Add(new TransferFactorValue()
                     {
                         XDimension = 12,
                         YDimension = 8,
                         RC = 0.5,
-                        RW = 0.5,
+                        RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.061,
-                        F_TWW = 0.117,
-                        F_TCW = 0.125
+                        F_TFW = 0.058,
+                        F_TWW = 0.067,
+                        F_TCW = 0.120
                     });
 
 
@@ -2039,7 +2037,7 @@ namespace Photometry.Glare
                         RC = 0.3,
                         RW = 0.3,
                         RR = 0.2,
-                        F_TFW = 0.130,
+                        F_TFW = 0.113,
                         F_TWW = 0.124,
                         F_TCW = 0.161
                     });

@@ -12,6 +12,7 @@ namespace Photometry.Glare
     {
         private List<Scene> _computationScenes;
         private Luminaire _luminaire;
+        private UGRResults _ugrResults;
 
         private const double tolerance = 0.001;
 
@@ -23,6 +24,23 @@ namespace Photometry.Glare
             }
             set
             {
+                Luminaire.Distribution = value;
+            }
+        }
+
+        /// <summary>
+        /// The UGR table of the last Compute, per 1000 lm and corrected for the luminaire's lamp
+        /// flux.
+        /// </summary>
+        public UGRResults UGRResults
+        {
+            get
+            {
+                return _ugrResults;
+            }
+            set
+            {
+                _ugrResults = value;
             }
         }
 
@@ -90,7 +108,7 @@ namespace Photometry.Glare
                     var lums = LuminairePositioning.LiTGArrangement(room, computationdist, 3, 3, 0, 0);
 
                     Scene scene = new Scene(room, lums,
-                        newreflections[0], newreflections[1], newreflections[2]);
+                        newreflections[0], newreflections[2], newreflections[1]);
                     scene.RasterParameters = new object[] { 16 };
                     scene.DivideLuminaires = false;
 
@@ -113,38 +131,59 @@ namespace Photometry.Glare
             return success;
         }
 
+        /// <summary>
+        /// Computes every cell of the CIE 190 table: rows are the DefaultReflections of UGRResults,
+        /// crosswise first and endwise after, columns its DefaultDimensions (X, Y in units of H).
+        /// The table is handed on through UGRResults.
+        /// </summary>
         public bool Compute_CIE190()
         {
-            bool success = false;
+            //Check if Intensity Distribution exists
+            if (IntensityDistribution == null)
+            {
+                return false;
+            }
+            int reflectioncount = UGRResults.DefaultReflections.Length;
+            double[,] table = new double[2 * reflectioncount, UGRResults.DefaultDimensions.Length];
+            for (int row = 0; row < table.GetLength(0); row++)
+            {
+                double[] reflections = UGRResults.DefaultReflections[row % reflectioncount];
+                ViewingDirection vd = row < reflectioncount ? ViewingDirection.Crosswise : ViewingDirection.Endwise;
+                for (int column = 0; column < table.GetLength(1); column++)
+                {
+                    int[] dimensions = UGRResults.DefaultDimensions[column];
+                    table[row, column] = Compute_CIE190(dimensions[0], dimensions[1], reflections[0], reflections[1], reflections[2], vd);
+                }
+            }
+            UGRResults = new UGRResults(IntensityDistribution.LampFlux, table, false);
+            return table.Cast<double>().All(ugr => !double.IsNaN(ugr));
+        }
+
+        /// <summary>
+        /// UGR = 8·(log10 Σ − log10 E_ind) of one room X·H × Y·H with the luminaires on a 1H grid at
+        /// H = 2 m above the eye, per 1000 lm of lamp flux; NaN when it cannot be computed.
+        /// </summary>
+        private double Compute_CIE190(int xd, int yd, double RC, double Rw, double Rf, ViewingDirection vd)
+        {
+            double ugr = double.NaN;
 
             try
             {
                 //Computing UGR
 
-                //Setting computation parameters
-                //X and Y dimensions of standard room
-                int xd = 2;
-                int yd = 4;
-
                 //Width and length of cells in standard room
                 double cellWidth = 2.0;
-                double cellLength = 0.25;
+                double cellLength = 1.0;
 
                 //Lumens for computation - standard value 1000lm!!!
                 double lumens = 1000;
                 
-                //Check if Intensity Distribution exists
-                if (IntensityDistribution == null)
-                {
-                    return success;
-                }
-                // Flux expressed in units of 1000 lm, so the 1000 lm distribution gives lf = 1; a
-                // TotalFlux of 0 gives lf = 0 and makes correctionf NaN.
-                double lf = IntensityDistribution.TotalFlux / 1000.0;
+                // Everything is scaled to 1000 lm of lamp flux; UGRResults adds the correction
+                // 8·log10(Φ/1000) for the luminaire's lamp flux.
+                double correctionf = lumens / IntensityDistribution.LampFlux;
 
-                // This always works out to 1.0 for any non-zero TotalFlux, since the two factors
-                // of 1000 and TotalFlux cancel.
-                double correctionf = lf * 1000.0 / IntensityDistribution.TotalFlux;
+                // Flux expressed in units of 1000 lm of lamp flux.
+                double lf = IntensityDistribution.TotalFlux / 1000.0 * correctionf;
 
                 double downflux = lf * IntensityDistribution.DownwardFluxFraction;
 
@@ -174,8 +213,8 @@ namespace Photometry.Glare
                 double Flum3 = f70 + 0.547 * fp80;
                 double Flum4 = f90;
 
-                // Only the 2 x 4 standard room is used; First() throws when no row matches, and
-                // the catch below then turns that into a false return.
+                // First() throws when no row matches the room, and the catch below then turns that
+                // into NaN.
                 var gfs = from gfd in CIE190.GeometricFactorsData.Cast<GeometricFactorsData>() where ((gfd.XDimension == xd) && (gfd.YDimension == yd)) select gfd;
 
                 double Fgl1 = gfs.First().Fgl1;
@@ -198,18 +237,14 @@ namespace Photometry.Glare
                     zps[i] = zfs[i * 2] + zfs[i * 2 + 1];
                 }
 
-                double UpwardF = A / lumens;
+                double UpwardF = A * correctionf / lumens;
 
                 double DownwardF = downflux - UpwardF;
 
                 double SidewardF = upflux;
 
-                double RC = 0.7;
-                double Rw = 0.5;
-                double Rf = 0.2;
-
                 // The lookup compares doubles with ==, so RC, Rw and Rf must be exactly the stored
-                // table values (0.7, 0.5, 0.2) or First() throws.
+                // table values or First() throws.
                 var tfs = from tfv in CIE190.TransferFactorValues.Cast<TransferFactorValue>() where ((tfv.XDimension == xd) && (tfv.YDimension == yd) && (tfv.RC == RC) && (tfv.RW == Rw) && (tfv.RR == Rf)) select tfv;
 
                 double F_TFW = tfs.First().F_TFW;
@@ -228,14 +263,12 @@ namespace Photometry.Glare
                 double YMirrorArea = Luminaire.Length * Luminaire.Height;
                 double ZMirrorArea = Luminaire.Width * Luminaire.Height;
 
-                // With 2.0 and 0.25 this comes to 0.5, and it serves as the vertical distance in
-                // the dl and delta formulas.
+                // With 1 H of 2.0 m this is H = 2 m, the vertical distance in the dl and delta
+                // formulas.
                 double offset = cellLength * cellWidth;
 
-                ViewingDirection vd = ViewingDirection.Crosswise;
-
-                // 2 / 0.25 = 8, halved to 4 because only one half across the room is sampled; 4 /
-                // 0.25 = 16, giving a 4 x 16 grid.
+                // X luminaires across, halved because only one half across the room is sampled,
+                // and Y along the viewing direction.
                 int cellsX = (int)(xd / cellLength);
                 cellsX = cellsX / 2;
                 int cellsY = (int)(yd / cellLength);
@@ -312,7 +345,7 @@ namespace Photometry.Glare
                             // This sets bilinear interpolation on the shared distribution, and it
                             // stays set after this method returns.
                             IntensityDistribution.InterpolationFunction = SpatialInterpolation.Bilinear;
-                            double Icell = IntensityDistribution.Interpolate(gamma, delta);
+                            double Icell = IntensityDistribution.Interpolate(gamma, delta) * correctionf;
 
                             double Econd = E1 * Icell * Icell / XC;
 
@@ -335,30 +368,15 @@ namespace Photometry.Glare
                 // Log10 of 0 gives negative infinity, which happens when every cell was skipped.
                 double tempugr = Math.Log10(smallestE);
                 double tempugrb = Math.Log10(Eindir);
-                
-                //Computing Scene
-                RectangularRoom room = new RectangularRoom(cellWidth * xd, cellWidth * yd, cellWidth);
-                var xlums = LuminairePositioning.CIE190Arrangement(xd, yd, IntensityDistribution, cellLength, cellWidth);
-                // Arguments are passed as RC, Rf, Rw, while Compute_CIE117 passes its reflectances
-                // in ceiling, wall, floor order.
-                Scene computationScene = new Scene(room, xlums, RC, Rf, Rw);
-                computationScene.RasterCalculator = RasterCalculation.CalcRaster;
-                computationScene.RasterParameters = new object[] { 16, 16 };
 
-                var totalE = computationScene.EW;
-                var lampflux = computationScene.TotalLampFlux;
-
-                // Average illuminance normalised to 1000 lm of lamp flux.
-                var y = totalE / (lampflux / 1000.0);
-
-                success = true;
+                ugr = 8.0 * (tempugr - tempugrb);
             }
             catch(Exception e)
             {
                 var testdings = e.Message;
-                success = false;
+                ugr = double.NaN;
             }
-            return success;
+            return ugr;
         }
     }
 }

@@ -172,9 +172,10 @@ namespace Photometry.Glare
 
         private static UGRValue[,] ConvertValues(double[,] rawValues)
         {
-            // Only UGR is copied across; the reflectances, dimensions and viewing direction stay
-            // at their default values.
+            // Each cell gets the reflectances, room size and viewing direction of its row and
+            // column, in the order InitDefaultUGR lays out.
             UGRValue[,] ugrvalues = new UGRValue[rawValues.GetLength(0), rawValues.GetLength(1)];
+            int n = DefaultReflections.Length;
 
             for (int i = 0; i < rawValues.GetLength(0); i++)
             {
@@ -182,6 +183,12 @@ namespace Photometry.Glare
                 {
                     ugrvalues[i, j] = new UGRValue();
                     ugrvalues[i, j].UGR = rawValues[i, j];
+                    ugrvalues[i, j].Rc = DefaultReflections[i % n][0];
+                    ugrvalues[i, j].Rw = DefaultReflections[i % n][1];
+                    ugrvalues[i, j].Rf = DefaultReflections[i % n][2];
+                    ugrvalues[i, j].Length = DefaultDimensions[j][0];
+                    ugrvalues[i, j].Width = DefaultDimensions[j][1];
+                    ugrvalues[i, j].ViewingDirection = i < n ? ViewingDirection.Crosswise : ViewingDirection.Endwise;
                 }
             }
 
