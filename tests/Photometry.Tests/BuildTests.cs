@@ -31,6 +31,15 @@ namespace Photometry.Tests
             }
         }
 
+        [Fact]
+        public void UnevenCircularListFindsAnglesThroughItsRanges()
+        {
+            CircularAngleList list = new CircularAngleList(new double[] { 0, 30, 60, 90, 180, 270 }, false);
+            Assert.Equal(0, list.GetIndex(350));
+            Assert.Equal(4, list.GetIndex(200));
+            Assert.Equal(3, list.GetIndex(120));
+        }
+
         public static TheoryData<ISystemOfPlanes> Systems()
         {
             return new TheoryData<ISystemOfPlanes> { new CGammaSystem(), new AAlphaSystem(), new BBetaSystem(), new LVSystem() };

@@ -3,25 +3,25 @@ using System;
 namespace Photometry.Distribution
 {
     /// <summary>
-    /// Range of an angle in a list: it reaches half way to the previous and the next angle.
+    /// Range of an angle in a list: it reaches half way to the previous and the next angle. The
+    /// indices of the three angles are passed along with them.
     /// </summary>
     public class AngleRange
     {
-        public double Center { get; private set; }
-        public double Lower { get; private set; }
-        public double Upper { get; private set; }
-        public int Index { get; private set; }
-        public int PreviousIndex { get; private set; }
-        public int NextIndex { get; private set; }
+        private double _lower;
+        private double _upper;
+
+        private double _center;
+        public double Center
+        {
+            get { return _center; }
+        }
 
         public AngleRange(double center, double previous, double next, int index, int previousIndex, int nextIndex)
         {
-            Center = center;
-            Lower = (previous + center) / 2.0;
-            Upper = (center + next) / 2.0;
-            Index = index;
-            PreviousIndex = previousIndex;
-            NextIndex = nextIndex;
+            _center = center;
+            _lower = (previous + center) / 2.0;
+            _upper = (center + next) / 2.0;
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Photometry.Distribution
         {
             foreach (double a in new double[] { angle, angle - 360.0, angle + 360.0 })
             {
-                if (inclusive ? (a >= Lower && a <= Upper) : (a > Lower && a < Upper))
+                if (inclusive ? (a >= _lower && a <= _upper) : (a > _lower && a < _upper))
                 {
                     return true;
                 }
