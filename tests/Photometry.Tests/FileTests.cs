@@ -17,16 +17,18 @@ namespace Photometry.Tests
         #region EULUMDAT
 
         /// <summary>
-        /// EULUMDAT text with 24 C-planes, γ 0…180 by 15°, two lamps of 2400 lm in all and
+        /// EULUMDAT text with 24 C-planes, γ 0…180 by 15°, sets of two lamps of 2400 lm and
         /// I = (254.6 + 50·cos 2C (but rotational) + 30·sin C (only without symmetry))·cos γ cd/klm,
         /// stored as Isym asks.
         /// </summary>
-        private static string Ldt(int isym)
+        private static string Ldt(int isym, int sets, string user)
         {
             int[] stored = isym == 0 ? Enumerable.Range(0, 24).ToArray() : isym == 1 ? new[] { 0 } : isym == 2 ? Enumerable.Range(0, 13).ToArray()
                 : isym == 3 ? Enumerable.Range(18, 13).Select(i => i % 24).ToArray() : Enumerable.Range(0, 7).ToArray();
-            List<string> lines = new List<string> { "Müller Leuchten", "1", isym.ToString(), "24", "15", "13", "15", "R-001", "Downlight", "D-1", "test.ldt", "12.03.2019 Hans Muster",
-                "600", "600", "80", "580", "580", "0", "0", "0", "0", "100", "80", "1", "0", "1", "2", "LED", "2400", "4000", "80", "25" };
+            List<string> lines = new List<string> { "Müller Leuchten", "1", isym.ToString(), "24", "15", "13", "15", "R-001", "Downlight", "D-1", "test.ldt", user,
+                "600", "600", "80", "580", "580", "0", "0", "0", "0", "100", "80", "1", "0", sets.ToString() };
+            for (int set = 0; set < sets; set++)
+                lines.AddRange(new[] { "2", "LED", "2400", "4000", "80", "25" });
             lines.AddRange(Enumerable.Repeat("0.5", 10));
             lines.AddRange(Enumerable.Range(0, 24).Select(i => (15 * i).ToString()));
             lines.AddRange(Enumerable.Range(0, 13).Select(i => (15 * i).ToString()));
@@ -45,23 +47,39 @@ namespace Photometry.Tests
         [InlineData(2)]
         [InlineData(3)]
         [InlineData(4)]
-        public void EulumdatWrittenAndReadBackKeepsItsData(int isym)
+        [InlineData(0, 2, "Erika Muster, photometry lab")]
+        public void EulumdatWrittenAndReadBackKeepsItsData(int isym, int sets = 1, string user = "12.03.2019 Hans Muster")
         {
-            Eulumdat first = (Eulumdat)IIntensityFileHelper.FromString("test.ldt", Ldt(isym));
+            Eulumdat first = (Eulumdat)IIntensityFileHelper.FromString("test.ldt", Ldt(isym, sets, user));
             MemoryStream written = new MemoryStream();
             Assert.True(first.WriteFileAsync("copy.ldt", written).Result);
-            Eulumdat second = (Eulumdat)IIntensityFileHelper.FromFile("copy.ldt", new MemoryStream(written.ToArray()));
+            Eulumdat second = (Eulumdat)IIntensityFileHelper.FromFile("/tmp/x/copy.ldt", new MemoryStream(written.ToArray()));
+            Assert.Equal("copy", second.Name);
             Assert.Equal(isym, second.Symmetry);
             Assert.Equal(0.80, second.IntensityDistribution.LightOutputRatio, 2);
+            Assert.Equal(sets, second.Lampdata.Length);
             Assert.Equal(2, second.Lampdata[0].LampCount);
+            Assert.Equal(2400 * sets, second.IntensityDistribution.LampFlux);
             Assert.Equal("Müller Leuchten", second.Company);
-            Assert.Equal(first.Operator, second.Operator);
-            Assert.Equal(new DateTime(2019, 3, 12), second.Date);
+            Assert.Equal(user.Replace("2019 ", "2019 00:00:00 "), second.Operator);
             Assert.Equal(first.IntensityDistribution.DIntensities.Length, second.IntensityDistribution.DIntensities.Length);
             double[] a = first.IntensityDistribution.DIntensities.Cast<double>().ToArray(), b = second.IntensityDistribution.DIntensities.Cast<double>().ToArray();
             for (int i = 0; i < a.Length; i++)
                 Assert.Equal(a[i], b[i], 0.05);
-            Assert.Equal(2.4 * (254.6 + new[] { -20, 0, -50, -50, -50 }[isym]), second.IntensityDistribution.Interpolate(90, 0), 0.1);
+            Assert.Equal(2.4 * sets * (254.6 + new[] { -20, 0, -50, -50, -50 }[isym]), second.IntensityDistribution.Interpolate(90, 0), 0.1);
+        }
+
+        [Fact]
+        public void EulumdatWritesADistributionBuiltInCode()
+        {
+            // 500·cos 90° is 3.06E-14 cd: it is written rounded to the field, not as "3.0616".
+            Eulumdat file = new Eulumdat { IntensityDistribution = Distributions.Make(new CGammaSystem(), (c, g) => g <= 90 ? 500 * Math.Cos(g * Math.PI / 180) : 0) };
+            file.Lampdata = new[] { new LampData { LampCount = 1, TotalLuminousFlux = 1000 } };
+            MemoryStream written = new MemoryStream();
+            Assert.True(file.WriteFileAsync("made.ldt", written).Result);
+            IntensityDistribution read = IIntensityFileHelper.FromFile("made.ldt", new MemoryStream(written.ToArray())).IntensityDistribution;
+            Assert.Equal(500, read.Interpolate(0, 0), 9);
+            Assert.Equal(0, read.Interpolate(0, 90), 9);
         }
 
         [Fact]
@@ -107,19 +125,24 @@ namespace Photometry.Tests
             Assert.Equal(new[] { 0.0, 180.0 }, full.AzimuthAngles.Angles);
             IntensityDistribution typeB = IIntensityFileHelper.FromString("x.ies", text.Replace("1 2000 1 7 3 1 2", "1 2000 1 7 3 2 2")).IntensityDistribution;
             Assert.IsType<BBetaSystem>(typeB.System);
+            // Type B horizontal angles 0…90: a laterally symmetric luminaire, mirrored to −90…90.
+            Assert.Equal(new[] { -90.0, -45, 0, 45, 90 }, typeB.AzimuthAngles.FullAngles);
+            Assert.Equal(491.9, typeB.Interpolate(-45, 15), 9);
             Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("TILT=NONE", "")));
         }
 
         [Fact]
         public void Ies2002WrittenAndReadBackKeepsKeywordsAnglesAndCandela()
         {
-            IES2002 first = new IES2002();
-            Assert.True(first.ReadString(TestData.Text("lm63-2002.ies")));
+            // Read by the class registered for .ies; planes 0, 120 and 240 without symmetry.
+            IES1995 first = (IES1995)IIntensityFileHelper.FromString("x.ies", TestData.Text("lm63-2002.ies").Replace("\r\n0 45 90\r\n", "\r\n0 120 240 360\r\n"));
             Assert.Equal("1 2 3", first.Nearfield);
             MemoryStream written = new MemoryStream();
             Assert.True(((IIntensityFile)first).WriteFileAsync("copy.ies", written).Result);
             string text = Encoding.Latin1.GetString(written.ToArray());
             Assert.StartsWith("IESNA:LM-63-2002\r\n", text);
+            Assert.Contains("\r\n0 120 240 360\r\n", text);
+            Assert.Equal(6, text.Split('[').Length - 1);
             IES2002 second = new IES2002();
             Assert.True(second.ReadString(text));
             Assert.Equal(new[] { "T-2002", "Lab", "Photometry", "Downlight", "1 2 3" }, new[] { second.Test, second.Testlab, second.Manufacturer, second.LuminaireCatalogDescription, second.Nearfield });
@@ -147,7 +170,11 @@ namespace Photometry.Tests
         [InlineData("half.atf")]
         public void AtfReadsDistributionLampAndTestData(string name)
         {
+            // Read with a comma-decimal culture: the file's figures are invariant.
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             ATF atf = Open<ATF>(name);
+            System.Globalization.CultureInfo.CurrentCulture = culture;
             IntensityDistribution d = atf.IntensityDistribution;
             Assert.Equal(318.31, d.DIntensities[0, 0], 2);
             Assert.Equal(254.65, d.DIntensities[1, 0], 2);

@@ -3,14 +3,14 @@ using System;
 namespace Photometry.Utilities
 {
     /// <summary>
-    /// Path helpers that split on "." and a backslash only; each swallows exceptions and returns an
+    /// Path helpers that split on "." and a backslash or slash; each swallows exceptions and returns an
     /// empty string on failure.
     /// </summary>
     public class FileHelper
     {
         const string extensionseparator = ".";
 
-        private const string directoryseparator = @"\";
+        private static readonly char[] directoryseparator = { '\\', '/' };
 
         /// <summary>
         /// With no "." in the name, LastIndexOf gives -1 and the whole name comes back lowercased,
@@ -39,7 +39,7 @@ namespace Photometry.Utilities
             string result = "";
             try
             {
-                int lastbackslash = filename.LastIndexOf(directoryseparator);
+                int lastbackslash = filename.LastIndexOfAny(directoryseparator);
                 int lastpoint = filename.LastIndexOf(extensionseparator);
                 // No backslash yields -1, so the substring starts at index 0; the assignment
                 // leaves the value unchanged.
@@ -68,7 +68,7 @@ namespace Photometry.Utilities
             string result = "";
             try
             {
-                int lastbackslash = filename.LastIndexOf(directoryseparator);
+                int lastbackslash = filename.LastIndexOfAny(directoryseparator);
                 result = filename.Substring(lastbackslash + 1, filename.Length - lastbackslash - 1);
                 // Execution halts here whenever a debugger is attached.
                 System.Diagnostics.Debugger.Break();

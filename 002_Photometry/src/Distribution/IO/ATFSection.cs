@@ -410,9 +410,9 @@ namespace Photometry.Distribution.IO
 		}
 
 		/// <summary>
-		/// Tries decimal, then int, then DateTime after stripping a unit; on failure the text is
-		/// returned as given. Because decimal is tried first, "12" comes back as decimal 12, not
-		/// int.
+		/// Tries decimal (invariant, as written), then int, then DateTime after stripping a unit;
+		/// on failure the text is returned as given. Because decimal is tried first, "12" comes
+		/// back as decimal 12, not int.
 		/// </summary>
 		private object TryParse(string value)
 		{
@@ -422,7 +422,7 @@ namespace Photometry.Distribution.IO
 			{
 				value = ContainsUnit(value);
 				decimal decim;
-				if (decimal.TryParse(value, out decim))
+				if (decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decim))
 				{
 					return decim;
 				}

@@ -238,8 +238,9 @@ namespace Photometry.Distribution.IO {
 
                 int pos26a = 26;
                 // Lamp sets start right after the count line. Each set occupies six consecutive
-                // lines beginning at pos26a + 6 * i.
-                Lampdata = EulumdatLampData.FindParse(lines, pos26a, n, fileculture);
+                // lines beginning at pos26a + 6 * i. The count is the parsed _n: the n getter
+                // counts Lampdata, which holds one default set while nothing is loaded.
+                Lampdata = EulumdatLampData.FindParse(lines, pos26a, _n, fileculture);
 
                 //now the lampset should read at the line 25 + 6 * n  (position of the next)
                 //**** Direct Ratios Block ******
@@ -438,7 +439,10 @@ namespace Photometry.Distribution.IO {
                         double[] alldou = (double[])wert;
                         StringBuilder dtmp = new StringBuilder();
                         for (int i = 0; i < alldou.Length; i++) {
-                            string mid = alldou[i].ToString(CultureInfo.InvariantCulture);
+                            // Rounded to the decimals that fit the field before it is cut, so a
+                            // tiny value such as 3.06E-14 is written 0, not as "3.06E-14" cut short.
+                            int decimals = Math.Max(0, i_string_length - 2 - (int)Math.Max(0, Math.Floor(Math.Log10(Math.Abs(alldou[i])))));
+                            string mid = Math.Round(alldou[i], decimals).ToString(CultureInfo.InvariantCulture);
                             dtmp.Append(mid.Substring(0, Math.Min(i_string_length, mid.Length)));
 
                             // No newline follows the last element, so WriteString's AppendLine
@@ -529,9 +533,9 @@ namespace Photometry.Distribution.IO {
 
         [EulumdatItemAttribute(12, "Date/user", 78)]
         public string Operator {
-            // The date is always written in front of the user text in the fixed format dd.MM.yyyy
-            // HH:mm:ss. With no parsed date this is DateTime's default value.
-            get { return Date.ToString("dd.MM.yyyy HH:mm:ss") + " " + _operator; }
+            // A parsed date is written in front of the user text in the fixed format dd.MM.yyyy
+            // HH:mm:ss. With no parsed date the user text is written as it was read.
+            get { return Date == default(DateTime) ? _operator : Date.ToString("dd.MM.yyyy HH:mm:ss") + " " + _operator; }
             set {
                 _operator = value;
                 string datetext = "";

@@ -41,6 +41,12 @@ namespace Photometry.Distribution.IO.Formats
 
         private string _name;
 
+        /// <summary>
+        /// Identifier line of the file read, written again in its place; null until a file is
+        /// read.
+        /// </summary>
+        private string _identifierread;
+
         public abstract string IdentifierLine { get; }
 
         public string Name { get => _name; set => _name = value; }
@@ -116,7 +122,7 @@ namespace Photometry.Distribution.IO.Formats
                 // IndexOf returns -1, Substring throws and the result is false.
                 // Both versions share the layout, so the registered class reads either with its
                 // own parser and reports that parser's result.
-                switch (allines.Substring(0, allines.IndexOf(ieslinedelimiters[0])))
+                switch (_identifierread = allines.Substring(0, allines.IndexOf(ieslinedelimiters[0])))
                 {
                     case "IESNA:LM-63-1995":
                     case "IESNA:LM-63-2002":
@@ -188,25 +194,31 @@ namespace Photometry.Distribution.IO.Formats
         public abstract string WriteString();
 
         /// <summary>
-        /// Joins the identifier line, the keyword lines, TILT=NONE and the lines the readers take
-        /// after it: lamp line, electrical line, vertical angles, horizontal angles and one candela
-        /// row per stored horizontal angle of the distribution, all with CRLF.
+        /// Joins the identifier line (the one read, else this class's), the keyword lines, TILT=NONE
+        /// and the lines the readers take after it: lamp line, electrical line, vertical angles,
+        /// horizontal angles and one candela row per stored horizontal angle of the distribution,
+        /// all with CRLF. Type C planes without symmetry end with 360, a repeat of plane 0.
         /// </summary>
         protected string WriteString(List<string> keywordlines)
         {
-            List<string> lines = new List<string>() { IdentifierLine };
+            List<string> lines = new List<string>() { _identifierread ?? IdentifierLine };
             lines.AddRange(keywordlines.Select(line => line.Substring(0, Math.Min(line.Length, maxkeywordlinelength))));
             lines.Add(tiltnone);
             PD.IntensityDistribution distribution = IntensityDistribution;
             PhotometryParameters.PhotometricTypes type = distribution.System is PD.Systems.AAlphaSystem ? PhotometryParameters.PhotometricTypes.A
                 : distribution.System is PD.Systems.BBetaSystem ? PhotometryParameters.PhotometricTypes.B : PhotometryParameters.PhotometricTypes.C;
-            lines.Add(FormattableString.Invariant($"1 {distribution.LampFlux} 1 {distribution.PolarAngles.Count} {distribution.AzimuthAngles.Count} {(int)type} 2 0 0 0"));
+            List<double> hangles = distribution.AzimuthAngles.Angles.ToList();
+            if (type == PhotometryParameters.PhotometricTypes.C && distribution.AzimuthAngles.Symmetry == Symmetries.NoSymmetry)
+            {
+                hangles.Add(hangles[0] + 360);
+            }
+            lines.Add(FormattableString.Invariant($"1 {distribution.LampFlux} 1 {distribution.PolarAngles.Count} {hangles.Count} {(int)type} 2 0 0 0"));
             lines.Add("1 1 0");
             lines.AddRange(WrapLine(distribution.PolarAngles.Angles));
-            lines.AddRange(WrapLine(distribution.AzimuthAngles.Angles));
-            foreach (double angle in distribution.AzimuthAngles.Angles)
+            lines.AddRange(WrapLine(hangles));
+            foreach (double angle in hangles)
             {
-                int row = distribution.AzimuthAngles.FullAngles.IndexOf(angle);
+                int row = distribution.AzimuthAngles.FullAngles.IndexOf(angle % 360);
                 lines.AddRange(WrapLine(Enumerable.Range(0, distribution.PolarAngles.Count).Select(p => distribution.DIntensities[row, p])));
             }
             return string.Join(ieslinedelimiters[0], lines) + ieslinedelimiters[0];
@@ -239,6 +251,21 @@ namespace Photometry.Distribution.IO.Formats
                 return hangles.Take(hangles.Length - 1).ToArray();
             }
             return hangles;
+        }
+
+        /// <summary>
+        /// Type A and B horizontal angles 0 to 90 belong to a laterally symmetric luminaire: they
+        /// are mirrored to -90 to 90, and the candela rows with them.
+        /// </summary>
+        protected static double[] MirrorLateralPlanes(double[] hangles, ref double[,] candelavalues)
+        {
+            if (hangles.First() != 0 || hangles.Last() != 90)
+            {
+                return hangles;
+            }
+            int verticalcount = candelavalues.GetLength(1);
+            candelavalues = PU.Arrays.Expand(PU.Arrays.Merge(PU.Arrays.Flatten(PU.Arrays.Mirror(candelavalues, 0)), PU.Arrays.Flatten(candelavalues).Skip(verticalcount).ToArray()), verticalcount);
+            return hangles.Skip(1).Reverse().Select(angle => -angle).Concat(hangles).ToArray();
         }
 
         /// <summary>
@@ -533,6 +560,11 @@ namespace Photometry.Distribution.IO.Formats
 
                 Symmetries planeSymmetry = Symmetries.NoSymmetry;
 
+                // Candela values from line 4 onward are flattened and then reshaped by the azimuth
+                // count; for example, 37 vertical by 4 horizontal angles gives 148 values reshaped
+                // into rows of 37.
+                double[,] candelavalues = CandelaValues(arraylines, hangles.Length, azimuthAngles.Count, lampparams); // Candela values for each gamma horizontal angle
+
                 if (photparams.PhotometricType == PhotometryParameters.PhotometricTypes.C)
                 {
                     // For type C the last horizontal angle sets symmetry: 0 means rotational, 90
@@ -559,29 +591,13 @@ namespace Photometry.Distribution.IO.Formats
                 }
                 else
                 {
-                    // The angle range sets symmetry for types A and B: 0 to 90 gives C0_C180, -90
-                    // to 90 gives none.
+                    // Types A and B: the horizontal angles, 0 to 90 mirrored to -90 to 90, need no
+                    // plane symmetry.
                     System.Diagnostics.Debugger.Break();
-                    if (azimuthAngles.Min == 0 && azimuthAngles.Max == 90)
-                    {
-                        planeSymmetry = Symmetries.C0_C180;
-                    }
-                    else if (azimuthAngles.Min == -90 && azimuthAngles.Max == 90)
-                    {
-                        planeSymmetry = Symmetries.NoSymmetry;
-                    }
-                    else
-                    {
-                        System.Diagnostics.Debugger.Break();
-                    }
+                    hangles = MirrorLateralPlanes(hangles, ref candelavalues);
                 }
 
                 CircularAngleList zenithAngles = new CircularAngleList(hangles, planeSymmetry, true);
-
-                // Candela values from line 4 onward are flattened and then reshaped by the azimuth
-                // count; for example, 37 vertical by 4 horizontal angles gives 148 values reshaped
-                // into rows of 37.
-                double[,] candelavalues = CandelaValues(arraylines, hangles.Length, azimuthAngles.Count, lampparams); // Candela values for each gamma horizontal angle
 
                 switch (photparams.PhotometricType)
                 {
@@ -624,12 +640,12 @@ namespace Photometry.Distribution.IO.Formats
 
                 var kvpproperties = GetPropertyAttributes();
 
-                // Keywords without a value are left out.
+                // Keywords without a value (null, 0 or no date) are left out.
                 foreach (KeyValuePair<IESKeyword, PropertyInfo> kvp in kvpproperties)
                 {
                     object wert = kvp.Value.GetValue(this);
 
-                    if (wert != null)
+                    if (wert != null && !wert.Equals(0) && !wert.Equals(default(DateTime)))
                     {
                         proplines.Add(GetIESString(kvp.Key, wert));
                     }

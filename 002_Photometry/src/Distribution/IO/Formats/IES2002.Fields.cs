@@ -394,6 +394,12 @@ namespace Photometry.Distribution.IO.Formats
                 }
 
                 var symmetric = Symmetries.NoSymmetry;
+
+                // All candela values from line 4 on are read as one flat list, then reshaped into
+                // rows of ver.Count. For example, 3 planes by 37 vertical angles gives 111 values
+                // and 3 rows.
+                double[,] intensities = CandelaValues(restlines, hor.Length, ver.Count, lampparameters); //convert potential decimals to double
+
                 if (photomparameters.PhotometricType == PhotometryParameters.PhotometricTypes.C)
                 {
                     // Symmetry comes from the last horizontal angle, truncated to int. 0 means a
@@ -418,18 +424,13 @@ namespace Photometry.Distribution.IO.Formats
                 }
                 else
                 {
+                    // Types A and B: the horizontal angles, 0 to 90 mirrored to -90 to 90, need
+                    // no plane symmetry.
                     Debugger.Break();
-                    if (ver.Min == 0.0d && ver.Max == 90.0d) symmetric = Symmetries.C0_C180;
-                    else if (ver.Min == -90.0d && ver.Max == 90.0d) symmetric = Symmetries.NoSymmetry;
-                    else Debugger.Break();
+                    hor = MirrorLateralPlanes(hor, ref intensities);
                 }
 
                 var horangellist = new CircularAngleList(hor, symmetric, true);
-
-                // All candela values from line 4 on are read as one flat list, then reshaped into
-                // rows of ver.Count. For example, 3 planes by 37 vertical angles gives 111 values
-                // and 3 rows.
-                double[,] intensities = CandelaValues(restlines, hor.Length, ver.Count, lampparameters); //convert potential decimals to double
 
                 switch (photomparameters.PhotometricType)
                 {
@@ -459,8 +460,8 @@ namespace Photometry.Distribution.IO.Formats
             return wartrue;
         }
         /// <summary>
-        /// Writes one "[KEY] value" line per keyword with a value, in dictionary order, then the
-        /// data lines. Returns an empty string if anything throws.
+        /// Writes one "[KEY] value" line per keyword with a value (not null, 0 or no date), in
+        /// dictionary order, then the data lines. Returns an empty string if anything throws.
         /// </summary>
         public override string WriteString()
         {
@@ -471,7 +472,7 @@ namespace Photometry.Distribution.IO.Formats
                 foreach (var itprop in GetPropertyAttributes())
                 {
                     object wert = itprop.Value.GetValue(this);
-                    if (wert != null)
+                    if (wert != null && !wert.Equals(0) && !wert.Equals(default(DateTime)))
                     {
                         strings.Add(GetIESString(itprop.Key, wert));
                     }
