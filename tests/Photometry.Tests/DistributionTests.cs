@@ -26,13 +26,14 @@ namespace Photometry.Tests
             system.FluxComputation = LuminousFluxComputations.DINEN13032;
             IntensityDistribution en = Distributions.Make(system, (a, p) => 100);
             Assert.Equal(Isotropic, en.TotalFlux, 6);
-            Assert.Equal(Isotropic, en.PartialFluxes.Last() + en.ZonalFluxes.Last(), 6);
+            Assert.Equal(Isotropic, en.PartialFluxes.Last(), 6);
         }
 
         [Fact]
         public void PartialFluxesReachUpToTheirAngle()
         {
             Assert.Equal(0.5, Distributions.Make(new CGammaSystem(), (a, p) => 100).DownwardFluxFraction, 9);
+            Assert.Equal(0.5, Distributions.Make(new CGammaSystem { FluxComputation = LuminousFluxComputations.DINEN13032 }, (a, p) => 100).DownwardFluxFraction, 9);
             IntensityDistribution cosine = Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p, 100));
             Assert.Equal(0.0, cosine.PartialFluxes[0]);
             Assert.Equal(137.5, cosine.FCL1, 0.2);
@@ -58,10 +59,12 @@ namespace Photometry.Tests
         [Fact]
         public void ExcelImportKeepsThePlaneSystem()
         {
-            foreach (ISystemOfPlanes system in new ISystemOfPlanes[] { new LVSystem(), new AAlphaSystem(), new BBetaSystem() })
+            IntensityDistribution converted = Distributions.Make(new CGammaSystem(), (a, p) => 100).ConvertTo(new AAlphaSystem(), 15, 5);
+            foreach (IntensityDistribution d in new[] { Distributions.Make(new LVSystem(), (a, p) => 100), Distributions.Make(new AAlphaSystem(), (a, p) => 100), Distributions.Make(new BBetaSystem(), (a, p) => 100), converted })
             {
-                IntensityDistribution back = IntensityDistribution.FromExcelAnglesString(Distributions.Make(system, (a, p) => 100).GetExcelAnglesString());
-                Assert.IsType(system.GetType(), back.System);
+                IntensityDistribution back = IntensityDistribution.FromExcelAnglesString(d.GetExcelAnglesString());
+                Assert.IsType(d.System.GetType(), back.System);
+                Assert.Equal(d.AzimuthAngles.FullAngles, back.AzimuthAngles.FullAngles);
                 Assert.Equal(Isotropic, back.TotalFlux, 3);
             }
         }
@@ -119,6 +122,13 @@ namespace Photometry.Tests
             Assert.Equal(source.TotalFlux, source.ConvertTo(new LVSystem(), 15, 5).TotalFlux, 6);
             IntensityDistribution aalpha = source.ConvertTo(new AAlphaSystem(), 15, 5, false);
             Assert.Equal(source.TotalFlux, aalpha.ConvertTo(new CGammaSystem(), 15, 5, false).TotalFlux, source.TotalFlux * 0.03);
+            foreach (ISystemOfPlanes system in new ISystemOfPlanes[] { new AAlphaSystem(), new BBetaSystem() })
+            {
+                // Planes −180…165: plane 180 is plane −180.
+                IntensityDistribution cgamma = Distributions.Make(system, (a, p) => 100).ConvertTo(new CGammaSystem(), 15, 5);
+                Assert.Equal(Isotropic, cgamma.TotalFlux, 6);
+                Assert.All(cgamma.DIntensities.Cast<double>(), i => Assert.Equal(100, i, 6));
+            }
         }
 
         [Fact]

@@ -298,8 +298,8 @@ namespace Photometry.Distribution
         }
 
         /// <summary>
-        /// Here the loop runs while x is at most 'to', so one step past 'to' is added; 360 is added
-        /// only when it differs from Max.
+        /// Here the loop runs while x is at most 'to', so one step past 'to' is added; a plane one
+        /// turn after the start repeats the first and is left out.
         /// </summary>
         public CircularAngleList(double from, double to, double resolution)
         {
@@ -310,14 +310,7 @@ namespace Photometry.Distribution
             {
                 x += resolution;
                 MathHelper.RoundToDoublePrecision(ref x);
-                if (x == 360)
-                {
-                    if (x != Max)
-                    {
-                        Angles.Add(x);
-                    }
-                }
-                else
+                if (x != from + 360)
                 {
                     Angles.Add(x);
                 }
@@ -514,7 +507,8 @@ namespace Photometry.Distribution
             {
                 if (Equidistant)
                 {
-                    result = (int)((angle - Min) / StepSize);
+                    // The end of a full circle, e.g. 180 on planes -180 to 165, is its first plane.
+                    result = (int)((angle - Min) / StepSize) % FullCount;
                 }
                 else
                 {

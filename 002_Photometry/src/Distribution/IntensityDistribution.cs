@@ -461,11 +461,15 @@ namespace Photometry.Distribution
                 {
                     // Running sum of ZonalFluxes: entry i is the flux from the first polar angle up
                     // to polar angle i, the zones before it. For zonal values 10, 20 and 30 this
-                    // gives 0, 10, 30.
+                    // gives 0, 10, 30. DINEN13032 zones are centred on their rows (the first and
+                    // last end at theirs), so there entry i ends in the middle of row i's own
+                    // zone: 0, 20, 60.
                     double[] retarr = new double[ZonalFluxes.Length];
+                    bool centred = System.FluxComputation == LuminousFluxComputations.DINEN13032;
                     for (int i1 = 1; i1 < retarr.Length; i1++)
                     {
-                        retarr[i1] = ZonalFluxes[i1 - 1] + retarr[i1 - 1];
+                        retarr[i1] = !centred ? ZonalFluxes[i1 - 1] + retarr[i1 - 1]
+                            : retarr[i1 - 1] + ZonalFluxes[i1 - 1] * (i1 == 1 ? 1 : 0.5) + ZonalFluxes[i1] * (i1 == retarr.Length - 1 ? 1 : 0.5);
                     }
                     _partialFluxes = retarr;
                 }
