@@ -54,8 +54,10 @@ namespace Photometry.Tests
         {
             Scene scene = new Scene(new RectangularRoom(4, 4, 3), new List<Luminaire> { new Luminaire(new Point(2, 2, 2.5), Lambert) }, 0.8, 0.2, 0.6);
             Assert.Equal(new[] { 0.8, 0.2, 0.6 }, new[] { scene.RC, scene.RF, scene.RW });
-            scene.RW = 0.5;
-            Assert.Equal(new[] { 0.8, 0.2, 0.5 }, new[] { scene.RC, scene.RF, scene.RW });
+            Assert.Equal(0.648, scene.UF_F, 0.002);
+            scene.RW = 0.3;
+            Assert.Equal(new[] { 0.8, 0.2, 0.3 }, new[] { scene.RC, scene.RF, scene.RW });
+            Assert.Equal(new Scene(new RectangularRoom(4, 4, 3), new List<Luminaire> { new Luminaire(new Point(2, 2, 2.5), Lambert) }, 0.8, 0.2, 0.3).UF_F, scene.UF_F, 9);
             Assert.True(scene.UF_F > scene.DF_F);
             Assert.Equal(scene.TotalLampFlux * scene.UF_F / 16, scene.EF, 9);
         }
@@ -79,6 +81,11 @@ namespace Photometry.Tests
             double fdLf = DINEN13032_2.CalcDFL(Lambert, 1) / 1000;
             Assert.True(fdLf > 0);
             Assert.Equal(fdLf * 1.067 + (1 - fdLf) * 0.274, DINEN13032_2.CalcUF(Lambert, 1), 3);
+            Assert.Equal(0.6207, DINEN13032_2.CalcUF(Lambert, 1), 0.001);
+            // A fraction of the lamp flux: the same at 2000 lm, 0.8 times as much with LOR 0.8.
+            Assert.Equal(0.6207, DINEN13032_2.CalcUF(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p, 2 * 318.31)), 1), 0.001);
+            IntensityDistribution lor = new IntensityDistribution(Lambert.System, Lambert.AzimuthAngles, Lambert.PolarAngles, Lambert.DIntensities, 1250, 0.8);
+            Assert.Equal(0.8 * 0.6207, DINEN13032_2.CalcUF(lor, 1), 0.001);
         }
 
         #endregion
@@ -103,10 +110,14 @@ namespace Photometry.Tests
         {
             RectangularRoom room = new RectangularRoom(4, 6, 3);
             Point[,] floor = RasterCalculation.Calc12464Raster(room.Faces[(int)FaceDirections.Bottom], null);
+            Assert.Equal(9, floor.GetLength(0));
             Assert.True(floor.Cast<Point>().Max(p => p.X) < 4);
             Assert.True(floor.Cast<Point>().Max(p => p.Y) > 4);
             Point[,] ceiling = RasterCalculation.Calc12464Raster(room.Faces[(int)FaceDirections.Top], null);
             Assert.All(ceiling.Cast<Point>(), p => Assert.Equal(3, p.Z));
+            // Long/short ≥ 2: p = 0.2·5^log10(3) = 0.431 m from the shorter side, the count along 8 m.
+            Point[,] longfloor = RasterCalculation.Calc12464Raster(new RectangularRoom(3, 8, 3).Faces[(int)FaceDirections.Bottom], null);
+            Assert.Equal(new[] { 19, 7 }, new[] { longfloor.GetLength(0), longfloor.GetLength(1) });
         }
 
         [Fact]

@@ -613,8 +613,9 @@ namespace Photometry.Raytracing
             if (!SHRs.Contains(shr)) return 0.0;
             if (!Ks.Contains(k)) return 0.0;
             double UF = 0.0;
-            double fuL = distribution.UpwardFluxFraction;
-            double fdL = distribution.DownwardFluxFraction;
+            // Every fraction is taken of the lamp flux, as a utilization factor is.
+            double fuL = distribution.UpwardFlux / distribution.LampFlux;
+            double fdL = distribution.DownwardFlux / distribution.LampFlux;
             double fdLf = 0.0;
             double fRn = 0.0;
             double fuLf = 0.0;
@@ -622,9 +623,8 @@ namespace Photometry.Raytracing
             // CalcDFL repeats the key checks, which cannot fail here because they already passed
             // above.
             double DFL = CalcDFL(distribution, k, shr);
-            // DFL is divided by 1000 again here. With the example DFL of 0.36675, fdLf is
-            // 0.00036675.
-            fdLf = DFL / 1000;
+            // DFL is in lumens, as the FCL values are; divided by the lamp flux it is the fraction.
+            fdLf = DFL / distribution.LampFlux;
             // fRn is the downward fraction left after fdLf is subtracted.
             fRn = fdL - fdLf;
             // In the non-suspended case the whole upward fraction is carried over unchanged.
@@ -634,8 +634,8 @@ namespace Photometry.Raytracing
                 // For suspended luminaires the upward part is split into a share reaching the
                 // plane (fuLf) and a remainder (fiLf).
                 var DFU = CalcDFU(distribution, k, shr);
-                fdLf = DFL / 1000;
-                fuLf = DFU / 1000;
+                fdLf = DFL / distribution.LampFlux;
+                fuLf = DFU / distribution.LampFlux;
                 fRn = fdL - fdLf;
                 fiLf = fuL - fuLf;
             }

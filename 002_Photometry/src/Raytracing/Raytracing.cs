@@ -221,7 +221,8 @@ namespace Photometry.Raytracing
             na = 0.2 * Math.Pow(5, Math.Log10(x));
 
             //Anzahl besitzt eine Nachkommastelle - Anzahl muss ganze Zahl sein für BSP!
-            na = Math.Round(x / na, 0);
+            // The count runs along the whole longer side X, also when the spacing comes from Y.
+            na = Math.Round(X / na, 0);
 
             //Aufteilung der shorter side
             y = Y;

@@ -463,6 +463,16 @@ namespace Photometry.Raytracing
             this._upwardFlux = null;
         }
 
+        /// <summary>
+        /// Clears the utilization factors and the illuminances from them, which follow the
+        /// reflectances, so they are recomputed on next read.
+        /// </summary>
+        private void ResetUtilizationFactors()
+        {
+            this._uF_C = this._uF_F = this._uF_W = null;
+            this._eC = this._eF = this._eW = null;
+        }
+
         #endregion
 
 
@@ -660,6 +670,7 @@ namespace Photometry.Raytracing
                 {
                     this.Room.Reflectances = new double[] { value, this.RW, this.RF };
                 }
+                this.ResetUtilizationFactors();
             }
         }
         public double RW
@@ -671,6 +682,7 @@ namespace Photometry.Raytracing
                 {
                     this.Room.Reflectances = new double[] { this.RC, value, this.RF };
                 }
+                this.ResetUtilizationFactors();
             }
         }
         public double RF
@@ -682,6 +694,7 @@ namespace Photometry.Raytracing
                 {
                     this.Room.Reflectances = new double[] { this.RC, this.RW, value };
                 }
+                this.ResetUtilizationFactors();
             }
         }
 
