@@ -10,9 +10,9 @@ namespace Photometry.Tests
 {
     public class GlareTests
     {
-        private static double[,] Table(IntensityDistribution distribution, double size)
+        private static double[,] Table(IntensityDistribution distribution, double width, double length, double height = 0)
         {
-            UGRComputation computation = new UGRComputation(new Luminaire(new Point(), size, size, 0, Distributions.Make(new CGammaSystem(), (a, p) => 1)));
+            UGRComputation computation = new UGRComputation(new Luminaire(new Point(), width, length, height, Distributions.Make(new CGammaSystem(), (a, p) => 1)));
             computation.IntensityDistribution = distribution;
             Assert.True(computation.Compute());
             return computation.UGRResults.RawUGRValues;
@@ -21,7 +21,7 @@ namespace Photometry.Tests
         [Fact]
         public void LambertianUgrTable()
         {
-            double[,] table = Table(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)), 0.6);
+            double[,] table = Table(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)), 0.6, 0.6);
             Assert.Equal(10, table.GetLength(0));
             Assert.Equal(19, table.GetLength(1));
             for (int row = 0; row < 5; row++)
@@ -33,17 +33,22 @@ namespace Photometry.Tests
             for (int column = 1; column < 6; column++)
                 Assert.True(table[0, column] > table[0, column - 1]);
             Assert.True(table[0, 10] < table[1, 10]);
+            // 0.2 × 1.2 × 0.1 m: crosswise sees the long side face, endwise the end face.
+            double[,] tall = Table(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)), 0.2, 1.2, 0.1);
+            double[] expected = { 15.26, 16.73, 13.93, 15.30 }, actual = { tall[0, 10], tall[5, 10], tall[2, 2], tall[7, 2] };
+            for (int i = 0; i < 4; i++)
+                Assert.Equal(expected[i], actual[i], 0.05);
         }
 
         [Fact]
         public void UgrTableIsPerThousandLumens()
         {
-            double[,] single = Table(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)), 0.6);
+            double[,] single = Table(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)), 0.6, 0.6);
             IntensityDistribution twice = Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p, 2 * 318.31));
             twice.LampFlux = 2 * Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)).LampFlux;
-            double[,] doubled = Table(twice, 0.6);
+            double[,] doubled = Table(twice, 0.6, 0.6);
             Assert.Equal(8 * Math.Log10(2), doubled[0, 10] - single[0, 10], 3);
-            double[,] downlight = Table(Distributions.Make(new CGammaSystem(), (a, p) => p < 90 ? 1000 * 6 / (2 * Math.PI) * Math.Pow(Math.Cos(p * Math.PI / 180), 5) : 0), 0.2);
+            double[,] downlight = Table(Distributions.Make(new CGammaSystem(), (a, p) => p < 90 ? 1000 * 6 / (2 * Math.PI) * Math.Pow(Math.Cos(p * Math.PI / 180), 5) : 0), 0.2, 0.2);
             Assert.All(downlight.Cast<double>(), ugr => Assert.True(ugr <= 12.5));
         }
 

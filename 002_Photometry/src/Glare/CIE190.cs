@@ -1117,6 +1117,10 @@ namespace Photometry.Glare
                 if (_transferFactorValues == null)
                 {
                     _transferFactorValues = new List<TransferFactorValue>();
+                    // Not all of this table is tabulated CIE 190 data: the RC 0.5, RW 0.3, RR 0.2
+                    // group and the two entries 8 × 8 RC 0.7, RW 0.5, RR 0.2 F_TCW and 2 × 12 RC
+                    // 0.3, RW 0.3, RR 0.2 F_TFW hold values of the three-surface flux-transfer
+                    // model.
                     // This group uses RC 0.7, RW 0.5, RR 0.2. The three factors fall as the room
                     // grows, and for every room F_TCW is the largest and F_TFW the smallest.
                     _transferFactorValues.Add(new TransferFactorValue()

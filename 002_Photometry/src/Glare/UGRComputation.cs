@@ -311,10 +311,12 @@ namespace Photometry.Glare
                         double cosB = dx2 / dl;
                         double cosC = dy2 / dl;
 
-                        // Projected luminous area as seen from the direction cosines; XC2 swaps
+                        // Projected luminous area as seen from the direction cosines: crosswise
+                        // the Length (C0) lies sideways, so the Length × Height face is seen along
+                        // the line of sight (cosC) and the end face sideways (cosB); XC2 swaps
                         // the side faces for the endwise view.
-                        double XC1 = XMirrorArea * cosA + YMirrorArea * cosB + ZMirrorArea * cosC;
-                        double XC2 = XMirrorArea * cosA + YMirrorArea * cosC + ZMirrorArea * cosB;
+                        double XC1 = XMirrorArea * cosA + YMirrorArea * cosC + ZMirrorArea * cosB;
+                        double XC2 = XMirrorArea * cosA + YMirrorArea * cosB + ZMirrorArea * cosC;
                         
                         double XC = XC1;
                         switch (vd)
