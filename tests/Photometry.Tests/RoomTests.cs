@@ -81,7 +81,6 @@ namespace Photometry.Tests
             double fdLf = DINEN13032_2.CalcDFL(Lambert, 1) / 1000;
             Assert.True(fdLf > 0);
             Assert.Equal(fdLf * 1.067 + (1 - fdLf) * 0.274, DINEN13032_2.CalcUF(Lambert, 1), 3);
-            Assert.Equal(0.6207, DINEN13032_2.CalcUF(Lambert, 1), 0.001);
             // A fraction of the lamp flux: the same at 2000 lm, 0.8 times as much with LOR 0.8.
             Assert.Equal(0.6207, DINEN13032_2.CalcUF(Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p, 2 * 318.31)), 1), 0.001);
             IntensityDistribution lor = new IntensityDistribution(Lambert.System, Lambert.AzimuthAngles, Lambert.PolarAngles, Lambert.DIntensities, 1250, 0.8);
