@@ -26,7 +26,7 @@ namespace Photometry.Tests
             int[] stored = isym == 0 ? Enumerable.Range(0, 24).ToArray() : isym == 1 ? new[] { 0 } : isym == 2 ? Enumerable.Range(0, 13).ToArray()
                 : isym == 3 ? Enumerable.Range(18, 13).Select(i => i % 24).ToArray() : Enumerable.Range(0, 7).ToArray();
             List<string> lines = new List<string> { "Müller Leuchten", "1", isym.ToString(), "24", "15", "13", "15", "R-001", "Downlight", "D-1", "test.ldt", user,
-                "600", "600", "80", "580", "580", "0", "0", "0", "0", "100", "80", "1", "0", sets.ToString() };
+                "600", "600", "80.5", "580", "580", "0", "0", "0", "0", "100", "80", "1", "0", sets.ToString() };
             for (int set = 0; set < sets; set++)
                 lines.AddRange(new[] { "2", "LED", "2400", "4000", "80", "25" });
             lines.AddRange(Enumerable.Repeat("0.5", 10));
@@ -61,6 +61,7 @@ namespace Photometry.Tests
             Assert.Equal(2, second.Lampdata[0].LampCount);
             Assert.Equal(2400 * sets, second.IntensityDistribution.LampFlux);
             Assert.Equal("Müller Leuchten", second.Company);
+            Assert.Equal(80.5m, second.Height);
             Assert.Equal(user.Replace("2019 ", "2019 00:00:00 "), second.Operator);
             Assert.Equal(first.IntensityDistribution.DIntensities.Length, second.IntensityDistribution.DIntensities.Length);
             double[] a = first.IntensityDistribution.DIntensities.Cast<double>().ToArray(), b = second.IntensityDistribution.DIntensities.Cast<double>().ToArray();
@@ -89,6 +90,14 @@ namespace Photometry.Tests
             Assert.Equal(254.6, ParseHelper.FindParse<double>(" 254.6", @"\d*[,.]*\d*"));
             Assert.Equal(-5, ParseHelper.FindParse<int>("-5", @"\d*[,.]*\d*"));
             Assert.Equal(new[] { 1.5, -2.0 }, ParseHelper.FindParse<double>(new List<string> { " 1,5", "-2" }, 0, 2, @"\d*[,.]*\d*"));
+            string[] splitter = { "=" };
+            Assert.Equal(new object[] { -5, 12.5, new[] { 1.5, 2.0 } }, new[] { ParseHelper.FindParse("N=-5", splitter, typeof(int)), ParseHelper.FindParse("X=12,5", splitter, typeof(double)),
+                ParseHelper.FindParse("X=1,5 2", splitter, typeof(double[])) });
+            Assert.True(ParseHelper.FindParse<bool>("1", ParseHelper.defaultintpattern));
+            Assert.Equal("LED", ParseHelper.FindParse<string>("LED", ".+"));
+            // Three fraction digits are milliseconds; a fraction that repeats the hour digits is found at the end.
+            Assert.Equal(new DateTime(2019, 3, 12, 10, 30, 45, 123), ParseHelper.FindDateTime("12.03.2019 10:30:45,123"));
+            Assert.Equal(new DateTime(2019, 3, 12, 10, 30, 45, 100), ParseHelper.FindDateTime("12.03.2019 10:30:45,10"));
         }
 
         #endregion
@@ -129,6 +138,11 @@ namespace Photometry.Tests
             Assert.Equal(new[] { -90.0, -45, 0, 45, 90 }, typeB.AzimuthAngles.FullAngles);
             Assert.Equal(491.9, typeB.Interpolate(-45, 15), 9);
             Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("TILT=NONE", "")));
+            // Wrapped candela rows are regrouped row by row; a line holding more values than one group ends the regrouping.
+            Assert.Equal(new[] { "1 2 3", "4 5 6", "7 8 9" }, IESHelper.CheckLineLength(new[] { "1 2", "3", "4 5 6", "7", "8 9" }, 3, 0, false));
+            System.Threading.Tasks.Task<string[]> joined = System.Threading.Tasks.Task.Run(() => IESHelper.CheckLineLength(new[] { "0 15", "30 45 0 90" }, 3, 0, true));
+            Assert.True(joined.Wait(5000));
+            Assert.Equal(new[] { "0 15 30 45 0 90" }, joined.Result);
         }
 
         [Fact]
@@ -151,6 +165,9 @@ namespace Photometry.Tests
             Assert.Equal(first.IntensityDistribution.AzimuthAngles.FullAngles, second.IntensityDistribution.AzimuthAngles.FullAngles);
             Assert.Equal(first.IntensityDistribution.DIntensities, second.IntensityDistribution.DIntensities);
             Assert.Equal(2000, second.IntensityDistribution.LampFlux);
+            // An issue date in no known format is no date, not today; trailing blanks are allowed.
+            Assert.Equal(default(DateTime), IESHandler.GetIESKeywordData<DateTime>("[ISSUEDATE] 2019 March\r\nTILT=NONE", "IssueDate"));
+            Assert.Equal(new DateTime(2019, 3, 12), IESHandler.GetIESKeywordData<DateTime>("[ISSUEDATE] 3/12/2019  \r\nTILT=NONE", "IssueDate"));
         }
 
         #endregion
@@ -185,6 +202,13 @@ namespace Photometry.Tests
             Assert.Equal(36.84, atf.Lampdata[0].ComplexPower, 2);
             Assert.Equal("Downlight", atf.LuminaireName);
             Assert.Equal(600m, atf.LengthDiameter);
+            // A section nested in Sample ends there, and a section name may hold a symbol.
+            string text = TestData.Text(name).Replace("DimensionLength=", "[BeginExtra]\r\nX=1\r\n[End Extra]\r\nDimensionLength=");
+            ATF nested = (ATF)IIntensityFileHelper.FromString(name, "[BeginNote °C]\r\nText=x\r\n[End Note °C]\r\n" + text);
+            Assert.Equal(600m, nested.LengthDiameter);
+            // Without Sample and Lamp sections the distribution is still read.
+            ATF bare = (ATF)IIntensityFileHelper.FromString(name, text.Replace("BeginSample]", "BeginProbe]").Replace("End Sample]", "End Probe]").Replace("Lamp]", "Lampe]"));
+            Assert.Equal(318.31, bare.IntensityDistribution.DIntensities[0, 0], 2);
         }
 
         [Fact]
@@ -205,7 +229,11 @@ namespace Photometry.Tests
         [Fact]
         public void LlfReadsAndWritesBothLamps()
         {
-            LLF first = Open<LLF>("lamp.llf");
+            // Read with a comma-decimal culture: "3.5e-1" is 0.35, not 3.5.
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            LLF first = (LLF)IIntensityFileHelper.FromString("lamp.llf", TestData.Text("lamp.llf").Replace("=0.35", "=3.5e-1"));
+            System.Globalization.CultureInfo.CurrentCulture = culture;
             Assert.False(first.CorrectFlux);
             Assert.True(first.CorrectFlux2);
             MemoryStream written = new MemoryStream();
@@ -223,6 +251,10 @@ namespace Photometry.Tests
             Assert.IsType<ROLF>(rolf);
             Assert.Equal(IIntensityFileHelper.FromString("lambert.ldt", TestData.Text("lambert.ldt")).IntensityDistribution.TotalFlux, rolf.IntensityDistribution.TotalFlux, 9);
             Assert.Equal("sample", rolf.Name);
+            // Without a picture block, and with data that starts with letters of the CDATA marker.
+            string text = TestData.Text("sample.rolf").Replace("<picture><Bindata>iVBORw0KGgo=</Bindata></picture>", "").Replace("[CDATA[Photometry sample", "[CDATA[CDA");
+            IIntensityFile other = IIntensityFileHelper.FromFile("other.rolf", new MemoryStream(Encoding.UTF8.GetBytes(text)));
+            Assert.Equal(rolf.IntensityDistribution.TotalFlux, other.IntensityDistribution.TotalFlux, 9);
         }
 
         #endregion

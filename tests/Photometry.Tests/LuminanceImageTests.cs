@@ -15,10 +15,11 @@ namespace Photometry.Tests
         /// <summary>
         /// A 2 × 3 .pf image: text header, a zero byte, then little-endian float32 pixels.
         /// </summary>
-        private static byte[] Image(int pixels = 6)
+        private const string Header = "Typ=Leuchtdichtebild\r\nLines=2\r\nColumns=3\r\nFirstLine=0\r\nFirstColumn=0\r\nName=Test\r\nUnit=cd/m²\r\nValueZ=1.500000e+000"
+            + "\r\n|Camera=LMK\r\n|Smear=1\r\n|Aperture=5.6";
+
+        private static byte[] Image(int pixels = 6, string header = Header)
         {
-            string header = "Typ=Leuchtdichtebild\r\nLines=2\r\nColumns=3\r\nFirstLine=0\r\nFirstColumn=0\r\nName=Test\r\nUnit=cd/m²\r\nValueZ=1.500000e+000"
-                + "\r\n|Camera=LMK\r\n|Smear=1\r\n|Aperture=5.6";
             List<byte> bytes = Encoding.UTF8.GetBytes(header).ToList();
             bytes.Add(0);
             for (int i = 1; i <= pixels; i++)
@@ -51,6 +52,9 @@ namespace Photometry.Tests
                 Assert.Equal(3, pf.Width);
             }
             Assert.Null(ILuminanceImageFileHelper.FromBytes("short.pf", Image(5)));
+            // A header of fewer than five lines, or an unreadable line count, is no image.
+            Assert.Null(ILuminanceImageFileHelper.FromBytes("few.pf", Image(6, "Typ=Leuchtdichtebild\r\nLines=2\r\nColumns=3")));
+            Assert.Null(ILuminanceImageFileHelper.FromBytes("bad.pf", Image(6, Header.Replace("Lines=2", "Lines=two"))));
             Assert.Contains("*.pf", ILuminanceImageFileHelper.GetFilter());
         }
 
@@ -65,6 +69,8 @@ namespace Photometry.Tests
             AssertImage(copy);
             Assert.Equal(1.25m, copy.CaptureTime);
             Assert.Equal(6 * 3, copy.LuminanceImage.ImageBytes.Length);
+            // Values outside Min and Max are clamped: below Min is black, not mirrored.
+            Assert.Equal(new byte[] { 0, 0, 0, 255, 255, 255 }, new Photometry.Spatial.LuminanceImage(new double[,,] { { { -1 } }, { { 2 } } }).ImageBytes);
         }
 
         [Fact]

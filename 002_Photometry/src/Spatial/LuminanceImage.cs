@@ -68,8 +68,9 @@ namespace Photometry.Spatial
                     // index 7, times 3 channels gives byte 21.
                     var i = GetIndex(c, r, columns, rows) * channels;
                     // Only the first entry of the third dimension is read. With min 0, max 10,
-                    // exponent 2, a value of 5 gives 0.25 × 255 = 63.75, truncated to 63.
-                    var curValue = (byte)(Math.Pow((values[c, r, 0] - min) / range, exponent) * bitDepth);
+                    // exponent 2, a value of 5 gives 0.25 × 255 = 63.75, truncated to 63. Values
+                    // outside min and max are clamped to them.
+                    var curValue = (byte)(Math.Pow(Math.Clamp((values[c, r, 0] - min) / range, 0, 1), exponent) * bitDepth);
                     // With more than three channels the first byte of each pixel is fixed at 255
                     // and only the rest carry the grey level.
                     if (channels<=3)

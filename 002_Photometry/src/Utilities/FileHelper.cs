@@ -70,8 +70,6 @@ namespace Photometry.Utilities
             {
                 int lastbackslash = filename.LastIndexOfAny(directoryseparator);
                 result = filename.Substring(lastbackslash + 1, filename.Length - lastbackslash - 1);
-                // Execution halts here whenever a debugger is attached.
-                System.Diagnostics.Debugger.Break();
             }
             catch (Exception ex)
             {

@@ -13,7 +13,7 @@ namespace Photometry.Utilities
     /// </summary>
     public static class ParseHelper
     {
-        public const string defaultintpattern = @"\d+$";
+        public const string defaultintpattern = @"[+\-]?\d+$";
         public const string defaultintEpattern = @"[+\-]?(?:0|[1-9]\d*)(?:[\.\,]\d*)?(?:[eE][+\-]?\d+)?";
         /// <summary>
         /// Decimal values must sit at the end of the text because of the "$" anchor; an exponent
@@ -92,7 +92,7 @@ namespace Photometry.Utilities
                         {
                             try
                             {
-                                var outvalue = Convert.ChangeType(match.Value, elementstype, culture);
+                                var outvalue = Convert.ChangeType(DecimalComma(match.Value, elementstype, culture), elementstype, culture);
                                 ((Array)result).SetValue(outvalue, i);
                             }
                             catch (Exception ex)
@@ -130,7 +130,7 @@ namespace Photometry.Utilities
                 {
                     try
                     {
-                        result = Convert.ChangeType(match.Value, type, culture);
+                        result = Convert.ChangeType(DecimalComma(match.Value, type, culture), type, culture);
                     }
                     catch (Exception ex)
                     {
@@ -158,8 +158,7 @@ namespace Photometry.Utilities
 
 
         /// <summary>
-        /// On no match or a conversion failure, this returns a newly created T rather than
-        /// throwing.
+        /// On no match or a conversion failure, this returns default(T) rather than throwing.
         /// </summary>
         public static T FindParse<T>(string input, string pattern, CultureInfo culture = null)
         {
@@ -168,7 +167,7 @@ namespace Photometry.Utilities
                 culture = CultureInfo.InvariantCulture;
             }
 
-            T result = Activator.CreateInstance<T>(); ;
+            T result = default(T);
 
             if (Regex.IsMatch(input, pattern))
             {
@@ -182,6 +181,12 @@ namespace Photometry.Utilities
                     }
                     catch (Exception ex)
                     {
+                        //booltest if (bool) parsing failed then try int
+                        int testvalue;
+                        if (typeof(T) == typeof(bool) && int.TryParse(value, NumberStyles.Integer, culture, out testvalue))
+                        {
+                            result = (T)(object)(testvalue == 1);
+                        }
                         string text = ex.Message;
                     }
                 }
@@ -210,7 +215,7 @@ namespace Photometry.Utilities
             {
                 int index = inputline + i;
                 string input = inputarray[index];
-                T value = Activator.CreateInstance<T>();
+                T value = default(T);
 
                 if ((!string.IsNullOrEmpty(input)) && Regex.IsMatch(input, pattern)) //intentionally check for pattern match -->eg. if specifying unit etc - could have used input = Parsehlper splitandfind
                 {
@@ -247,7 +252,16 @@ namespace Photometry.Utilities
             {
                 value = "-" + value;
             }
-            if (typeof(T) == typeof(double) || typeof(T) == typeof(decimal))
+            return DecimalComma(value, typeof(T), culture);
+        }
+
+        /// <summary>
+        /// For double and decimal a comma decimal ("12,5") is read with the culture's decimal
+        /// separator.
+        /// </summary>
+        private static string DecimalComma(string value, Type type, CultureInfo culture)
+        {
+            if (type == typeof(double) || type == typeof(decimal))
             {
                 value = value.Replace(",", culture.NumberFormat.NumberDecimalSeparator);
             }
@@ -303,7 +317,7 @@ namespace Photometry.Utilities
         {
             matchresult = "";
             string datepatternongoing = "(\\d+)[-.\\/](\\d+)[-.\\/](\\d+)";
-            string timepatternongoing = @"(?:(?:(?:([01]?\d|2[0-3]):)?([0-5]?\d):)?([0-5]?\d)[:,])?([0-9]?\d)";
+            string timepatternongoing = @"(?:(?:(?:([01]?\d|2[0-3]):)?([0-5]?\d):)?([0-5]?\d)[:,])?((?<=,)\d{3}|[0-9]?\d)";
 
             string datestring = "";
             string timestring = "";
@@ -342,7 +356,7 @@ namespace Photometry.Utilities
                     if (chars.Length > 3)
                     {
                         string pattern = "HH:mm:ss";
-                        int indexofms = process.IndexOf(chars[3], 0);
+                        int indexofms = process.LastIndexOf(chars[3]);
                         int charindex = indexofms - 1;
                         pattern += process[charindex];
                         for (int i = 0; i < chars[3].Length; i++)

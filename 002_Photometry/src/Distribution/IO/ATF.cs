@@ -367,7 +367,7 @@ namespace Photometry.Distribution.IO
                 values = Arrays.Transpose(values);
 
                 // Sample section: LOR ratio and symmetry
-                var samplesection = section.FindSection("Sample").First();
+                var samplesection = section.FindSection("Sample").FirstOrDefault();
                 double lorratio = 1;
                 Symmetries symmetry = Symmetries.NoSymmetry;
 
@@ -409,9 +409,8 @@ namespace Photometry.Distribution.IO
                     }
                 }
 
-                // As with the Sample section, a missing Lamp section makes First throw instead of
-                // returning null.
-                var lampsection = section.FindSection("Lamp").First();
+                // As with the Sample section, a missing Lamp section gives null.
+                var lampsection = section.FindSection("Lamp").FirstOrDefault();
 
                 double totalflux = 0;
 
@@ -721,7 +720,7 @@ namespace Photometry.Distribution.IO
             {
                 try
                 {
-                    value = (T)Convert.ChangeType(kvps[key], type);
+                    value = (T)Convert.ChangeType(kvps[key], type, CultureInfo.InvariantCulture);
                 }
                 catch (Exception e)
                 {

@@ -106,7 +106,7 @@ namespace Photometry.Distribution.IO
 
 		protected const string _strSectionRegexStart = @"^(\s*?)";
 
-		protected const string _strSectionRegexMiddle = @"{1}\s*[\p{L}\p{P}\p{M}_\""\'\{\}\#\+\;\*\%\(\)\=\?\&\$\,\:\/\.\-\w\d\s\\\~]+\s*";
+		protected const string _strSectionRegexMiddle = @"{1}\s*[\p{L}\p{P}\p{M}\p{S}_\""\'\{\}\#\+\;\*\%\(\)\=\?\&\$\,\:\/\.\-\w\d\s\\\~]+\s*";
 
 		protected const string _strSectionRegexEnd = @"(\s*?)$";
 
@@ -220,7 +220,7 @@ namespace Photometry.Distribution.IO
 
 				if (insubsection)
 				{
-					if (IsATFSectionEnd(line, '['))
+					if (IsATFSectionEnd(line, '[') && !SubSection.Last().insubsection)
 					{
 						var name = SubSection.Last().Name;
 						CloseSubSessions(index);

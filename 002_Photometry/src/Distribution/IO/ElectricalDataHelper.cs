@@ -5,13 +5,10 @@ namespace Photometry.Distribution.IO
 	public class ElectricalDataHelper
 	{
 		/// <summary>
-		/// Copies each electrical rating from source to target; both must be non-null. The breaks
-		/// pause only when a debugger is attached.
+		/// Copies each electrical rating from source to target; both must be non-null.
 		/// </summary>
 		public static void CopyElectricalData(IElectricalData source, IElectricalData target)
 		{
-			Debugger.Break();
-
 			target.Frequency = source.Frequency;
 			target.Current = source.Current;
 			target.Voltage = source.Voltage;
@@ -19,7 +16,6 @@ namespace Photometry.Distribution.IO
 			target.RealPower = source.RealPower;
 			target.ReactivePower = source.ReactivePower;
 			target.PowerFactor = source.PowerFactor;
-			Debugger.Break();
 
 		}
 	}

@@ -188,29 +188,29 @@ namespace Photometry.Distribution.IO {
                 LengthDiameter = Utilities.ParseHelper.FindParse<decimal>(lines[12],@"\d*[,.]*\d*");
 
                 //14. Fourteenth line: Width of luminaire b (mm) (b = 0 for circular luminaire)
-                Width = Utilities.ParseHelper.FindParse<int>(lines[13],@"\d*[,.]*\d*");
+                Width = Utilities.ParseHelper.FindParse<decimal>(lines[13],@"\d*[,.]*\d*");
 
                 //15.Fifteenth line: Height of luminaire (mm)
-                Height = Utilities.ParseHelper.FindParse<int>(lines[14],@"\d*[,.]*\d*");
+                Height = Utilities.ParseHelper.FindParse<decimal>(lines[14],@"\d*[,.]*\d*");
 
                 //16. Sixteenth line: Length/diameter of luminous area (mm)
-                LengthDiameter_Lum = Utilities.ParseHelper.FindParse<int>(lines[15],@"\d*[,.]*\d*");
+                LengthDiameter_Lum = Utilities.ParseHelper.FindParse<decimal>(lines[15],@"\d*[,.]*\d*");
 
                 //17. Seventeenth line: Width of luminous area b1 (mm) b1 = 0 for circular luminous area
                 // of luminaire
-                Width_Lum = Utilities.ParseHelper.FindParse<int>(lines[16],@"\d*[,.]*\d*");
+                Width_Lum = Utilities.ParseHelper.FindParse<decimal>(lines[16],@"\d*[,.]*\d*");
 
                 //18. Eighteenth line: Height of luminous area, C0 - plane (mm)
-                Height_LumC0 = Utilities.ParseHelper.FindParse<int>(lines[17],@"\d*[,.]*\d*");
+                Height_LumC0 = Utilities.ParseHelper.FindParse<decimal>(lines[17],@"\d*[,.]*\d*");
 
                 //19. Nineteenth line: Height of luminous area C90 - plane (mm
-                Height_LumC90 = Utilities.ParseHelper.FindParse<int>(lines[18],@"\d*[,.]*\d*");
+                Height_LumC90 = Utilities.ParseHelper.FindParse<decimal>(lines[18],@"\d*[,.]*\d*");
 
                 //20. Twentieth line: Height of luminous area, C180 - plane (mm)
-                Height_LumC180 = Utilities.ParseHelper.FindParse<int>(lines[19],@"\d*[,.]*\d*");
+                Height_LumC180 = Utilities.ParseHelper.FindParse<decimal>(lines[19],@"\d*[,.]*\d*");
 
                 //21. Twenty-first line: Height of luminous area C270 - plane (mm
-                Height_LumC270 = Utilities.ParseHelper.FindParse<int>(lines[20],@"\d*[,.]*\d*");
+                Height_LumC270 = Utilities.ParseHelper.FindParse<decimal>(lines[20],@"\d*[,.]*\d*");
 
                 //22. Twenty-second line: Downward Flux Fraction (%)
                 DownwardFluxFraction = Utilities.ParseHelper.FindParse<decimal>(lines[21],@"\d*[,.]*\d*",fileculture);

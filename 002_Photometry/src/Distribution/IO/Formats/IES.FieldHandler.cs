@@ -56,7 +56,7 @@ namespace Photometry.Distribution.IO.Formats
                         {
                             try
                             {
-                                restdate = DateTime.ParseExact(restring, formats[c], CultureInfo.InvariantCulture, DateTimeStyles.NoCurrentDateDefault);
+                                restdate = DateTime.ParseExact(restring, formats[c], CultureInfo.InvariantCulture, DateTimeStyles.NoCurrentDateDefault | DateTimeStyles.AllowWhiteSpaces);
                                 gotdate = true;
                             }
                             catch (Exception exc)
@@ -70,7 +70,8 @@ namespace Photometry.Distribution.IO.Formats
                         var culturestr = CultureInfo.InvariantCulture.DateTimeFormat.ShortDatePattern;
                         restdate.ToString(culturestr);
 
-                        wart = (T)Convert.ChangeType(restdate, typeof(DateTime));
+                        // A text that matches no format keeps default(T).
+                        if (gotdate) wart = (T)Convert.ChangeType(restdate, typeof(DateTime));
                     }
                     else
                     {
@@ -186,8 +187,8 @@ namespace Photometry.Distribution.IO.Formats
             var strings = line.Split(indexdelims, StringSplitOptions.RemoveEmptyEntries);
 
             // Lines before atlineno are copied untouched; only the lines from atlineno on are
-            // regrouped.
-            while (strings.Length != shouldcount)
+            // regrouped: with appendrest one group, else every group up to the last line.
+            while (anno < restlines.Length && (strings.Length != shouldcount || !appendrest))
             {
                 int valpos = 0;
                 line = restlines[anno + valpos];
@@ -208,6 +209,7 @@ namespace Photometry.Distribution.IO.Formats
                         lineendfixedlines.Add(restlines[i]);
                     }
                     outlines = lineendfixedlines.ToArray();
+                    break;
                 }
                 else
                 {

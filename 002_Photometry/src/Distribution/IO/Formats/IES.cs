@@ -431,10 +431,6 @@ namespace Photometry.Distribution.IO.Formats
                 }
             }
 
-            // Breaks into an attached debugger on every call; with no debugger attached it has no
-            // effect.
-            System.Diagnostics.Debugger.Break();
-
             return dict;
         }
 
@@ -674,9 +670,6 @@ namespace Photometry.Distribution.IO.Formats
 
             try
             {
-                // Breaks into an attached debugger on every value that is formatted.
-                System.Diagnostics.Debugger.Break();
-
                 // Dispatches on the full type name, so int? falls to the default ToString branch.
                 string typeoffun = wert.GetType().ToString();
 

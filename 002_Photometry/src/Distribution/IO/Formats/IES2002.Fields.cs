@@ -274,7 +274,6 @@ namespace Photometry.Distribution.IO.Formats
                     }
                 }
             }
-            Debugger.Break();
             return allproperties;
         }
 
@@ -291,9 +290,8 @@ namespace Photometry.Distribution.IO.Formats
                 // block is everything before it.
                 int tiltindex = alllines.IndexOf(tiltsequence);
                 int controlcharindex = alllines.IndexOf(ieslinedelimiters[0], tiltindex);
-                // Skips the delimiter found after TILT plus one more character, which assumes a
-                // two-character line break after the TILT line.
-                int indexofrestlines = controlcharindex + 2;
+                // Skips the line delimiter found after TILT.
+                int indexofrestlines = controlcharindex + ieslinedelimiters[0].Length;
 
                 string headerstring = alllines.Substring(0, indexofrestlines);
                 // Each keyword is looked up by property name. A missing keyword leaves the
@@ -499,7 +497,6 @@ namespace Photometry.Distribution.IO.Formats
             string stringvalue = "";
             try
             {
-                Debugger.Break();
                 string typeasstring = wert.GetType().ToString();
 
                 switch (typeasstring)

@@ -129,7 +129,7 @@ namespace Photometry.Distribution.IO.Formats
                 }
 
                 //LAMP
-                ATFSection llfLAMPSection = llfMainSection.FindSection("Lamp").First();
+                ATFSection llfLAMPSection = llfMainSection.FindSection("Lamp").FirstOrDefault();
                 if (llfLAMPSection != null)
                 {
                     LampData = new LampData();
@@ -143,10 +143,6 @@ namespace Photometry.Distribution.IO.Formats
                     // Fractional lamp counts are truncated by the cast, and a missing key gives 0,
                     // which also disables the single-lamp fallbacks below.
                     int nLamps = (int)FindKey<Decimal>(llfLAMPSection.SingleKVPs, "LampNLamps");
-                    if (nLamps > 1)
-                    {
-                        System.Diagnostics.Debugger.Break();
-                    }
 
                     // Only lamp 1 is read for electrical values; for lamp 2 only the burn-in
                     // values are read further down.
@@ -371,9 +367,8 @@ namespace Photometry.Distribution.IO.Formats
             {
                 try
                 {
-                    // Convert.ChangeType uses the current culture, so decimal separators in the
-                    // file must match it.
-                    rv = (T)Convert.ChangeType(kvps[key], valuetype);
+                    // The file's decimal separator is '.', whatever the current culture.
+                    rv = (T)Convert.ChangeType(kvps[key], valuetype, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (Exception ex)
                 {

@@ -41,7 +41,7 @@ namespace Photometry.Distribution.IO.Formats
                 XDocument doc = XDocument.Load(stream);
 
                 //picture
-                XElement ote = doc.Descendants("picture").Elements().Where(x => x.Name == "Bindata").First();
+                XElement ote = doc.Descendants("picture").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
                 if (ote != null)
                 {
                     byte[] picturebinarydata = System.Convert.FromBase64String(ote.Value);
@@ -49,7 +49,7 @@ namespace Photometry.Distribution.IO.Formats
                 }
 
                 //cad
-                ote = doc.Descendants("cad").Elements().Where(x => x.Name == "Bindata").First();
+                ote = doc.Descendants("cad").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
                 if (ote != null)
                 {
                     byte[] cadbinarydata = System.Convert.FromBase64String(ote.Value);
@@ -57,7 +57,7 @@ namespace Photometry.Distribution.IO.Formats
                 }
 
                 //geo3d
-                ote = doc.Descendants("geo3d").Elements().Where(x => x.Name == "Bindata").First();
+                ote = doc.Descendants("geo3d").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
                 if (ote != null)
                 {
                     byte[] geo3dbinarydata = System.Convert.FromBase64String(ote.Value);
@@ -72,10 +72,11 @@ namespace Photometry.Distribution.IO.Formats
                     XElement rolfe = v.Elements().Where(x => x.Name == "Data").First();
                     String header = "![CDATA[";
                     String footer = "]]";
-                    // TrimStart and TrimEnd strip any of the listed characters, not the exact
-                    // marker strings, so data that starts or ends with those characters loses them
-                    // too.
-                    string rolfdata = rolfe.Value.TrimStart(header.ToCharArray()).TrimEnd(footer.ToCharArray());
+                    // Only the exact marker strings are stripped, so the data keeps its own
+                    // characters.
+                    string rolfdata = rolfe.Value;
+                    if (rolfdata.StartsWith(header)) rolfdata = rolfdata.Substring(header.Length);
+                    if (rolfdata.EndsWith(footer)) rolfdata = rolfdata.Substring(0, rolfdata.Length - footer.Length);
                     lstrolfdata.Add(rolfdata);
                 }
 

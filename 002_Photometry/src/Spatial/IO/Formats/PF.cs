@@ -270,6 +270,7 @@ namespace Photometry.Spatial.IO.Formats
             catch (Exception ex)
             {
                 string msg = ex.Message;
+                throw;
             }
         }
         private static void HeaderAnalyse(PF image, List<byte> headerpart)
@@ -310,7 +311,6 @@ namespace Photometry.Spatial.IO.Formats
             // A key with no matching property leaves the image unchanged.
             if (propertyInfo == null)
             {
-                Debugger.Break();
                 return;
             }
             // The value text is converted to the property's own type before it is assigned.
@@ -325,14 +325,13 @@ namespace Photometry.Spatial.IO.Formats
         private static double[,,] MemoryDumpToFloatarray(PF image, byte[] bytearrray)
         {
             double[,,] luminanceimage = null;
-            // Negative sizes are rejected before any allocation. This keeps the array dimensions
-            // below from being invalid.
-            if (image.LastLine < 0 || image.LastColumn < 0 || image.Dimensions < 0)
+            // Sizes below one line or column, e.g. from an unreadable header, and negative channel
+            // counts are rejected before any allocation.
+            if (image.LastLine <= 0 || image.LastColumn <= 0 || image.Dimensions < 0)
                 throw new FormatException("Image dimensions in header are invalid.");
             // The product is taken as long so large headers cannot overflow int. Example: 480 ×
             // 640 × 1 channel needs 1,228,800 bytes, so it must fit within bytes / 4 / Dimensions.
-            // A zero line or column count is treated as 1 here. With zero Dimensions the size test
-            // is skipped.
+            // With zero Dimensions the size test is skipped.
             if (image.Dimensions > 0 &&
                 (long)Math.Max(image.LastLine, 1) * Math.Max(image.LastColumn, 1) > bytearrray.Length / 4 / image.Dimensions)
                 throw new FormatException("Image dimensions in header exceed the available pixel data.");
@@ -398,7 +397,6 @@ namespace Photometry.Spatial.IO.Formats
             bool success = false;
             try
             {
-                Debugger.Break();
                 // Passing true limits the output to LastLine × LastColumn.
                 byte[] bytes = ArrayToByteArray(this.LuminanceImage.Values, true);
                 // The buffer leaves room for a header of up to 64 KiB in front of the pixels.
