@@ -30,9 +30,8 @@ namespace Photometry
                 if (azimuthangles.Length == 1d)
                 {
                     double lastvalue = azimuthangles[0];
-                    // Three equal azimuths make both denominators in CalcKs zero, so with one
-                    // azimuth the weights come out NaN or infinite.
-                    azimuthangles = new[] { lastvalue, lastvalue, lastvalue };
+                    // Widened a full circle to each side, so the weights stay defined.
+                    azimuthangles = new[] { lastvalue - 360.0d, lastvalue, lastvalue + 360.0d };
                 }
                 // Quadratic Lagrange weights along each axis; the grid is first reduced along
                 // polar, then those three values are combined along azimuth.
@@ -81,7 +80,7 @@ namespace Photometry
                 if (azimuthangles.Length > 1 && azimuthangles[1] < azimuthangles[0])
                     azimuthangles[1] = azimuthangles[1] + 360;
                 double polarportion = 0;
-                double deltapolar = polarangles[1] - polarangles[0];
+                double deltapolar = polarangles.Length > 1 ? polarangles[1] - polarangles[0] : 0;
                 // With one sample or no positive spacing the portion stays 0 and that axis
                 // contributes nothing.
                 if (polarangles.Length > 1 && deltapolar > 0)
@@ -92,7 +91,7 @@ namespace Photometry
                     throw new Exception("Double.IsNaN(polarportion) in Bilinear");
                 }
                 double azimuthpartion = 0;
-                double deltaazimuth = azimuthangles[1] - azimuthangles[0];
+                double deltaazimuth = azimuthangles.Length > 1 ? azimuthangles[1] - azimuthangles[0] : 0;
                 if (azimuthangles.Length > 1 && deltaazimuth > 0)
                     azimuthpartion = (targetazimuthangle - azimuthangles[0]) / deltaazimuth;
                 if (Double.IsNaN(azimuthpartion))

@@ -3,6 +3,7 @@ using System.Linq;
 using Photometry.Distribution;
 using Photometry.Distribution.Operators;
 using Photometry.Distribution.Systems;
+using Photometry.Raytracing;
 using Xunit;
 
 namespace Photometry.Tests
@@ -30,6 +31,13 @@ namespace Photometry.Tests
         }
 
         [Fact]
+        public void CosineGeneratorGivesNoLightAboveTheHorizontal()
+        {
+            Assert.Equal(new[] { 2.0, 1, 0, 0 }, new[] { 0.0, 60, 90, 120 }.Select(g => Math.Round(Photometry.Distribution.Generators.CosineGenerator.GenerateIntensity(g, 2, 1), 9)));
+            Assert.Equal(0, Photometry.Distribution.Generators.CosineGenerator.GenerateIntensity(150, 1, 0.5));
+        }
+
+        [Fact]
         public void PartialFluxesReachUpToTheirAngle()
         {
             Assert.Equal(0.5, Distributions.Make(new CGammaSystem(), (a, p) => 100).DownwardFluxFraction, 9);
@@ -54,6 +62,10 @@ namespace Photometry.Tests
             IntensityDistribution back = IntensityDistribution.FromExcelAnglesString(d.GetExcelAnglesString());
             Assert.Equal(d.AzimuthAngles.FullCount, back.AzimuthAngles.FullCount);
             Assert.Equal(Isotropic, back.TotalFlux, 3);
+            // An index from GetIndex is a full-circle index.
+            Assert.Equal(90, half[half.GetIndex(90)]);
+            // A full list that is not equidistant keeps its own angles.
+            Assert.Equal(new double[] { 0, 10, 30, 60, 90, 180 }, CircularAngleList.FromFullAngleList(new double[] { 0, 10, 30, 60, 90, 180, 270, 300 }, Symmetries.C0_C180).Angles);
         }
 
         [Fact]
@@ -100,6 +112,10 @@ namespace Photometry.Tests
             Assert.Equal(96, SpatialInterpolation.BicubicLagrange(az3, pol3, Grid(az3, pol3, (a, p) => 100 + a - 2 * p), 10, 7), 9);
             Assert.Equal(1176 + 216, SpatialInterpolation.BicubicSpline(az4, pol4, Grid(az4, pol4, (a, p) => a * a * p + p * p * p), 14, 6), 9);
             Assert.Equal(120, SpatialInterpolation.LinearInterpolation(new double[] { 0, 10 }, new double[] { 100, 200 }, 2), 9);
+            // A single sample on one axis: that axis contributes nothing.
+            double[] one = { 0 };
+            Assert.Equal(96, SpatialInterpolation.BicubicLagrange(one, pol3, Grid(new double[] { 0, 0, 0 }, pol3, (a, p) => 110 - 2 * p), 10, 7), 9);
+            Assert.Equal(105, SpatialInterpolation.Bilinear(new double[] { 0, 10 }, new double[] { 5 }, Grid(new double[] { 0, 10 }, new double[] { 5, 10 }, (a, p) => 100 + a), 5, 5), 9);
         }
 
         private static double[,] Grid(double[] az, double[] pol, Func<double, double, double> f)
@@ -120,6 +136,9 @@ namespace Photometry.Tests
         {
             IntensityDistribution source = Distributions.Make(new CGammaSystem(), (a, p) => p < 90 ? 100 * Math.Pow(Math.Cos(p * Math.PI / 180), 4) : 0);
             Assert.Equal(source.TotalFlux, source.ConvertTo(new LVSystem(), 15, 5).TotalFlux, 6);
+            // The direction of an intensity quaternion is its azimuth and polar angle.
+            double[] angles = source.System.GetAngles(source.QIntensities[3, 10]);
+            Assert.Equal(new[] { 45.0, 50.0 }, angles.Select(x => Math.Round(x, 9)));
             IntensityDistribution aalpha = source.ConvertTo(new AAlphaSystem(), 15, 5, false);
             Assert.Equal(source.TotalFlux, aalpha.ConvertTo(new CGammaSystem(), 15, 5, false).TotalFlux, source.TotalFlux * 0.03);
             foreach (ISystemOfPlanes system in new ISystemOfPlanes[] { new AAlphaSystem(), new BBetaSystem() })
@@ -192,6 +211,19 @@ namespace Photometry.Tests
             Assert.NotNull(corrected);
             for (int a = 0; a < values.GetLength(0); a++)
                 Assert.Equal(100, corrected.DIntensities[a, 0], 9);
+            // A zero in the pole row leaves its plane as it is.
+            values[5, 0] = 0;
+            double kept = values[5, 10];
+            IntensityDistribution withzero = new IntensityDistribution(source.System, source.AzimuthAngles, source.PolarAngles, values);
+            Assert.True(withzero.MeanDataModified);
+            Assert.Equal(kept, withzero.DIntensities[5, 10], 9);
+            // The quaternion check only checks.
+            Quaternion[,] q = new Quaternion[3, 2];
+            for (int a = 0; a < 3; a++)
+                q[a, 0] = q[a, 1] = new Quaternion(99 + a, 0, 0, 1);
+            Assert.False(CPlaneCorrectionOperators.CheckMeanValue(q, 0));
+            Assert.Equal(99, q[0, 1].Real);
+            Assert.True(CPlaneCorrectionOperators.CheckMeanValue(new Quaternion[,] { { new Quaternion(100, 0, 0, 1) }, { new Quaternion(100, 0, 0, 1) } }, 0));
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace Photometry.Tests
             {
                 for (int p = 0; p < polar.Count; p++)
                 {
-                    values[a, p] = intensity(azimuth[a], polar[p]);
+                    values[a, p] = intensity(azimuth.Angles[a], polar[p]);
                 }
             }
             return new IntensityDistribution(system, azimuth, polar, values);

@@ -182,8 +182,8 @@ namespace Photometry.Distribution
         }
 
         /// <summary>
-        /// Indices below Count read the stored angles, indices up to FullCount read the expanded
-        /// ones, and any index outside gives 0.
+        /// Indices up to FullCount read the full-circle angles, as GetIndex counts them, and any
+        /// index outside gives 0.
         /// </summary>
         public override double this[int index]
         {
@@ -194,7 +194,7 @@ namespace Photometry.Distribution
                 {
                     if (index < Count)
                     {
-                        angle = Angles[index];
+                        angle = FullAngles[index];
                     }
                     else if (index >= 0 && index < FullCount)
                     {
@@ -337,7 +337,7 @@ namespace Photometry.Distribution
 
         /// <summary>
         /// Builds the angles a symmetry needs from 0 by the first gap; 0 to 350 by 10 with C0_C180
-        /// gives 0, 10 up to 180.
+        /// gives 0, 10 up to 180. A grid that is not equidistant keeps its own angles.
         /// </summary>
         private static double[] SimplifyAngles(double[] angles, Symmetries symmetry)
         {
@@ -353,12 +353,20 @@ namespace Photometry.Distribution
             {
                 delta = Convert.ToDecimal(angles[1]) - Convert.ToDecimal(angles[0]);
             }
+            bool equidistant = true;
             for (int i = 1; i < angles.Length; i++)
             {
                 if (Convert.ToDecimal(angles[i]) - Convert.ToDecimal(angles[i - 1]) != delta)
                 {
-                    Debugger.Break();
+                    equidistant = false;
                 }
+            }
+            // A grid that is not equidistant keeps its own angles in the range the symmetry stores.
+            if (!equidistant && symmetry != Symmetries.Rotational)
+            {
+                double from = symmetry == Symmetries.C90_C270 ? 90 : 0;
+                double to = symmetry == Symmetries.C0_C180 ? 180 : symmetry == Symmetries.C90_C270 ? 270 : symmetry == Symmetries.C0_C180_AND_C90_C270 ? 90 : 360;
+                return angles.Where(a => a >= from && a <= to && a < 360).ToArray();
             }
             try
             {

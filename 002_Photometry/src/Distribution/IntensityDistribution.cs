@@ -1101,10 +1101,8 @@ namespace Photometry.Distribution
 							double azimuthangle = AzimuthAngles[i];
 							double polarangle = PolarAngles[j];
 							double intensity = DIntensities[i, j];
-							// The argument order passed here is polar, then azimuth, which differs
-							// from the azimuth, polar order used in the other GetQuaternion calls
-							// in this class.
-							quaternions[i, j] = System.GetQuaternion(polarangle, azimuthangle, intensity);
+							// azimuth, polar order, as in the other GetQuaternion calls
+							quaternions[i, j] = System.GetQuaternion(azimuthangle, polarangle, intensity);
 							System.GetAngles(quaternions[i,j]);
 						}
 						catch (Exception ex1)

@@ -38,9 +38,9 @@ namespace Photometry.Distribution.Generators
         public static double GenerateIntensity(double polarangle, double scale = 1, double cosinepower = 1)
         {
             double dnormalradian = Trigonometry.Radian(polarangle);
-            double cosine = Math.Cos(dnormalradian);
-            // Beyond 90 degrees the cosine is negative, so a fractional power gives NaN and an odd
-            // integer power gives a negative value.
+            // Beyond 90 degrees the cosine is negative; it is limited to zero, so no power gives
+            // NaN or a negative value.
+            double cosine = Math.Max(Math.Cos(dnormalradian), 0);
             double intensity = scale * Math.Pow(cosine, cosinepower);
             MathHelper.RoundToDoublePrecision(ref intensity);
             return intensity;

@@ -60,10 +60,9 @@ namespace Photometry.Distribution.Generators
             // The intensity list and the gamma angle list further down use the same 0..180 loop
             // with 5-decimal rounding, so they have the same length.
             var intensities = GenerateIntensities(0, 180, deltaG, exponent, limittozero);
-            // If deltaC does not divide 360, the cast truncates the plane count, for example 360 /
-            // 7 gives 51. The C-angle list below then gets 52 entries, one more than the array has
-            // rows.
-            var cc = 360 / deltaC;
+            // If deltaC does not divide 360, the plane count is rounded up, for example 360 / 7
+            // gives 52, as many as the C-angle list below has entries.
+            var cc = Math.Ceiling(Math.Round(360 / deltaC, 5));
             // Peak intensity is flux / pi. With the defaults, 1000 / pi is about 318.3 at 0
             // degrees.
             var factor = luminousflux / Math.PI;

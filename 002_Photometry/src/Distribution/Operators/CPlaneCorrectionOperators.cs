@@ -129,9 +129,8 @@ namespace Photometry.Distribution.Operators
         }
 
         /// <summary>
-        /// Unlike the check, this has no zero guard. A zero intensity gives an infinite or NaN
-        /// factor. factors[f] is indexed by the first dimension, so the row length must be at least
-        /// that count.
+        /// As in the check, a zero intensity gives factor 1. factors[f] is indexed by the first
+        /// dimension, so the row length must be at least that count.
         /// </summary>
         public static bool CheckMeanValueCorrect(ref double[,] intensities, int index, ISystemOfPlanes system)
         {
@@ -147,7 +146,7 @@ namespace Photometry.Distribution.Operators
                     double mean = (double)row.Sum() / (double)row.Length;
                     for (int j = 0; j < row.Length; j++)
                     {
-                        factors[j] = Math.Round(mean / (double)row[j], 13);
+                        factors[j] = row[j] == 0 ? 1.0 : Math.Round(mean / (double)row[j], 13);
                         deltas[j] = Math.Abs(factors[j] - 1.0);
                     }
                     for (int f = 0; f < intensities.GetLength(0); f++)
@@ -213,12 +212,12 @@ namespace Photometry.Distribution.Operators
         }      
 
         /// <summary>
-        /// Unlike the double overload, this returns true when the spread lies inside the tolerance
-        /// band. It also scales the array in place, even though the array is not passed by ref.
+        /// As the double overload, this returns false when the spread lies inside the tolerance
+        /// band; it only checks and leaves the array as it is.
         /// </summary>
         public static bool CheckMeanValue(Quaternion[,] intensities, int index)
         {
-            bool result = false;
+            bool result = true;
             try
             {
                 Quaternion[] row = intensities.GetRow(index);
@@ -237,17 +236,7 @@ namespace Photometry.Distribution.Operators
 
                 if (unequal)
                 {
-                    result = true;
-
-                    for (int f = 0; f < row.Length; f++)
-                    {
-                        for (int i = 0; i < intensities.GetLength(1); i++)
-                        {
-                            intensities[f, i] *= factors[f];
-                        }
-                        var newvalue = intensities[f, index].Real / mean;                    
-                        var x = Math.Round(newvalue, 10);
-                    }
+                    result = false;
                 }
             }
             catch (Exception e)

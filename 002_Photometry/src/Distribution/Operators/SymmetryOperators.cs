@@ -75,7 +75,7 @@ namespace Photometry.Distribution.Operators
                             // The output plane i is read from full index i plus a quarter turn, so
                             // the output starts at C90.
                             mapping[i].Add(i + quarterfullcount);
-                            if ((azimuthangles[i] != 90.0) && (azimuthangles[i] != 270.0))
+                            if ((azimuthangles.Angles[i] != 90.0) && (azimuthangles.Angles[i] != 270.0))
                             {
                                 var newindex = fullcount - i + quarterfullcount;
                                 newindex = newindex % fullcount;
