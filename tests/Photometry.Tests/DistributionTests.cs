@@ -31,6 +31,37 @@ namespace Photometry.Tests
         }
 
         [Fact]
+        public void LastPlaneAtTheListEndStartsNoCell()
+        {
+            // L 15…345: the planes span 330°, and the last plane closes the list.
+            CircularAngleList planes = new CircularAngleList(Enumerable.Range(0, 12).Select(i => 15.0 + 30 * i).ToArray(), true);
+            Assert.Equal(Isotropic * 11 / 12, Distributions.Make(new LVSystem(), planes, new AngleList(0, 180, 5), (a, p) => 100).TotalFlux, 6);
+        }
+
+        [Fact]
+        public void EnsureRangeMirrorsAtThePole()
+        {
+            foreach (double[] c in new[] { new double[] { 30, -10, 210, 10 }, new double[] { 300, 190, 120, 170 } })
+            {
+                foreach (ISystemOfPlanes system in new ISystemOfPlanes[] { new CGammaSystem(), new LVSystem() })
+                {
+                    double azimuth = c[0], polar = c[1];
+                    system.EnsureRange(ref azimuth, ref polar);
+                    Assert.Equal(new[] { c[2], c[3] }, new[] { azimuth, polar });
+                }
+            }
+            foreach (double[] c in new[] { new double[] { 30, 100, -150, 80 }, new double[] { -90, -95, 90, -85 } })
+            {
+                foreach (ISystemOfPlanes system in new ISystemOfPlanes[] { new AAlphaSystem(), new BBetaSystem() })
+                {
+                    double azimuth = c[0], polar = c[1];
+                    system.EnsureRange(ref azimuth, ref polar);
+                    Assert.Equal(new[] { c[2], c[3] }, new[] { azimuth, polar });
+                }
+            }
+        }
+
+        [Fact]
         public void CosineGeneratorGivesNoLightAboveTheHorizontal()
         {
             Assert.Equal(new[] { 2.0, 1, 0, 0 }, new[] { 0.0, 60, 90, 120 }.Select(g => Math.Round(Photometry.Distribution.Generators.CosineGenerator.GenerateIntensity(g, 2, 1), 9)));

@@ -602,8 +602,8 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// Wraps angles into range by whole turns of 360 for A and 180 for α; boundary values such
-        /// as 180 stay unchanged.
+        /// Wraps A into range by whole turns of 360; α beyond a pole is mirrored there and A turned
+        /// by 180. Boundary values such as 180 stay unchanged.
         /// </summary>
         public void EnsureRange(ref double azimuthangle, ref double polarangle)
         {
@@ -619,14 +619,15 @@ namespace Photometry.Distribution.Systems
 
             while (polarangle < PolarAngleMinimum)
             {
-                // Shifting α by 180 keeps it in range but gives a different direction than
-                // mirroring it would.
-                polarangle = polarangle + 180;
+                // Mirrored at the pole, with the plane turned by 180, gives the same direction.
+                polarangle = 2 * PolarAngleMinimum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
 
             while (polarangle > PolarAngleMaximum)
             {
-                polarangle = polarangle - 180;
+                polarangle = 2 * PolarAngleMaximum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
         }
     }

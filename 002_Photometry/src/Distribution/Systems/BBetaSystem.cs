@@ -622,8 +622,9 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// Azimuth wraps by whole turns of 360 and polar by steps of 180. Both limits are
-        /// inclusive, so 180 stays 180 and -180 stays -180. NaN fails every comparison and is
+        /// Azimuth wraps by whole turns of 360; a polar angle beyond a pole is mirrored there and
+        /// the azimuth turned by 180. Both limits are inclusive, so 180 stays 180 and -180 stays
+        /// -180. NaN fails every comparison and is
         /// returned unchanged.
         /// </summary>
         public void EnsureRange(ref double azimuthangle, ref double polarangle)
@@ -638,11 +639,14 @@ namespace Photometry.Distribution.Systems
             }
             while (polarangle < PolarAngleMinimum)
             {
-                polarangle = polarangle + 180;
+                // Mirrored at the pole, with the plane turned by 180, gives the same direction.
+                polarangle = 2 * PolarAngleMinimum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
             while (polarangle > PolarAngleMaximum)
             {
-                polarangle = polarangle - 180;
+                polarangle = 2 * PolarAngleMaximum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
         }
         #endregion

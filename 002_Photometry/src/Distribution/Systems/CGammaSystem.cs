@@ -433,13 +433,12 @@ namespace Photometry.Distribution.Systems
                 }
 
                 // compute total flux
-                for (int azimuthCounter = 0; azimuthCounter < azimuthanglediffs.Length; azimuthCounter++)
+                for (int azimuthCounter = 0; azimuthCounter < averageintensities.GetLength(0); azimuthCounter++)
                 {
                     for (int polarCounter = 0; polarCounter < polaranglediffs.Length; polarCounter++)
                     {
                         // averageintensities can have one fewer row than the width array (the 360
-                        // case). Indexing that extra row throws, and the outer catch rethrows the
-                        // error.
+                        // case); the plane at 360 starts no cell, and its width is 0.
                         result[azimuthCounter, polarCounter] = averageintensities[azimuthCounter, polarCounter] * polaranglediffs[polarCounter] * azimuthanglediffs[azimuthCounter];
                     }
                 }
@@ -611,7 +610,8 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// Wraps by whole turns; 360 stays 360 and is not mapped to 0.
+        /// Wraps C by whole turns; 360 stays 360 and is not mapped to 0. γ beyond a pole is
+        /// mirrored there and C turned by 180.
         /// </summary>
         public void EnsureRange(ref double azimuthangle, ref double polarangle)
         {
@@ -627,12 +627,15 @@ namespace Photometry.Distribution.Systems
 
             while (polarangle < PolarAngleMinimum)
             {
-                polarangle = polarangle + 180;
+                // Mirrored at the pole, with the plane turned by 180, gives the same direction.
+                polarangle = 2 * PolarAngleMinimum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
 
             while (polarangle > PolarAngleMaximum)
             {
-                polarangle = polarangle - 180;
+                polarangle = 2 * PolarAngleMaximum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
         }
     }

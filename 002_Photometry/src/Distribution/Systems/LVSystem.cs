@@ -471,8 +471,8 @@ namespace Photometry.Distribution.Systems
             {
                 double[,] meanintensities = new double[azimuthangles.Count, polarangles.Count - 1];
                 // When Max equals the largest listed angle, the mean-intensity grid gets one row
-                // fewer, so the last listed angle does not start a cell of its own. The width loop
-                // further down still runs over Count entries.
+                // fewer, so the last listed angle does not start a cell of its own; the flux loop
+                // further down runs over the rows of this grid.
                 if (azimuthangles.Max == azimuthangles.Angles.Max())
                 {
                     meanintensities = new double[azimuthangles.Count - 1, polarangles.Count - 1];
@@ -518,7 +518,7 @@ namespace Photometry.Distribution.Systems
                 }
 
                 double flux = 0;
-                for (int a = 0; a < xazimuthangles.Length; a++)
+                for (int a = 0; a < meanintensities.GetLength(0); a++)
                 {
                     double fluxint = 0;
                     for (int p = 0; p < xpolarangles.Length; p++)
@@ -642,8 +642,9 @@ namespace Photometry.Distribution.Systems
         }
 
         /// <summary>
-        /// Azimuth wraps by 360 and polar by 180, and both limits are inclusive. For example, L =
-        /// -90 becomes 270 and V = 200 becomes 20. NaN passes through unchanged.
+        /// Azimuth wraps by 360; V beyond a pole is mirrored there and L turned by 180, and both
+        /// limits are inclusive. For example, L = -90 becomes 270 and L 0, V 200 becomes L 180,
+        /// V 160. NaN passes through unchanged.
         /// </summary>
         public void EnsureRange(ref double azimuthangle, ref double polarangle)
         {
@@ -657,11 +658,14 @@ namespace Photometry.Distribution.Systems
             }
             while (polarangle < PolarAngleMinimum)
             {
-                polarangle = polarangle + 180;
+                // Mirrored at the pole, with the plane turned by 180, gives the same direction.
+                polarangle = 2 * PolarAngleMinimum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
             while (polarangle > PolarAngleMaximum)
             {
-                polarangle = polarangle - 180;
+                polarangle = 2 * PolarAngleMaximum - polarangle;
+                azimuthangle = azimuthangle + 180 > AzimuthAngleMaximum ? azimuthangle - 180 : azimuthangle + 180;
             }
         }
 
