@@ -32,6 +32,14 @@ namespace Photometry.Tests
             Assert.Equal(0.0, e[(int)FaceDirections.Top]);
             Scene fine = new Scene(new RectangularRoom(4, 4, 3), new Luminaire(new Point(2, 2, 2.5), Lambert));
             Assert.Equal(1000, fine.TotalDirectRoomFlux, 1000 * 0.01);
+            // A new raster or new luminaires give new results.
+            Assert.Equal(1000, fine.TotalFlux, 1);
+            fine.RasterCalculator = RasterCalculation.CalcRaster;
+            fine.RasterParameters = new object[] { 1, 1 };
+            Assert.Equal(e, fine.MeanIlluminances);
+            fine.Luminaires = new List<Luminaire> { new Luminaire(new Point(2, 2, 2.5), Lambert), new Luminaire(new Point(2, 2, 2.5), Lambert) };
+            Assert.Equal(2000, fine.TotalFlux, 1);
+            Assert.Equal(2 * e[(int)FaceDirections.Bottom], fine.MeanIlluminances[(int)FaceDirections.Bottom], 9);
         }
 
         [Fact]
@@ -150,6 +158,26 @@ namespace Photometry.Tests
             Assert.Equal(2, hit.Direction.Z, 9);
             Ray miss = new Ray(new Point(10, 10, 10), new Vector(1, 0, 0)).IntersectionRay(room);
             Assert.Equal(0, miss.Direction.Length);
+            // A face holds the points of its plane only, on neither side of it.
+            Surface floor = room.Faces[(int)FaceDirections.Bottom];
+            Assert.Equal(new[] { true, false, false }, new[] { 0.0, -5, 5 }.Select(z => floor.Contains(new Point(1, 1, z))));
+            // Surface parameters of a face spanned by u = (1,1,0) and v = (0,0,1): 2u + 3v, one normal away.
+            Surface slanted = new Surface(new Vector(0, 0, 0), new Vector(1, 1, 0), new Vector(0, 0, 1));
+            Vector st = slanted.GetPointToFace(new Point(2, 2, 3) + slanted.Normal);
+            Assert.Equal(new[] { 2.0, 3.0 }, new[] { Math.Round(st.X, 9), Math.Round(st.Y, 9) });
+        }
+
+        [Fact]
+        public void VectorAndPointRules()
+        {
+            Assert.False(Vector.LinearlyDependent(new Vector(1, 2, 3), new Vector(1, 2, 5)));
+            Assert.True(Vector.LinearlyDependent(new Vector(1, 0, 0), new Vector(-2, 0, 0)));
+            Assert.Single(new HashSet<Vector> { new Vector(1, 2, 3), new Vector(1, 2, 3) });
+            Vector a = new Vector(0.1, 0.3, 0.3);
+            Assert.Equal(new[] { 0.0, Math.PI }, new[] { Vector.IntersectionAngleRad(a, 3 * a), Vector.IntersectionAngleRad(a, -3 * a) });
+            Assert.Equal(new[] { 2, 2, 1, 0 }, new[] { Vector.GetFreeIndex(0, 1), Vector.GetFreeIndex(1, 0), Vector.GetFreeIndex(2, 0), Vector.GetFreeIndex(2, 1) });
+            Point x = new Point(1, 0, 0), y = new Point(0, 1, 0);
+            Assert.Equal(new[] { 1, -1 }, new[] { x.CompareTo(y), y.CompareTo(x) });
         }
 
         [Fact]

@@ -676,9 +676,6 @@ namespace Photometry.Raytracing
                 TF_WF = interreflexionValue.TF_WF;
                 TF_CF = interreflexionValue.TF_CF;
                 TF_SF = interreflexionValue.TF_SF;
-                // This break runs on every suspended call, pausing an attached debugger each time.
-                // Without a debugger it has no effect.
-                System.Diagnostics.Debugger.Break();
             }
 
             UF = fdLf * TF_FF + fRn * TF_WF + fuLf * TF_CF + fiLf * TF_SF;

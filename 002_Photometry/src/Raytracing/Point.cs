@@ -126,8 +126,8 @@ namespace Photometry.Raytracing
             get { return _infinity; }
         }
         /// <summary>
-        /// The order uses the sign of the summed differences, so distinct points can still compare
-        /// as neither larger nor smaller; (1,0,0) against (0,1,0) sums to 0 and gives -1 both ways.
+        /// The order uses the sign of the summed differences; distinct points whose differences
+        /// sum to 0 are ordered by X, then Y, so (1,0,0) is larger than (0,1,0).
         /// </summary>
         public int CompareTo(Point other)
         {
@@ -139,7 +139,7 @@ namespace Photometry.Raytracing
             {
                 comparingresult = 0;
             }
-            else if (x + y + z > 0.0)
+            else if (x + y + z > 0.0 || (x + y + z == 0.0 && (x > 0.0 || (x == 0.0 && y > 0.0))))
             {
                 comparingresult = 1;
             }

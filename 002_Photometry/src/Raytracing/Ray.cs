@@ -14,14 +14,11 @@ namespace Photometry.Raytracing
         /// The origin of the ray
         /// </summary>
         public Point Origin { get => _origin;
-            // Setting a new value calls Debugger.Break, so only the constructors assign these
-            // fields without stopping an attached debugger.
             set
             {
                 if (_origin != value)
                 {
                     _origin = value;
-                    System.Diagnostics.Debugger.Break();
                 }
             }
         }
@@ -34,7 +31,6 @@ namespace Photometry.Raytracing
                 if (_direction != value)
                 {
                     _direction = value;
-                    System.Diagnostics.Debugger.Break();
                 }
             }
         }
@@ -47,7 +43,6 @@ namespace Photometry.Raytracing
                 if (_target != value)
                 {
                     _target = value;
-                    System.Diagnostics.Debugger.Break();
                 }
             }
         }
@@ -166,7 +161,6 @@ namespace Photometry.Raytracing
                 }
                 if (distances.Count == 0)
                 {
-                    System.Diagnostics.Debugger.Break();
                     intersect = false;
                 }
                 else

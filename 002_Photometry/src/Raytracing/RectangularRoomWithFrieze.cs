@@ -95,17 +95,12 @@ namespace Photometry.Raytracing
         public override Boolean ContainsPoint(Point point)
         {
             Boolean contains = false;
-            Debugger.Break();
 
             if (point >= this.MinPoint)
             {
                 if (point <= this.MaxPoint)
                     contains = true;
-                else
-                    Debugger.Break();
             }
-            else
-                Debugger.Break();
 
             return contains;
         }

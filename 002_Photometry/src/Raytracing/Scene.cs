@@ -31,6 +31,9 @@ namespace Photometry.Raytracing
             set 
             {
                 this._luminaires = value; 
+                // Every total, illuminance and factor follows the luminaires.
+                this._totalFlux = this._totalLampFlux = this._downwardFlux = this._dlor = this._dlur = this._dF_C = null;
+                this.ResetComputations();
             }
         }
 
@@ -183,8 +186,8 @@ namespace Photometry.Raytracing
 
 
         /// <summary>
-        /// Setting the calculator or its parameters drops the cached raster points so they are
-        /// rebuilt on next read.
+        /// Setting the calculator or its parameters drops the cached raster points and the
+        /// results computed on them, so they are rebuilt on next read.
         /// </summary>
         public Func<Surface, object[], Point[,]> RasterCalculator
         {
@@ -193,6 +196,7 @@ namespace Photometry.Raytracing
             {
                 _rastercalculator = value;
                 this.RasterPoints = null;
+                this.ResetComputations();
             }
         }
 
@@ -203,6 +207,7 @@ namespace Photometry.Raytracing
             {
                 _rasterparameters = value;
                 this.RasterPoints = null;
+                this.ResetComputations();
             }
         }
 
@@ -458,9 +463,13 @@ namespace Photometry.Raytracing
         {
             this.MeanIlluminances = null;
             this.Illuminances = null;
+            this.AllLuminaireIlluminances = null;
             this.DirectFluxes = null;
             this.TotalDirectRoomFlux = 0;
             this._upwardFlux = null;
+            // The direct shares and the utilization factors follow the direct fluxes.
+            this._dF_F = this._dF_W = null;
+            this.ResetUtilizationFactors();
         }
 
         /// <summary>

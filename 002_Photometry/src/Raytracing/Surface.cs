@@ -445,9 +445,9 @@ namespace Photometry.Raytracing
                 return false;
             if (double.IsNaN(point.Z))
                 return false;
-            // Only the signed residual is compared, so any point on the negative side of the plane
-            // also counts as contained.
-            if (CoordinateForm[0] * point.X + CoordinateForm[1] * point.Y + CoordinateForm[2] * point.Z - CoordinateForm[3] < Math.Pow(10.0, -6.0))
+            // The size of the residual is compared, so a point on either side of the plane is not
+            // contained.
+            if (Math.Abs(CoordinateForm[0] * point.X + CoordinateForm[1] * point.Y + CoordinateForm[2] * point.Z - CoordinateForm[3]) < Math.Pow(10.0, -6.0))
             {
                 result = true;
             }
@@ -624,9 +624,8 @@ namespace Photometry.Raytracing
                         }
                         ul = 0;
                     }
-                    b = v4[vr] / v[vr];
-                    a = (v4[vr] - v4[ul]) / u[ul];
-                    Debugger.Break();
+                    b = v4[ul] / u[ul];
+                    a = (v4[vr] - b * u[vr]) / v[vr];
                 }
                 else if (v.HasAZeroDirection)
                 {
@@ -645,7 +644,6 @@ namespace Photometry.Raytracing
             else
             {
                 a = (v4[0] / u[0] - v4[1] / u[1]) / (v[0] - v[1]);
-                Debugger.Break();
                 if (v.HasOneDirection)
                 {
                     b = v4[v.OneDirectionIndex.Value] / v[v.OneDirectionIndex.Value];

@@ -320,12 +320,8 @@ namespace Photometry.Raytracing
                             this._nonzeroposition = i;
                         }
                     }
-                    // With no zero component the flag stays unset, so each call scans again and
-                    // ends at the fallback false.
-                    if (count > 0)
-                    {
-                        this._hasazerodirection = true;
-                    }
+                    // The result is kept, also when no component is zero.
+                    this._hasazerodirection = count > 0;
                 }
                 if (this._hasazerodirection.HasValue)
                 {
@@ -514,8 +510,8 @@ namespace Photometry.Raytracing
                 {
                     return false;
                 }
-                // Components are compared exactly. GetHashCode is per instance, so equal vectors
-                // do not share a hash.
+                // Components are compared exactly, and GetHashCode is built from them, so equal
+                // vectors share a hash.
                 return a.X == b.X && a.Y == b.Y && a.Z == b.Z;
             }
             else
@@ -526,8 +522,7 @@ namespace Photometry.Raytracing
         }
         public override int GetHashCode()
         {
-            var base1 = base.GetHashCode();
-            return base1;
+            return HashCode.Combine(X, Y, Z);
         }
         public static Vector CrossProduct(Vector a, Vector b)
         {
@@ -542,26 +537,12 @@ namespace Photometry.Raytracing
             return (a.X * b.X) + (a.Y * b.Y) + (a.Z * b.Z);
         }
         /// <summary>
-        /// The components are divided pairwise, so (1,2,3) and (2,4,6) give equal ratios of 0.5. A
-        /// zero component in b gives infinity or NaN, so vectors that both lie on a shared axis
-        /// plane may not be detected.
+        /// Parallel or antiparallel vectors, such as (1,2,3) and (2,4,6) or (1,0,0) and (-2,0,0),
+        /// have a zero cross product.
         /// </summary>
         public static bool LinearlyDependent(Vector a, Vector b)
         {
-            var result = false;
-            var vectoresult = a / b;
-            if((vectoresult.X != 0.0) && (vectoresult.Y == vectoresult.X | vectoresult.Z == vectoresult.X))
-            {
-                result = true;
-            }
-            if ((vectoresult.Y != 0.0) && (vectoresult.X == vectoresult.Y | vectoresult.Z == vectoresult.Y))
-            {
-                result = true;
-            }
-            if ((vectoresult.Z != 0.0) && (vectoresult.X == vectoresult.Z | vectoresult.Y == vectoresult.Z))
-            {
-                result = true;
-            }
+            var result = CrossProduct(a, b).LengthSquared == 0.0;
             return result;
         }
 
@@ -608,15 +589,14 @@ namespace Photometry.Raytracing
             {
                 return 0.0;
             }
-            return Math.Acos(dotproduct / radproduct);//this is the cosine of the intersectionangle, now lookup angle with reverse tan-cos-sin-thingymalob
+            return Math.Acos(Math.Clamp(dotproduct / radproduct, -1.0, 1.0));//this is the cosine of the intersectionangle, now lookup angle with reverse tan-cos-sin-thingymalob
         }
         public static double IntersectionAngleDeg(Vector a, Vector b)
         {
             return Trigonometry.Degree(IntersectionAngleRad(a,b));
         }
         /// <summary>
-        /// Returns the third axis index for two distinct indices; the pair (1,0) is not handled and
-        /// falls through to 0.
+        /// Returns the third axis index for two distinct indices.
         /// </summary>
         internal static int GetFreeIndex(int index1, int index2)
         {
@@ -626,6 +606,10 @@ namespace Photometry.Raytracing
                 return 0;
             }
             if (index1 == 0 && index2 == 1)
+            {
+                return 2;
+            }
+            if (index1 == 1 && index2 == 0)
             {
                 return 2;
             }
