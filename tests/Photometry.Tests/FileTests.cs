@@ -138,6 +138,7 @@ namespace Photometry.Tests
             Assert.Equal(new[] { -90.0, -45, 0, 45, 90 }, typeB.AzimuthAngles.FullAngles);
             Assert.Equal(491.9, typeB.Interpolate(-45, 15), 9);
             Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("TILT=NONE", "")));
+            Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("IESNA:LM-63-1995", "IESNA:LM-63-1991")));
             // Wrapped candela rows are regrouped row by row; a line holding more values than one group ends the regrouping.
             Assert.Equal(new[] { "1 2 3", "4 5 6", "7 8 9" }, IESHelper.CheckLineLength(new[] { "1 2", "3", "4 5 6", "7", "8 9" }, 3, 0, false));
             System.Threading.Tasks.Task<string[]> joined = System.Threading.Tasks.Task.Run(() => IESHelper.CheckLineLength(new[] { "0 15", "30 45 0 90" }, 3, 0, true));
