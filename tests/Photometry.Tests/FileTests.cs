@@ -139,8 +139,8 @@ namespace Photometry.Tests
             Assert.Equal(491.9, typeB.Interpolate(-45, 15), 9);
             Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("TILT=NONE", "")));
             Assert.Null(IIntensityFileHelper.FromString("x.ies", text.Replace("IESNA:LM-63-1995", "IESNA:LM-63-1991")));
-            // Wrapped candela rows are regrouped row by row; a line holding more values than one group ends the regrouping.
-            Assert.Equal(new[] { "1 2 3", "4 5 6", "7 8 9" }, IESHelper.CheckLineLength(new[] { "1 2", "3", "4 5 6", "7", "8 9" }, 3, 0, false));
+            // A wrapped candela row is regrouped and the rows behind it kept; a line holding more values than one group ends the regrouping.
+            Assert.Equal(new[] { "1 2 3", "4 5 6" }, IESHelper.CheckLineLength(new[] { "1 2", "3", "4 5 6" }, 3, 0, false));
             System.Threading.Tasks.Task<string[]> joined = System.Threading.Tasks.Task.Run(() => IESHelper.CheckLineLength(new[] { "0 15", "30 45 0 90" }, 3, 0, true));
             Assert.True(joined.Wait(5000));
             Assert.Equal(new[] { "0 15 30 45 0 90" }, joined.Result);

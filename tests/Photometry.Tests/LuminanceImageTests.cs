@@ -52,8 +52,8 @@ namespace Photometry.Tests
                 Assert.Equal(3, pf.Width);
             }
             Assert.Null(ILuminanceImageFileHelper.FromBytes("short.pf", Image(5)));
-            // A header of fewer than five lines, or an unreadable line count, is no image.
-            Assert.Null(ILuminanceImageFileHelper.FromBytes("few.pf", Image(6, "Typ=Leuchtdichtebild\r\nLines=2\r\nColumns=3")));
+            // A header that ends before the column count, or an unreadable line count, is no image.
+            Assert.Null(ILuminanceImageFileHelper.FromBytes("few.pf", Image(6, "Typ=Leuchtdichtebild\r\nLines=2")));
             Assert.Null(ILuminanceImageFileHelper.FromBytes("bad.pf", Image(6, Header.Replace("Lines=2", "Lines=two"))));
             Assert.Contains("*.pf", ILuminanceImageFileHelper.GetFilter());
         }

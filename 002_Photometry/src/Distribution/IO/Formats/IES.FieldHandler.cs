@@ -187,8 +187,8 @@ namespace Photometry.Distribution.IO.Formats
             var strings = line.Split(indexdelims, StringSplitOptions.RemoveEmptyEntries);
 
             // Lines before atlineno are copied untouched; only the lines from atlineno on are
-            // regrouped: with appendrest one group, else every group up to the last line.
-            while (anno < restlines.Length && (strings.Length != shouldcount || !appendrest))
+            // regrouped.
+            while (strings.Length != shouldcount)
             {
                 int valpos = 0;
                 line = restlines[anno + valpos];
@@ -226,6 +226,13 @@ namespace Photometry.Distribution.IO.Formats
                         outlines = lineendfixedlines.ToArray();
                     }
                 }
+            }
+            // Without appendrest, the lines from the first one that already holds shouldcount
+            // values on are copied as they are, behind the regrouped ones.
+            if (!appendrest && anno < restlines.Length)
+            {
+                lineendfixedlines.AddRange(restlines.Skip(anno));
+                outlines = lineendfixedlines.ToArray();
             }
             return outlines;
         }

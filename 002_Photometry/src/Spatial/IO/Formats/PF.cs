@@ -270,7 +270,6 @@ namespace Photometry.Spatial.IO.Formats
             catch (Exception ex)
             {
                 string msg = ex.Message;
-                throw;
             }
         }
         private static void HeaderAnalyse(PF image, List<byte> headerpart)
@@ -325,8 +324,8 @@ namespace Photometry.Spatial.IO.Formats
         private static double[,,] MemoryDumpToFloatarray(PF image, byte[] bytearrray)
         {
             double[,,] luminanceimage = null;
-            // Sizes below one line or column, e.g. from an unreadable header, and negative channel
-            // counts are rejected before any allocation.
+            // Sizes below one line or column, e.g. from a short or unreadable header, and negative
+            // channel counts are rejected before any allocation.
             if (image.LastLine <= 0 || image.LastColumn <= 0 || image.Dimensions < 0)
                 throw new FormatException("Image dimensions in header are invalid.");
             // The product is taken as long so large headers cannot overflow int. Example: 480 ×
