@@ -97,6 +97,18 @@ namespace Photometry.Tests
             Assert.Equal(90, half[half.GetIndex(90)]);
             // A full list that is not equidistant keeps its own angles.
             Assert.Equal(new double[] { 0, 10, 30, 60, 90, 180 }, CircularAngleList.FromFullAngleList(new double[] { 0, 10, 30, 60, 90, 180, 270, 300 }, Symmetries.C0_C180).Angles);
+            // Its full circle mirrors the stored planes as the symmetry does.
+            double[] uneven = { 0, 20, 45, 90, 135, 160, 180, 200, 225, 270, 315, 340 };
+            IntensityDistribution c0c180 = Distributions.Make(new CGammaSystem(), CircularAngleList.FromFullAngleList(uneven, Symmetries.C0_C180), new AngleList(0, 180, 5), (a, p) => 100 + 50 * Math.Cos(a * Math.PI / 180));
+            Assert.Equal(uneven, c0c180.AzimuthAngles.FullAngles);
+            Assert.Equal(53.0, c0c180.Interpolate(200, 45), 1);
+            Assert.Equal(100.0, c0c180.Interpolate(270, 45), 6);
+            Assert.Equal(Isotropic, c0c180.TotalFlux, 1);
+            Assert.Equal(uneven, CircularAngleList.FromFullAngleList(uneven, Symmetries.C90_C270).FullAngles);
+            Assert.Equal(uneven, CircularAngleList.FromFullAngleList(uneven, Symmetries.C0_C180_AND_C90_C270).FullAngles);
+            // On planes 0, 80, 90, 100, 180, 270 the stored C90 is not a quarter of the planes.
+            IntensityDistribution c90c270 = Distributions.Make(new CGammaSystem(), new CircularAngleList(new double[] { 90, 100, 180, 270 }, Symmetries.C90_C270), new AngleList(0, 180, 5), (a, p) => 100 + a);
+            Assert.Equal(new[] { 280.0, 200.0, 190.0 }, new[] { 0.0, 80.0, 90.0 }.Select(c => c90c270.Interpolate(c, 45)));
         }
 
         [Fact]
@@ -179,6 +191,10 @@ namespace Photometry.Tests
                 Assert.Equal(Isotropic, cgamma.TotalFlux, 6);
                 Assert.All(cgamma.DIntensities.Cast<double>(), i => Assert.Equal(100, i, 6));
             }
+            // Onto a C90–C270 grid the stored planes keep their own angles.
+            IntensityDistribution cosine = Distributions.Make(new CGammaSystem(), (a, p) => 100 + 50 * Math.Cos(a * Math.PI / 180));
+            IntensityDistribution half = cosine.ConvertTo(new CGammaSystem(), Enumerable.Range(0, 13).Select(i => 90.0 + 15 * i).ToArray(), Enumerable.Range(0, 37).Select(i => 5.0 * i).ToArray(), false);
+            Assert.Equal(new[] { 100.0, 50.0, 100.0 }, new[] { 90.0, 180.0, 270.0 }.Select(c => Math.Round(half.Interpolate(c, 45), 6)));
         }
 
         [Fact]

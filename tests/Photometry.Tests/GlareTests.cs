@@ -55,7 +55,12 @@ namespace Photometry.Tests
         [Fact]
         public void Cie117ComputesWithTheReferenceDownlight()
         {
-            Assert.True(new UGRComputation(new Luminaire(new Point(), Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p)))).Compute_CIE117());
+            UGRComputation computation = new UGRComputation(new Luminaire(new Point(), Distributions.Make(new CGammaSystem(), (a, p) => Distributions.Lambert(p))));
+            Assert.True(computation.Compute_CIE117());
+            // Each room index hands on its scene; the utilization factor grows with the room.
+            Assert.Equal(DINEN13032_2.Ks, computation.ComputationScenes.Select(s => Math.Round(s.Room.k, 2)));
+            double[] ufs = computation.ComputationScenes.Select(s => s.UF_F).ToArray();
+            Assert.Equal(ufs.OrderBy(u => u), ufs);
         }
 
         [Fact]

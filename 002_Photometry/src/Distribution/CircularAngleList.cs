@@ -74,8 +74,8 @@ namespace Photometry.Distribution
         }
 
         /// <summary>
-        /// Widens the stored angles toward 360 with the step set by the symmetry; decimal steps
-        /// keep 0.1 degree grids from drifting.
+        /// Widens the stored angles toward 360 with the step set by the symmetry, or mirrors a grid
+        /// that is not equidistant; decimal steps keep 0.1 degree grids from drifting.
         /// </summary>
         private List<double> ManageSymmetry(List<double> angles, Symmetries symmetry, double rotationalcirculardelta)
         {
@@ -146,6 +146,13 @@ namespace Photometry.Distribution
 
                 default:
                     break;
+            }
+            // A stored grid that is not equidistant is mirrored as its symmetry does; stepping on by
+            // the first gap would give planes that no stored plane mirrors to.
+            if (!Equidistant && this.Symmetry != Symmetries.NoSymmetry && this.Symmetry != Symmetries.Rotational)
+            {
+                double mirror = this.Symmetry == Symmetries.C90_C270 ? 540 : 360;
+                temp = angles.Concat(angles.Select(a => mirror - a)).Concat(this.Symmetry == Symmetries.C0_C180_AND_C90_C270 ? angles.SelectMany(a => new[] { 180 - a, 180 + a }) : new double[0]).Select(a => a % 360).Distinct().OrderBy(a => a).ToList();
             }
             return temp;
         }

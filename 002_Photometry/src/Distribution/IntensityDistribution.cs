@@ -830,7 +830,7 @@ namespace Photometry.Distribution
 					{
 						// This is the azimuth, polar order. The resulting quaternion is the target
 						// direction, and System.GetAngles turns it back into source-system angles.
-						Quaternion targetquaternion = targetsystem.GetQuaternion(targetazimuthangles[iazimuth], targetpolarangles[ipolar]);
+						Quaternion targetquaternion = targetsystem.GetQuaternion(targetazimuthangles.Angles[iazimuth], targetpolarangles[ipolar]);
 						double[] sourceangles = System.GetAngles(targetquaternion);                 // sourceangles = the angles of the initial distribution system that hit the target
 						// Rounding removes float noise so that the exact-hit equality checks in
 						// QuaternionInterpolation can match grid angles.

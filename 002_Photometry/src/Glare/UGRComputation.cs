@@ -93,7 +93,8 @@ namespace Photometry.Glare
                 double[,] partialfluxes = new double[DINEN13032_2.Ks.Count, DINEN13032_2.SHRs.Count];
                 double[,] shrs = new double[DINEN13032_2.Ks.Count, DINEN13032_2.SHRs.Count];
 
-                //partialfluxes result
+                //partialfluxes result; each room index's scene keeps its UF_F and DF_F in ComputationScenes
+                ComputationScenes = new List<Scene>();
                 for (int i = 0; i < DINEN13032_2.Ks.Count; i++)
                 {
                     double k = DINEN13032_2.Ks[i];
@@ -113,6 +114,7 @@ namespace Photometry.Glare
                     scene.DivideLuminaires = false;
 
                     var ufresult = scene.UF_F;
+                    ComputationScenes.Add(scene);
 
                     DINEN13032_2.CalcUF(IntensityDistribution, k, 1.0, false);
 

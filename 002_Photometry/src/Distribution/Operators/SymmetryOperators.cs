@@ -156,7 +156,8 @@ namespace Photometry.Distribution.Operators
                     int[] mapping = new int[azimuthangles.FullCount];
                     int fullcount = azimuthangles.FullCount;
                     int halffullcount = fullcount / 2;
-                    int quarterfullcount = halffullcount / 2;
+                    // C90 stands at its own index, which on an uneven grid is not a quarter of the planes.
+                    int quarterfullcount = azimuthangles.FullAngles.IndexOf(90);
                     // Each full plane index gets the stored row it mirrors. Any unfilled entry
                     // stays 0 and copies row 0.
                     int anglestepamount = (intensities.GetLength(0) - 1) / 2;
