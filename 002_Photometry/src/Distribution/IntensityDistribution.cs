@@ -1440,7 +1440,7 @@ namespace Photometry.Distribution
                 }
 
                 List<double> factorsA = new List<double>();
-                List<double> anglesints = new List<double>();
+                List<double> foundanglesA = new List<double>();
                 if (indicesA.Count > 0)
                 {
                     for (int i = 0; i < indicesA.Count; i++)
@@ -1448,12 +1448,12 @@ namespace Photometry.Distribution
                         double factor = (leveltofind - valuesA[i][0]) / (valuesA[i][1] - valuesA[i][0]);
                         double foundangle = anglesA[i][0] + (anglesA[i][1] - anglesA[i][0]) * factor;
                         factorsA.Add(factor);
-                        anglesints.Add(foundangle);
+                        foundanglesA.Add(foundangle);
                     }
                 }
 
                 List<double> factorsD = new List<double>();
-                List<double> angleisnd = new List<double>();
+                List<double> foundanglesD = new List<double>();
                 if (indicesD.Count > 0)
                 {
                     for (int i = 0; i < indicesD.Count; i++)
@@ -1461,24 +1461,24 @@ namespace Photometry.Distribution
                         double factor = (leveltofind - valuesD[i][0]) / (valuesD[i][1] - valuesD[i][0]);
                         double foundangle = anglesD[i][0] + (anglesD[i][1] - anglesD[i][0]) * factor;
                         factorsD.Add(factor);
-                        angleisnd.Add(foundangle);
+                        foundanglesD.Add(foundangle);
                     }
                 }
                 if (indicesA.Count == 0 && indicesD.Count == 0)
                 {
                     return -1;
                 }
-                else if (angleisnd == null || angleisnd.Count == 0)
+                else if (foundanglesD == null || foundanglesD.Count == 0)
                 {
                     retval = MathHelper.MinusOne;
                 }
-                else if (angleisnd.Count == 1)
+                else if (foundanglesD.Count == 1)
                 {
-                    retval = angleisnd[0];
+                    retval = foundanglesD[0];
                 }
                 else
                 {
-                    if (angleisnd.Count == 2)
+                    if (foundanglesD.Count == 2)
                     {
                         int currentdownindex = indicesD.First()[0];
                         int currentupindex = indicesD.Last()[1];
@@ -1492,18 +1492,18 @@ namespace Photometry.Distribution
                         }
                         if (currentmaxint / leveltofind > this.fwtm_decision_factor)
                         {
-                            retval = angleisnd.Last();
+                            retval = foundanglesD.Last();
                         }
                         else
                         {
-                            retval = angleisnd.First();
+                            retval = foundanglesD.First();
                         }
                     }
                     // A result of exactly 0.0 is treated as unset, so a real crossing at 0 degrees
                     // is replaced by the last falling crossing.
                     if (retval == 0.0)
                     {
-                        retval = angleisnd.Last();
+                        retval = foundanglesD.Last();
                     }
                 }
             }
@@ -1565,7 +1565,7 @@ namespace Photometry.Distribution
                 }
 
                 List<double> factorsA = new List<double>();
-                List<double> anglesints = new List<double>();
+                List<double> foundanglesA = new List<double>();
                 if (indicesA.Count > 0)
                 {
                     for (int i = 0; i < indicesA.Count; i++)
@@ -1573,12 +1573,12 @@ namespace Photometry.Distribution
                         double factor = (leveltofind - valuesA[i][0]) / (valuesA[i][1] - valuesA[i][0]);
                         double foundangle = anglesA[i][0] + (anglesA[i][1] - anglesA[i][0]) * factor;
                         factorsA.Add(factor);
-                        anglesints.Add(foundangle);
+                        foundanglesA.Add(foundangle);
                     }
                 }
 
                 List<double> factorsD = new List<double>();
-                List<double> angleisnd = new List<double>();
+                List<double> foundanglesD = new List<double>();
                 if (indicesD.Count > 0)
                 {
                     for (int i = 0; i < indicesD.Count; i++)
@@ -1586,20 +1586,20 @@ namespace Photometry.Distribution
                         double factor = (leveltofind - valuesD[i][0]) / (valuesD[i][1] - valuesD[i][0]);
                         double foundangle = anglesD[i][0] + (anglesD[i][1] - anglesD[i][0]) * factor;
                         factorsD.Add(factor);
-                        angleisnd.Add(foundangle);
+                        foundanglesD.Add(foundangle);
                     }
                 }
                 if (indicesA.Count == 0 && indicesD.Count == 0)
                 {
                     return null;
                 }
-                else if (angleisnd == null || angleisnd.Count == 0 || anglesints == null || anglesints.Count == 0)
+                else if (foundanglesD == null || foundanglesD.Count == 0 || foundanglesA == null || foundanglesA.Count == 0)
                 {
                     retval = null;
                 }
-                else if (angleisnd.Count == 1 && anglesints.Count == 1)
+                else if (foundanglesD.Count == 1 && foundanglesA.Count == 1)
                 {
-                    retval = new double[] { anglesints[0], angleisnd[0] };
+                    retval = new double[] { foundanglesA[0], foundanglesD[0] };
                 }
                 else
                 {
@@ -1607,7 +1607,7 @@ namespace Photometry.Distribution
                     // peak between the crossings is more than twice the level, the last pair is
                     // used; otherwise the first pair is used. The peak scan starts from 0.0, so
                     // negative intensities never become the peak.
-                    if (angleisnd.Count == 2)
+                    if (foundanglesD.Count == 2)
                     {
                         int currentdownindex = indicesD.First()[0];
                         int currentupindex = indicesD.Last()[1];
@@ -1621,22 +1621,22 @@ namespace Photometry.Distribution
                         }
                         if (currentmaxint / leveltofind > this.fwtm_decision_factor)
                         {
-                            retval = new double[] { anglesints.Last(), angleisnd.Last() };
+                            retval = new double[] { foundanglesA.Last(), foundanglesD.Last() };
                         }
                         else
                         {
-                            retval = new double[] { anglesints.First(), angleisnd.First() };
+                            retval = new double[] { foundanglesA.First(), foundanglesD.First() };
                         }
                     }
                     else
                     {
                         // With more than two crossings, or with mismatched counts, the first
                         // rising and first falling crossings are taken.
-                        retval = new double[] { anglesints[0], angleisnd[0] };
+                        retval = new double[] { foundanglesA[0], foundanglesD[0] };
                     }
                     if (retval == null)
                     {
-                        retval = new double[] { angleisnd.Last() };
+                        retval = new double[] { foundanglesD.Last() };
                     }
                 }
             }

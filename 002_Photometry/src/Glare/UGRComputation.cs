@@ -377,7 +377,7 @@ namespace Photometry.Glare
             }
             catch(Exception e)
             {
-                var testdings = e.Message;
+                var mess = e.Message;
                 ugr = double.NaN;
             }
             return ugr;

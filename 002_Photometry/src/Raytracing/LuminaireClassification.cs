@@ -196,8 +196,8 @@ namespace Photometry.Raytracing
             scene.DivideLuminaires = false;
             double totalFlux = distribution.TotalFlux;
             double totalLampFlux = distribution.TotalFlux;
-            double download = distribution.DownwardFluxFraction;
-            double upload = distribution.UpwardFluxFraction;
+            double downwardfluxfraction = distribution.DownwardFluxFraction;
+            double upwardfluxfraction = distribution.UpwardFluxFraction;
             double totalDirectRoomFlux = scene.TotalDirectRoomFlux;
             // Scales the direct surface fluxes so their total never exceeds the scene flux; the
             // Math.Min caps the factor at 1.
@@ -205,7 +205,7 @@ namespace Photometry.Raytracing
             factor = Math.Min(factor, 1.0);
             // Reverse() walks the bands from "E" up to "A", so a fraction of 0.5 first meets the
             // upper bound 0.6 and gives "C"; a value above 1.0 falls back to "A".
-            string phi_u_letter = LuminaireClassification.FindLetter(download,
+            string phi_u_letter = LuminaireClassification.FindLetter(downwardfluxfraction,
                  PhiU_Letters.Reverse(), "A");
              
             

@@ -495,7 +495,7 @@ namespace Photometry.Raytracing
 
         public override bool Equals(object obj)
         {
-            bool retrunvalue = false;
+            bool returnvalue = false;
             if (obj is Vector)
             {
                 var a = this;
@@ -516,9 +516,9 @@ namespace Photometry.Raytracing
             }
             else
             {
-                retrunvalue = false;
+                returnvalue = false;
             }
-            return retrunvalue;
+            return returnvalue;
         }
         public override int GetHashCode()
         {

@@ -46,13 +46,13 @@ namespace Photometry.Distribution.Operators
             bool result = true;
             try
             {
-                int aanived = polarangles.GetIndex(system.PolarAngleMinimum);
-                int danived = polarangles.GetIndex(system.PolarAngleMaximum);
-                if (aanived >= 0)
-                    result &= CheckMeanValue(intensities, aanived, system);
+                int minpolarindex = polarangles.GetIndex(system.PolarAngleMinimum);
+                int maxpolarindex = polarangles.GetIndex(system.PolarAngleMaximum);
+                if (minpolarindex >= 0)
+                    result &= CheckMeanValue(intensities, minpolarindex, system);
                 
-                if (danived >= 0)
-                    result &= CheckMeanValue(intensities, danived, system);
+                if (maxpolarindex >= 0)
+                    result &= CheckMeanValue(intensities, maxpolarindex, system);
             }
             catch (Exception e)
             {
@@ -69,13 +69,13 @@ namespace Photometry.Distribution.Operators
             bool result = false;
             try
             {
-                int aanived = polarangles.GetIndex(system.PolarAngleMinimum);
-                int danived = polarangles.GetIndex(system.PolarAngleMaximum);
-                if (aanived >= 0)
-                    result |= CheckMeanValueCorrect(ref intensities, aanived, system);
+                int minpolarindex = polarangles.GetIndex(system.PolarAngleMinimum);
+                int maxpolarindex = polarangles.GetIndex(system.PolarAngleMaximum);
+                if (minpolarindex >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, minpolarindex, system);
 
-                if (danived >= 0)
-                    result |= CheckMeanValueCorrect(ref intensities, danived, system);
+                if (maxpolarindex >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, maxpolarindex, system);
             }
             catch (Exception e)
             {
@@ -176,13 +176,13 @@ namespace Photometry.Distribution.Operators
             bool result = true;
             try
             {
-                int aanived = azimuthangles.GetIndex(system.PolarAngleMinimum);
-                int danived = azimuthangles.GetIndex(system.PolarAngleMaximum);
-                if (aanived >= 0)
-                    result &= CheckMeanValue(intensities, aanived);
+                int minpolarindex = azimuthangles.GetIndex(system.PolarAngleMinimum);
+                int maxpolarindex = azimuthangles.GetIndex(system.PolarAngleMaximum);
+                if (minpolarindex >= 0)
+                    result &= CheckMeanValue(intensities, minpolarindex);
 
-                if (danived >= 0)
-                    result &= CheckMeanValue(intensities, danived);
+                if (maxpolarindex >= 0)
+                    result &= CheckMeanValue(intensities, maxpolarindex);
             }
             catch (Exception e)
             {
@@ -196,13 +196,13 @@ namespace Photometry.Distribution.Operators
             bool result = false;
             try
             {
-                int aanived = azimuthangles.GetIndex(system.PolarAngleMinimum);
-                int danived = azimuthangles.GetIndex(system.PolarAngleMaximum);
-                if (aanived >= 0)
-                    result |= CheckMeanValueCorrect(ref intensities, aanived, system);
+                int minpolarindex = azimuthangles.GetIndex(system.PolarAngleMinimum);
+                int maxpolarindex = azimuthangles.GetIndex(system.PolarAngleMaximum);
+                if (minpolarindex >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, minpolarindex, system);
 
-                if (danived >= 0)
-                    result |= CheckMeanValueCorrect(ref intensities, danived, system);
+                if (maxpolarindex >= 0)
+                    result |= CheckMeanValueCorrect(ref intensities, maxpolarindex, system);
             }
             catch (Exception e)
             {

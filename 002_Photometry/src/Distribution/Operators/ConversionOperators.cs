@@ -22,10 +22,10 @@ namespace Photometry.Distribution.Operators
         {            
             // The source azimuth angles go into the circular list and the polar angles into the
             // plain list before both reach the distribution constructor.
-            CircularAngleList ps = new CircularAngleList(sourceazimuthangles, true);
-            AngleList ass = new AngleList(sourcepolarangles);
-            IntensityDistribution sd = new IntensityDistribution(sourcesystem, ps, ass, intensities);
-            IntensityDistribution result = sd.ConvertTo(targetsystem, targetazimuthangle_delta, targetpolarangle_delta, luminousfluxcorrection);            
+            CircularAngleList sourceazimuthlist = new CircularAngleList(sourceazimuthangles, true);
+            AngleList sourcepolarlist = new AngleList(sourcepolarangles);
+            IntensityDistribution sourcedistribution = new IntensityDistribution(sourcesystem, sourceazimuthlist, sourcepolarlist, intensities);
+            IntensityDistribution result = sourcedistribution.ConvertTo(targetsystem, targetazimuthangle_delta, targetpolarangle_delta, luminousfluxcorrection);            
             return result.DIntensities;
         }       
 
@@ -64,10 +64,10 @@ namespace Photometry.Distribution.Operators
             // going through RawConvert.
             if (sourcesystem.CanDoRawConvert(targetsystem))
             {
-                CircularAngleList ps = new CircularAngleList(sourceazimuthangles, true);
-                AngleList ass = new AngleList(sourcepolarangles);
-                IntensityDistribution sd = new IntensityDistribution(sourcesystem, ps, ass, intensities);
-                id = sd.RawConvertTo(targetsystem);                
+                CircularAngleList sourceazimuthlist = new CircularAngleList(sourceazimuthangles, true);
+                AngleList sourcepolarlist = new AngleList(sourcepolarangles);
+                IntensityDistribution sourcedistribution = new IntensityDistribution(sourcesystem, sourceazimuthlist, sourcepolarlist, intensities);
+                id = sourcedistribution.RawConvertTo(targetsystem);                
             }
             return id;
         }

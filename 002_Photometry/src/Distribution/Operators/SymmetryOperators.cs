@@ -101,13 +101,13 @@ namespace Photometry.Distribution.Operators
                 }
                 for (int i = 0; i < result.GetLength(0); i++)
                 {
-                    var temmapping = mapping[i];
+                    var tempmapping = mapping[i];
                     for (int j = 0; j < result.GetLength(1); j++)
                     {                        
                         List<double> newmapping = new List<double>();
-                        for (int k = 0; k < temmapping.Count; k++)
+                        for (int k = 0; k < tempmapping.Count; k++)
                         {
-                            var mappedindex = temmapping[k];
+                            var mappedindex = tempmapping[k];
                             newmapping.Add(intensities[mappedindex, j]);
                         }
                         double mergedvalue = 0.0;

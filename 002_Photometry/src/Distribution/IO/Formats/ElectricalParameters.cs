@@ -15,7 +15,7 @@ namespace Photometry.Distribution.IO.Formats
         private string _futureuse;
         public string FutureUse { get { return _futureuse; } set { _futureuse = value; } }
 
-        #region Altar
+        #region IESFieldHandler
         public override int LineLength
         {
             get

@@ -495,8 +495,8 @@ namespace Photometry.Distribution.IO.Formats
                 // lines remain in arraylines.
                 switch (tiltline)
                 {
-                    case "TILT=INCLUDE": break;
-                    case "TILT=NONE": break;
+                    case tiltinclude: break;
+                    case tiltnone: break;
                     default: break; // Indicates a file to another file in <tilt> filename, temp month etc.
                 }
 

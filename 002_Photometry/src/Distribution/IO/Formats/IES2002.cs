@@ -283,7 +283,7 @@ namespace Photometry.Distribution.IO.Formats
         /// </summary>
         public new bool ReadString(string alllines)
         {
-            bool wartrue = false;
+            bool readsuccess = false;
             try
             {
                 // The header ends on the line that starts with the TILT sequence, so the keyword
@@ -448,14 +448,14 @@ namespace Photometry.Distribution.IO.Formats
 
 
                 // Reached only if nothing above threw.
-                wartrue = true;
+                readsuccess = true;
             }
             catch (Exception exc)
             {
-                System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
-                wartrue = false;
+                string errMessage = exc.Message;
+                readsuccess = false;
             }
-            return wartrue;
+            return readsuccess;
         }
         /// <summary>
         /// Writes one "[KEY] value" line per keyword with a value (not null, 0 or no date), in
@@ -463,7 +463,7 @@ namespace Photometry.Distribution.IO.Formats
         /// </summary>
         public override string WriteString()
         {
-            string wartstring = "";
+            string ieswrite = "";
             try
             {
                 List<string> strings = new List<string>();
@@ -476,16 +476,16 @@ namespace Photometry.Distribution.IO.Formats
                     }
                 }
 
-                wartstring = WriteString(strings);
+                ieswrite = WriteString(strings);
 
             }
             catch (Exception exc)
             {
-                System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
-                wartstring = "";
+                string errMessage = exc.Message;
+                ieswrite = "";
             }
 
-            return wartstring;
+            return ieswrite;
         }
 
         /// <summary>
@@ -537,7 +537,7 @@ namespace Photometry.Distribution.IO.Formats
             }
             catch (Exception exc)
             {
-                System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
+                string errMessage = exc.Message;
             }
 
             return stringvalue;

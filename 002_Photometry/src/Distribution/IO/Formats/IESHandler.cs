@@ -24,24 +24,24 @@ namespace Photometry.Distribution.IO.Formats
                     .Single() as IESKeywordAttribute).Keyword;
 
                 Type restype = typeof(T);
-                int pstarticudkeystart = line.IndexOf("[" + ieskeyword.Keyword + "]");
+                int keystart = line.IndexOf("[" + ieskeyword.Keyword + "]");
 
-                if (pstarticudkeystart >= 0)
+                if (keystart >= 0)
                 {
-                    int pstatkeyend = line.IndexOf("[", pstarticudkeystart + 1);
+                    int keyend = line.IndexOf("[", keystart + 1);
                     // IndexOf from start+1 returns -1 when no later '[' exists, so this branch
                     // covers the last keyword before the TILT line.
-                    if (pstatkeyend < 1) //if there there is a tilt line directly after the keyword thats no comment
+                    if (keyend < 1) //if there there is a tilt line directly after the keyword thats no comment
                     {
-                        pstatkeyend = line.IndexOf("TILT=");
+                        keyend = line.IndexOf(IES.tiltsequence);
                     }
                     string restring = line.Substring
-                        (pstarticudkeystart, pstatkeyend - pstarticudkeystart)
+                        (keystart, keyend - keystart)
                         .TrimEnd(new char[] { '\r', '\n' })
                         .Replace("[" + ieskeyword.Keyword + "]", String.Empty)
                         .TrimStart(new char[] { ' ' });
 
-                    T wart = default(T);
+                    T wert = default(T);
                     if (restype == typeof(DateTime))
                     {
                         // Formats are tried in this order and the first match wins. An ambiguous
@@ -62,7 +62,7 @@ namespace Photometry.Distribution.IO.Formats
                             catch (Exception exc)
                             {
                                 String exceptionstring = exc.Message;
-                                wart = default(T);
+                                wert = default(T);
                                 c++;
                                 gotdate = false;
                             }
@@ -71,16 +71,16 @@ namespace Photometry.Distribution.IO.Formats
                         restdate.ToString(culturestr);
 
                         // A text that matches no format keeps default(T).
-                        if (gotdate) wart = (T)Convert.ChangeType(restdate, typeof(DateTime));
+                        if (gotdate) wert = (T)Convert.ChangeType(restdate, typeof(DateTime));
                     }
                     else
                     {
                         // Non-date values use Convert.ChangeType, which parses with the current
                         // culture.
-                        wart = (T)Convert.ChangeType(restring, typeof(T));
+                        wert = (T)Convert.ChangeType(restring, typeof(T));
                     }
 
-                    return wart;
+                    return wert;
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace Photometry.Distribution.IO.Formats
             }
             catch (Exception exc)
             {
-                System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
+                string errMessage = exc.Message;
                 return default(T);
             }
         }
@@ -125,7 +125,7 @@ namespace Photometry.Distribution.IO.Formats
             }
             catch (Exception exc)
             {
-                System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
+                string errMessage = exc.Message;
                 return default(T);
 
             }
@@ -303,7 +303,7 @@ namespace Photometry.Distribution.IO.Formats
                     }
                     catch (Exception exc)
                     {
-                        System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
+                        string errMessage = exc.Message;
                     }
                 }
             }
@@ -325,7 +325,7 @@ namespace Photometry.Distribution.IO.Formats
                     }
                     catch (Exception exc)
                     {
-                        System.Threading.Interlocked.Exchange(ref exc, exc).Message.ToString();
+                        string errMessage = exc.Message;
                     }
                 }
             }

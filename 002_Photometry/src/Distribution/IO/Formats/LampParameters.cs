@@ -10,7 +10,7 @@ namespace Photometry.Distribution.IO.Formats
         public decimal Lumens { get { return _lumens; } set { _lumens = value; } }
         public decimal CandelaMultiplier { get { return _candelamultiplier; } set { _candelamultiplier = value; } }
 
-        #region Altar
+        #region IESFieldHandler
         public override int LineLength
         {
             get

@@ -48,7 +48,7 @@ namespace Photometry.Distribution.IO.Formats
         }
 
 
-        #region Altar
+        #region IESFieldHandler
         public override int LineLength
         {
             get

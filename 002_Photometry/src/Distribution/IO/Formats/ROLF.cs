@@ -41,27 +41,27 @@ namespace Photometry.Distribution.IO.Formats
                 XDocument doc = XDocument.Load(stream);
 
                 //picture
-                XElement ote = doc.Descendants("picture").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
-                if (ote != null)
+                XElement bindata = doc.Descendants("picture").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
+                if (bindata != null)
                 {
-                    byte[] picturebinarydata = System.Convert.FromBase64String(ote.Value);
-                    ote = null;
+                    byte[] picturebinarydata = System.Convert.FromBase64String(bindata.Value);
+                    bindata = null;
                 }
 
                 //cad
-                ote = doc.Descendants("cad").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
-                if (ote != null)
+                bindata = doc.Descendants("cad").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
+                if (bindata != null)
                 {
-                    byte[] cadbinarydata = System.Convert.FromBase64String(ote.Value);
-                    ote = null;
+                    byte[] cadbinarydata = System.Convert.FromBase64String(bindata.Value);
+                    bindata = null;
                 }
 
                 //geo3d
-                ote = doc.Descendants("geo3d").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
-                if (ote != null)
+                bindata = doc.Descendants("geo3d").Elements().Where(x => x.Name == "Bindata").FirstOrDefault();
+                if (bindata != null)
                 {
-                    byte[] geo3dbinarydata = System.Convert.FromBase64String(ote.Value);
-                    ote = null;
+                    byte[] geo3dbinarydata = System.Convert.FromBase64String(bindata.Value);
+                    bindata = null;
                 }
 
                 //ldc

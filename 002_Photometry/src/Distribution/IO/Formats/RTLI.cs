@@ -28,11 +28,11 @@ namespace Photometry.Distribution.IO.Formats
         public TechnoteamClass FromStringList(List<String> stringlist)
         {
             var dts = typeof(TTL).GetTypeInfo().Assembly.DefinedTypes;
-            System.Reflection.TypeInfo ttti = typeof(TechnoteamClass).GetTypeInfo();
+            System.Reflection.TypeInfo technoteamtype = typeof(TechnoteamClass).GetTypeInfo();
             var ts = dts.ToArray();
             var acts = ts.Cast<TypeInfo>();
-            var stis = acts.Where(t => t.IsAssignableFrom(ttti));
-            TypeInfo[] stiarr = stis.ToArray();
+            var assignabletypes = acts.Where(t => t.IsAssignableFrom(technoteamtype));
+            TypeInfo[] assignabletypearray = assignabletypes.ToArray();
 
             String name = stringlist[0];
             if(name.StartsWith("["))
