@@ -35,7 +35,7 @@ namespace Photometry.Distribution
                 if (_symmetry != value)
                 {
                     _symmetry = value;
-                    FullAngles = ManageSymmetry(Angles, (Symmetries)Symmetry, rotationalcirculardelta);
+                    FullAngles = ManageSymmetry(Angles, Symmetry, rotationalcirculardelta);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace Photometry.Distribution
             get
             {
                 if (_fullAngles == null)
-                    _fullAngles = ManageSymmetry(Angles, (Symmetries)Symmetry, rotationalcirculardelta);
+                    _fullAngles = ManageSymmetry(Angles, Symmetry, rotationalcirculardelta);
                 return _fullAngles;
             }
             private set { _fullAngles = value; }

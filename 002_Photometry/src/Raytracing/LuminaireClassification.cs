@@ -124,7 +124,7 @@ namespace Photometry.Raytracing
                 ratios[2] = distribution.FCL3 / distribution.FCL4;
             }
             ratios[3] = distribution.DownwardFluxFraction;
-            ratios[4] = (double)distribution.LightOutputRatio;
+            ratios[4] = distribution.LightOutputRatio;
             if (distribution.FCU4 > 0)
             {
                 ratios[5] = distribution.FCU1 / distribution.FCU4;
@@ -201,7 +201,7 @@ namespace Photometry.Raytracing
             double totalDirectRoomFlux = scene.TotalDirectRoomFlux;
             // Scales the direct surface fluxes so their total never exceeds the scene flux; the
             // Math.Min caps the factor at 1.
-            double factor = (double)scene.TotalFlux / (double)scene.TotalDirectRoomFlux;
+            double factor = scene.TotalFlux / scene.TotalDirectRoomFlux;
             factor = Math.Min(factor, 1.0);
             // Reverse() walks the bands from "E" up to "A", so a fraction of 0.5 first meets the
             // upper bound 0.6 and gives "C"; a value above 1.0 falls back to "A".
@@ -212,9 +212,9 @@ namespace Photometry.Raytracing
             string phi_su_number = "0";
 
             // Without downward flux the second character stays "0" instead of dividing by zero.
-            if ((double)scene.DownwardFlux > 0)
+            if (scene.DownwardFlux > 0)
             {
-                phi_su_number = LuminaireClassification.FindLetter((double)scene.DirectBottomFlux * factor / (double)scene.DownwardFlux,
+                phi_su_number = LuminaireClassification.FindLetter(scene.DirectBottomFlux * factor / scene.DownwardFlux,
                      PhiSU_Numbers, "0");
             }
 
@@ -224,7 +224,7 @@ namespace Photometry.Raytracing
             // When anbau is true the third character is always "0".
             if (anbau == false)
             {
-                string phi_so_number = LuminaireClassification.FindLetter((double)scene.DirectTopFlux * factor / (double)scene.UpwardFlux, PhiSO_Numbers, "0");
+                string phi_so_number = LuminaireClassification.FindLetter(scene.DirectTopFlux * factor / scene.UpwardFlux, PhiSO_Numbers, "0");
                 classification = phi_u_letter + phi_su_number + phi_so_number;
 
 

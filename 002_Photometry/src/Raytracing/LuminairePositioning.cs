@@ -127,8 +127,8 @@ namespace Photometry.Raytracing
                 {
                     for (int j = 0; j < ycount; j++)
                     {
-                        double x = ((double)i + 0.5d) * RSH;
-                        double y = ((double)j + 0.5d) * RSH;
+                        double x = (i + 0.5d) * RSH;
+                        double y = (j + 0.5d) * RSH;
                         double xL = x * H;
                         double yL = y * H;
                         Luminaire luminaire = new Luminaire(new Point(xL, yL, H), distribution);

@@ -101,7 +101,7 @@ namespace Photometry.Raytracing
         {
             // Equality means the coordinates are exactly equal, since CompareTo returns 0 only
             // when every difference is zero.
-            return (object)other != null && CompareTo(other) == 0;
+            return other != null && CompareTo(other) == 0;
         }
         public bool Equals(Point x,Point y)
         {

@@ -747,7 +747,7 @@ namespace Photometry.Utilities
         int anzahl = 0;
         for (int i = von; i <= bis; i++)
         {
-          mean += (double)originalwerte[i];
+          mean += originalwerte[i];
           anzahl++;
         }
         mean = mean / anzahl;
@@ -1035,7 +1035,7 @@ namespace Photometry.Utilities
       // Lösung: Gleteinden Mittelwert in das Zielarray schreiben
 
       // Filterbreite
-      int offset = (int)((filterbreite - 1) / 2);
+      int offset = (filterbreite - 1) / 2;
       float[] ziel = new float[array.Length];
       // The first and last offset entries stay 0. For a length of 10 and width 5, ziel[0..1] and
       // ziel[8..9] are 0.
@@ -1062,7 +1062,7 @@ namespace Photometry.Utilities
       // Lösung: Gleteinden Mittelwert in das Zielarray schreiben
 
       // Filterbreite
-      int offset = (int)((filterbreite - 1) / 2);
+      int offset = (filterbreite - 1) / 2;
       double[] ziel = new double[array.Length];
       for (int i = offset; i < (array.Length - offset); i++)
       {

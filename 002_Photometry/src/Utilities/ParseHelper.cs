@@ -384,10 +384,10 @@ namespace Photometry.Utilities
                 matchresult = datestring;
                 if (time != DateTime.MinValue)
                 {
-                    DateTime date2 = date.AddHours((double)time.Hour);
-                    date2 = date2.AddMinutes((double)time.Minute);
-                    date2 = date2.AddSeconds((double)time.Second);
-                    result = new DateTime?(date2.AddMilliseconds((double)time.Millisecond));
+                    DateTime date2 = date.AddHours(time.Hour);
+                    date2 = date2.AddMinutes(time.Minute);
+                    date2 = date2.AddSeconds(time.Second);
+                    result = new DateTime?(date2.AddMilliseconds(time.Millisecond));
                     matchresult = datestring + " " + timestring;
                     if (!inputline.Contains(matchresult))
                     {

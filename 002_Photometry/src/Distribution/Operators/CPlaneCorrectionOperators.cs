@@ -98,7 +98,7 @@ namespace Photometry.Distribution.Operators
                 double[] row = intensities.GetRow(index);
                 double[] factors = new double[row.Length];
                 double[] deltas = new double[row.Length];
-                double mean = (double)row.Sum() / (double)row.Length;
+                double mean = row.Sum() / row.Length;
                 for (int j = 0; j < row.Length; j++)
                 {
                     if (mean == 0)
@@ -113,7 +113,7 @@ namespace Photometry.Distribution.Operators
                     }
                     else
                     {
-                        factors[j] = Math.Round(mean / (double)row[j], 13);
+                        factors[j] = Math.Round(mean / row[j], 13);
                         deltas[j] = Math.Abs(factors[j] - 1.0);
                     }
                 }
@@ -143,10 +143,10 @@ namespace Photometry.Distribution.Operators
                     double[] row = intensities.GetRow(index);
                     double[] factors = new double[row.Length];
                     double[] deltas = new double[row.Length];
-                    double mean = (double)row.Sum() / (double)row.Length;
+                    double mean = row.Sum() / row.Length;
                     for (int j = 0; j < row.Length; j++)
                     {
-                        factors[j] = row[j] == 0 ? 1.0 : Math.Round(mean / (double)row[j], 13);
+                        factors[j] = row[j] == 0 ? 1.0 : Math.Round(mean / row[j], 13);
                         deltas[j] = Math.Abs(factors[j] - 1.0);
                     }
                     for (int f = 0; f < intensities.GetLength(0); f++)
@@ -223,11 +223,11 @@ namespace Photometry.Distribution.Operators
                 Quaternion[] row = intensities.GetRow(index);
                 double[] factors = new double[row.Length];
                 double[] deltas = new double[row.Length];
-                double mean = (double)row.Sum(q => q.Real) / (double)row.Length;
+                double mean = row.Sum(q => q.Real) / row.Length;
                 bool unequal = false;
                 for (int j = 0; j < row.Length; j++)
                 {
-                    factors[j] = Math.Round(mean / (double)row[j].Real, 13);
+                    factors[j] = Math.Round(mean / row[j].Real, 13);
                     deltas[j] = Math.Abs(factors[j] - 1.0);
                 }
                 var min = deltas.Max();
@@ -256,7 +256,7 @@ namespace Photometry.Distribution.Operators
             try
             {
                 Quaternion[] row = Arrays.GetRow(intensities, index);
-                double mean = (double)row.Sum(q => q.Real) / (double)row.Length;
+                double mean = row.Sum(q => q.Real) / row.Length;
                 bool unequal = false;
                 for (int j = 0; j < row.Length; j++)
                 {

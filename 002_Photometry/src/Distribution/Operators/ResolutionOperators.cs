@@ -15,11 +15,11 @@ namespace Photometry.Distribution.Operators
         {
             var tempremainder = source.AzimuthAngles.Count % azimuthsteps;
             List<double> newazimuthangles = new List<double>();
-            for (int i = 0; i < source.AzimuthAngles.FullCount; i += (int)azimuthsteps)
+            for (int i = 0; i < source.AzimuthAngles.FullCount; i += azimuthsteps)
                 newazimuthangles.Add(source.AzimuthAngles.FullAngles[i]);
             CircularAngleList newazimuthanglelist = new CircularAngleList(newazimuthangles.ToArray(), true);
             List<double> newpolarangles = new List<double>();
-            for (int i = 0; i < source.PolarAngles.Count; i += (int)polarsteps)
+            for (int i = 0; i < source.PolarAngles.Count; i += polarsteps)
                 newpolarangles.Add(source.PolarAngles[i]);
             AngleList newpolaranglelist = new AngleList(newpolarangles.ToArray());
             double[,] newintensity = new double[newazimuthanglelist.Count, newpolaranglelist.Count];

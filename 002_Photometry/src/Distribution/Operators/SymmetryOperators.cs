@@ -114,7 +114,7 @@ namespace Photometry.Distribution.Operators
                         switch (mergealgorithm)
                         {
                             case CPlaneCorrection.Mean:
-                                mergedvalue = (double)newmapping.Sum() / (double)newmapping.Count;
+                                mergedvalue = newmapping.Sum() / newmapping.Count;
                                 break;
                             case CPlaneCorrection.Maximum:
                                 mergedvalue = newmapping.Max();

@@ -672,7 +672,7 @@ namespace Photometry.Spatial.IO.Formats
                                         // Each failing value is skipped on its own, so a fault can
                                         // leave fewer bytes in the stream than the loop bounds
                                         // imply.
-                                        byte[] valuebytes = ConversionHelper.GetBytes_IEEE754LittleEndian((double)values[r, c, channel]);
+                                        byte[] valuebytes = ConversionHelper.GetBytes_IEEE754LittleEndian(values[r, c, channel]);
                                         ms.Write(valuebytes, 0, valuebytes.Length);
                                     }
                                     catch (Exception ex)
