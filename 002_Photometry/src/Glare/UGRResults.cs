@@ -75,8 +75,6 @@ namespace Photometry.Glare
             // 100 to 108.
             Random rnd = new Random(0);
 
-            UGRResults result = new UGRResults();
-
             int lasize = 2*DefaultReflections.Length;
             int lbsize = DefaultDimensions.Length;
 

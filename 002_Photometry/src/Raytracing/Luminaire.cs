@@ -31,8 +31,6 @@ namespace Photometry.Raytracing
             {
                 if (value != Point.Infinity)
                 {
-                    Surface oldSurface = LuminaireSurface;
-                    Point originPoint = (Point)this.LuminaireSurface.Origin;
                     Vector u = this.LuminaireSurface.u;
                     Vector v= this.LuminaireSurface.v;
                     this.LuminaireSurface = new Surface((Vector)value, u, v); 

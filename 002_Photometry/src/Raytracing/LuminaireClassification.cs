@@ -194,11 +194,7 @@ namespace Photometry.Raytracing
             Scene scene = new Scene(room, basis, distribution, 2, 4);
             scene.Interpolation = InterpolationTypes.Linear;
             scene.DivideLuminaires = false;
-            double totalFlux = distribution.TotalFlux;
-            double totalLampFlux = distribution.TotalFlux;
             double downwardfluxfraction = distribution.DownwardFluxFraction;
-            double upwardfluxfraction = distribution.UpwardFluxFraction;
-            double totalDirectRoomFlux = scene.TotalDirectRoomFlux;
             // Scales the direct surface fluxes so their total never exceeds the scene flux; the
             // Math.Min caps the factor at 1.
             double factor = scene.TotalFlux / scene.TotalDirectRoomFlux;

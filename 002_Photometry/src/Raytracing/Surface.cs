@@ -506,7 +506,6 @@ namespace Photometry.Raytracing
             {
                 return Vector.Null;
             }
-            var z = ray.GetVector(distance);
             double x = 0.0;
             double y = 0.0;
             GetPointInFace(schnittpunkt,ref x,ref y);
@@ -528,8 +527,6 @@ namespace Photometry.Raytracing
             double a;
             double b;
             var v4 = new Vector(this.Origin, schnittpunkt);
-            var vul = u;
-            var vvr = v;
             a = ((v4[0] / u[0] - v4[1] / u[1]) / (v[0] - v[1]));
             var cl = ((v4[0] / u[0] - v4[2] / u[2]) / (v[0] - v[2]));
             var cl2 = ((v4[1] / u[1] - v4[2] / u[2]) / (v[1] - v[2]));
@@ -679,9 +676,6 @@ namespace Photometry.Raytracing
             var result = new Point(x, y, 0.0);
             if (Points.Count > 3)
             {
-                var originx = Points[0].X;
-                var originy = Points[0].Y;
-                var surfacevector = new Vector(Points[0], Points[3]);
                 Ray ray1 = new Ray(Points[0], Points[1]);
                 Ray ray2 = new Ray(Points[2], Points[3]);
                 Point point1 = ray1.GetPointAbsX(x);

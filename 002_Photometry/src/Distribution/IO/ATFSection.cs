@@ -222,7 +222,6 @@ namespace Photometry.Distribution.IO
 				{
 					if (IsATFSectionEnd(line, '[') && !SubSection.Last().insubsection)
 					{
-						var name = SubSection.Last().Name;
 						CloseSubSessions(index);
 						insubsection = false;
 						return;
@@ -251,7 +250,6 @@ namespace Photometry.Distribution.IO
 					// that inner array's delimiter and closes the inner one first.
 					if (IsATFSectionEnd(line, last.SubArrays.Last().SectionStartChar))
 					{
-						var name = last.SubArrays.Last().Name;
 						CloseSubSessions(index);
 						last.inarray = false;
 						return;
@@ -318,7 +316,6 @@ namespace Photometry.Distribution.IO
 
 		private void AddMultiLine(string line)
 		{
-			var multikey = multivalues;
 			var value = TryParse(line);
 			multivalues.Add(value);
 		}
@@ -347,20 +344,6 @@ namespace Photometry.Distribution.IO
 			foreach (var item in SubArrays)
 			{
 				item.CloseSubSessions(index);
-			}
-
-			if(SubSection.Count>0)
-			{
-				var ismulti = SubSection.Last().multivalue;
-				var isarray = SubSection.Last().inarray;
-				var issubsec = SubSection.Last().insubsection;
-			}
-
-			if (SubArrays.Count > 0)
-			{
-				var ismulti = SubArrays.Last().multivalue;
-				var isarray = SubArrays.Last().inarray;
-				var issubsec = SubArrays.Last().insubsection;
 			}
 		}
 
@@ -395,16 +378,13 @@ namespace Photometry.Distribution.IO
 			var key = ExtractKey(line);
 			var value = ExtractValue(line);
 
-			bool kempty = string.IsNullOrEmpty(key);
 			if (string.IsNullOrEmpty(value))
 			{
 				StartMultiArray(key);
 			}
 			else
 			{
-				var cs = SingleKVPs.ContainsKey(key);
 				var empv = TryParse(value);
-				var type = empv.GetType();
 				SingleKVPs.Add(key, empv);
 			}
 		}

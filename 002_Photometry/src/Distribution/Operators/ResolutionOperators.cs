@@ -58,7 +58,6 @@ namespace Photometry.Distribution.Operators
             {
                 if (i >= selectedsystem.AzimuthAngleMaximum)
                     break;
-                var temp1 = source.AzimuthAngles.FullAngles.Contains(i);
                 newazimuthangles.Add(i);
             }
             List<double> newpolarangles = new List<double>();
@@ -66,8 +65,6 @@ namespace Photometry.Distribution.Operators
             {
                 if (i > selectedsystem.PolarAngleMaximum)
                     break;
-
-                var temp1 = source.PolarAngles.Angles.Contains(i);
                 newpolarangles.Add(i);
             }
             CircularAngleList newazimuthanglelist = new CircularAngleList(newazimuthangles.ToArray(), true);

@@ -10,10 +10,6 @@ namespace Photometry.Distribution.IO.Formats
         public string[] Split(string tosplit)
         {
             var parts =tosplit.Split(IES.iesdelimiters, StringSplitOptions.RemoveEmptyEntries);
-            int cnt = parts.Length;
-            int diff = cnt - LineLength;
-
-            
             return parts;
         }
         public abstract int LineLength { get; }
