@@ -50,7 +50,7 @@ namespace Photometry.Utilities
                 throw new ArgumentOutOfRangeException();
             }
             // One day is 864,000,000,000 ticks of 100 ns.
-            return oaEpoch + TimeSpan.FromTicks(Convert.ToInt64(d * (24d * 60 * 60 * 1000 * 10000)));
+            return oaEpoch + TimeSpan.FromTicks(Convert.ToInt64(d * TimeSpan.TicksPerDay));
         }
         public static double ToOADatePrecise(this DateTime dt)
         {
@@ -58,7 +58,7 @@ namespace Photometry.Utilities
             {
                 throw new ArgumentOutOfRangeException();
             }
-            return Convert.ToDouble((dt - oaEpoch).Ticks) / (24d * 60 * 60 * 1000 * 10000);
+            return Convert.ToDouble((dt - oaEpoch).Ticks) / TimeSpan.TicksPerDay;
         }
 
         public static TimeSpan FromOATimeSpanPrecise(double d)
@@ -67,12 +67,12 @@ namespace Photometry.Utilities
             {
                 throw new ArgumentOutOfRangeException();
             }
-            return TimeSpan.FromTicks(Convert.ToInt64(d * (24d * 60 * 60 * 1000 * 10000)));
+            return TimeSpan.FromTicks(Convert.ToInt64(d * TimeSpan.TicksPerDay));
         }
 
         public static double ToOATimeSpanPrecise(this TimeSpan dt)
         {
-            return Convert.ToDouble(dt.Ticks) / (24d * 60 * 60 * 1000 * 10000);
+            return Convert.ToDouble(dt.Ticks) / TimeSpan.TicksPerDay;
         }
 
 
@@ -156,16 +156,13 @@ namespace Photometry.Utilities
             return TimeSpan.FromTicks(Convert.ToInt64(µs_duration * hundrednspermicrosecond));
         }
 
-        /// <summary>
-        /// Despite the parameter name, the value is read as milliseconds.
-        /// </summary>
-        public static TimeSpan FromMilliSeconds(this double seconds_duration)
+        public static TimeSpan FromMilliSeconds(this double milliseconds_duration)
         {
-            if (!(seconds_duration >= 0))
+            if (!(milliseconds_duration >= 0))
             {
                 throw new ArgumentOutOfRangeException();
             }
-            return TimeSpan.FromTicks(Convert.ToInt64(seconds_duration * hundrednspermillisecond));
+            return TimeSpan.FromTicks(Convert.ToInt64(milliseconds_duration * hundrednspermillisecond));
         }
 
 

@@ -67,8 +67,6 @@ namespace Photometry.Distribution.IO.Formats
                                 gotdate = false;
                             }
                         }
-                        var culturestr = CultureInfo.InvariantCulture.DateTimeFormat.ShortDatePattern;
-                        restdate.ToString(culturestr);
 
                         // A text that matches no format keeps default(T).
                         if (gotdate) wert = (T)Convert.ChangeType(restdate, typeof(DateTime));
