@@ -9,8 +9,7 @@ namespace Photometry.WPF
     /// <summary>
     /// Interaktionslogik für SingleComboBoxView.xaml
     /// </summary>
-    public partial class 
-           SingleComboBoxView : UserControl
+    public partial class SingleComboBoxView : UserControl
     {
         #region Variables & Properties
 

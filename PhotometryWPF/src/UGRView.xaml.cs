@@ -6,8 +6,7 @@ namespace Photometry.WPF
     /// <summary>
     /// Interaktionslogik für UGRView.xaml
     /// </summary>
-    public partial class 
-           UGRView : UserControl
+    public partial class UGRView : UserControl
     {
         /// <summary>
         /// The grid only lays out rows and columns; no cells are filled here.
