@@ -167,17 +167,13 @@ namespace Photometry.Distribution.Operators
             return result;
         }
 
-        /// <summary>
-        /// The quaternion overloads look up the system's polar limits in the list passed as
-        /// azimuthangles.
-        /// </summary>
-        public static bool CheckMeanValue(Quaternion[,] intensities, CircularAngleList polarangles, AngleList azimuthangles, ISystemOfPlanes system)
+        public static bool CheckMeanValue(Quaternion[,] intensities, CircularAngleList azimuthangles, AngleList polarangles, ISystemOfPlanes system)
         {
             bool result = true;
             try
             {
-                int minpolarindex = azimuthangles.GetIndex(system.PolarAngleMinimum);
-                int maxpolarindex = azimuthangles.GetIndex(system.PolarAngleMaximum);
+                int minpolarindex = polarangles.GetIndex(system.PolarAngleMinimum);
+                int maxpolarindex = polarangles.GetIndex(system.PolarAngleMaximum);
                 if (minpolarindex >= 0)
                     result &= CheckMeanValue(intensities, minpolarindex);
 
@@ -191,13 +187,13 @@ namespace Photometry.Distribution.Operators
             return result;
         }
 
-        public static bool CheckMeanValueCorrect(ref Quaternion[,] intensities, CircularAngleList polarangles, AngleList azimuthangles, ISystemOfPlanes system)
+        public static bool CheckMeanValueCorrect(ref Quaternion[,] intensities, CircularAngleList azimuthangles, AngleList polarangles, ISystemOfPlanes system)
         {
             bool result = false;
             try
             {
-                int minpolarindex = azimuthangles.GetIndex(system.PolarAngleMinimum);
-                int maxpolarindex = azimuthangles.GetIndex(system.PolarAngleMaximum);
+                int minpolarindex = polarangles.GetIndex(system.PolarAngleMinimum);
+                int maxpolarindex = polarangles.GetIndex(system.PolarAngleMaximum);
                 if (minpolarindex >= 0)
                     result |= CheckMeanValueCorrect(ref intensities, minpolarindex, system);
 
@@ -230,8 +226,8 @@ namespace Photometry.Distribution.Operators
                     factors[j] = Math.Round(mean / row[j].Real, 13);
                     deltas[j] = Math.Abs(factors[j] - 1.0);
                 }
-                var min = deltas.Max();
-                if (min < uppertolerance && min > lowertolerance)
+                var max = deltas.Max();
+                if (max < uppertolerance && max > lowertolerance)
                     unequal = true;
 
                 if (unequal)

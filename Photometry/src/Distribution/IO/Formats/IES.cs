@@ -531,23 +531,23 @@ namespace Photometry.Distribution.IO.Formats
                 var hangles = DropRepeatedPlane(IESHelper.ParseDoubles(arraylines[3].Split(iesdelimiters, StringSplitOptions.None), 0));
 
                 // verify type A, B, C
-                AngleList azimuthAngles = new AngleList(vangles);
+                AngleList polarAngles = new AngleList(vangles);
 
                 // The range checks only break into the debugger and never stop the read; for type
                 // C the vertical angles must start at 0 or 90 and end at 90 or 180.
                 switch (photparams.PhotometricType)
                 {
                     case PhotometryParameters.PhotometricTypes.A:
-                        if (azimuthAngles.Min != -90 && azimuthAngles.Min != 0) System.Diagnostics.Debugger.Break();
-                        if (azimuthAngles.Max != 90) System.Diagnostics.Debugger.Break();
+                        if (polarAngles.Min != -90 && polarAngles.Min != 0) System.Diagnostics.Debugger.Break();
+                        if (polarAngles.Max != 90) System.Diagnostics.Debugger.Break();
                         break;
                     case PhotometryParameters.PhotometricTypes.B:
-                        if (azimuthAngles.Min != -90 && azimuthAngles.Min != 0) System.Diagnostics.Debugger.Break();
-                        if (azimuthAngles.Max != 90) System.Diagnostics.Debugger.Break();
+                        if (polarAngles.Min != -90 && polarAngles.Min != 0) System.Diagnostics.Debugger.Break();
+                        if (polarAngles.Max != 90) System.Diagnostics.Debugger.Break();
                         break;
                     case PhotometryParameters.PhotometricTypes.C:
-                        if (azimuthAngles.Min != 0 && azimuthAngles.Min != 90) System.Diagnostics.Debugger.Break();
-                        if (azimuthAngles.Max != 90 && azimuthAngles.Max != 180) System.Diagnostics.Debugger.Break();
+                        if (polarAngles.Min != 0 && polarAngles.Min != 90) System.Diagnostics.Debugger.Break();
+                        if (polarAngles.Max != 90 && polarAngles.Max != 180) System.Diagnostics.Debugger.Break();
                         break;
                     default:
                         System.Diagnostics.Debugger.Break();
@@ -559,7 +559,7 @@ namespace Photometry.Distribution.IO.Formats
                 // Candela values from line 4 onward are flattened and then reshaped by the azimuth
                 // count; for example, 37 vertical by 4 horizontal angles gives 148 values reshaped
                 // into rows of 37.
-                double[,] candelavalues = CandelaValues(arraylines, hangles.Length, azimuthAngles.Count, lampparams); // Candela values for each gamma horizontal angle
+                double[,] candelavalues = CandelaValues(arraylines, hangles.Length, polarAngles.Count, lampparams); // Candela values for each gamma horizontal angle
 
                 if (photparams.PhotometricType == PhotometryParameters.PhotometricTypes.C)
                 {
@@ -593,18 +593,18 @@ namespace Photometry.Distribution.IO.Formats
                     hangles = MirrorLateralPlanes(hangles, ref candelavalues);
                 }
 
-                CircularAngleList zenithAngles = new CircularAngleList(hangles, planeSymmetry, true);
+                CircularAngleList azimuthAngles = new CircularAngleList(hangles, planeSymmetry, true);
 
                 switch (photparams.PhotometricType)
                 {
                     case PhotometryParameters.PhotometricTypes.A:
-                        IntensityDistribution = new IntensityDistribution(new PD.Systems.AAlphaSystem(), zenithAngles, azimuthAngles, candelavalues);
+                        IntensityDistribution = new IntensityDistribution(new PD.Systems.AAlphaSystem(), azimuthAngles, polarAngles, candelavalues);
                         break;
                     case PhotometryParameters.PhotometricTypes.B:
-                        IntensityDistribution = new IntensityDistribution(new PD.Systems.BBetaSystem(), zenithAngles, azimuthAngles, candelavalues);
+                        IntensityDistribution = new IntensityDistribution(new PD.Systems.BBetaSystem(), azimuthAngles, polarAngles, candelavalues);
                         break;
                     case PhotometryParameters.PhotometricTypes.C:
-                        IntensityDistribution = new IntensityDistribution(new PD.Systems.LVSystem(), zenithAngles, azimuthAngles, candelavalues);
+                        IntensityDistribution = new IntensityDistribution(new PD.Systems.LVSystem(), azimuthAngles, polarAngles, candelavalues);
                         break;
                     default:
                         break;
